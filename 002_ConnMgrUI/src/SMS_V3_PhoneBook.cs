@@ -1,0 +1,130 @@
+using System;
+using System.Windows.Forms;
+
+
+namespace ConnMgrUI
+{
+    unsafe public partial class SMS_V3_PhoneBook : Form
+    {
+        /// <summary>
+        /// Owned by this form and released in FormClosing.
+        /// </summary>
+        Std.ContactListHandle* vLocal_ContactList;
+        TextBox pTarget;
+        IxroTro.Contact_SelectLB mainListBox;
+        System.Windows.Forms.Integration.ElementHost _host;
+
+
+        private Button button_OK;
+        private Button button_Cancel;
+        System.Resources.ResourceManager resources_SMS_V3_PhoneBook;
+        private ImageList imageList1;
+        private System.ComponentModel.IContainer components;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.button_OK = new System.Windows.Forms.Button();
+            this.button_Cancel = new System.Windows.Forms.Button();
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.SuspendLayout();
+            // 
+            // button_OK
+            // 
+            this.button_OK.Enabled = false;
+            this.button_OK.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.button_OK.Location = new System.Drawing.Point(133, 328);
+            this.button_OK.Name = "button_OK";
+            this.button_OK.Size = new System.Drawing.Size(118, 24);
+            this.button_OK.TabIndex = 6;
+            this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
+            // 
+            // button_Cancel
+            // 
+            this.button_Cancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.button_Cancel.Location = new System.Drawing.Point(257, 328);
+            this.button_Cancel.Name = "button_Cancel";
+            this.button_Cancel.Size = new System.Drawing.Size(118, 24);
+            this.button_Cancel.TabIndex = 7;
+            this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
+            // 
+            // imageList1
+            // 
+            this.imageList1.ColorDepth = System.Windows.Forms.ColorDepth.Depth8Bit;
+            this.imageList1.ImageSize = new System.Drawing.Size(16, 16);
+            this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // SMS_V3_PhoneBook
+            // 
+            this.ClientSize = new System.Drawing.Size(385, 360);
+            this.Controls.Add(this.button_OK);
+            this.Controls.Add(this.button_Cancel);
+            this.Font = new System.Drawing.Font("Segoe UI", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "SMS_V3_PhoneBook";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "SMS_V3_PhoneBook";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SMS_V3_PhoneBook_FormClosing);
+            this.ResumeLayout(false);
+
+        }
+
+        /// <summary>
+        /// Copies s into a temporary unmanaged UTF-16 buffer that is freed right after AssignString
+        /// returns, so AssignString must copy the characters rather than keep the pointer. A null s
+        /// yields a null pointer.
+        /// </summary>
+        void MarshalString(string s, Std.NativeStringBuffer* os)
+        {
+            char* chPtr;
+            IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
+            chPtr = (char*)a.ToPointer();
+            NativeInterop.AssignString(os, chPtr);
+            IntPtr chPtr2 = new IntPtr((void*)chPtr);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
+        }
+
+        void button_Cancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+
+        }
+
+        /// <summary>
+        /// OK starts disabled and is enabled only while a contact is selected.
+        /// </summary>
+        void ContactLB_SelectedChanged(bool bSelected)
+        {
+            if(bSelected)
+                button_OK.Enabled = true;
+            else
+                button_OK.Enabled = false;
+            
+        }
+        /// <summary>
+        /// Runs on every close path, Cancel included, so the native list is always released.
+        /// </summary>
+        void SMS_V3_PhoneBook_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Std.ContactListHandle* copyOfVLocal_ContactList;
+            NativeInterop.ClearContactList(vLocal_ContactList);
+            copyOfVLocal_ContactList = vLocal_ContactList;
+            if((void*)copyOfVLocal_ContactList != null)
+                NativeInterop.DeleteContactList(copyOfVLocal_ContactList, 1u);
+        }
+    }
+
+}

@@ -1,0 +1,213 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ConnMsg
+{
+	public partial class Profile_ServiceProvider : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Label Default_DialNumber;
+		private System.Windows.Forms.Label Default_UserName;
+		private System.Windows.Forms.Label Default_Password;
+		private System.Windows.Forms.Label Default_APN;
+		private System.Windows.Forms.Label Default_Auth;
+
+		System.Resources.ResourceManager resources_Profile_ServiceProvider;
+
+		private System.Windows.Forms.Label label_Info;
+
+		private System.Windows.Forms.ComboBox comboBox_Country;
+		private System.Windows.Forms.Label label_Country;
+		private System.Windows.Forms.Label label_Operator;
+		private System.Windows.Forms.ComboBox comboBox_Operator;
+		private System.Windows.Forms.Button button_Cancel;
+		private System.Windows.Forms.Button button_OK;
+		private System.ComponentModel.Container components;
+
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.Drawing.Size Size_0;
+			System.Drawing.Point point_0;
+			System.Drawing.Size Size_1;
+			System.Drawing.Point point_1;
+			System.Drawing.Size Size_2;
+			System.Drawing.Point point_2;
+			System.Drawing.Size Size_3;
+			System.Drawing.Point point_3;
+			System.Drawing.Size Size_4;
+			System.Drawing.Point point_4;
+			System.Drawing.Size Size_5;
+			System.Drawing.Point point_5;
+			System.Drawing.Size Size_6;
+			System.Drawing.Point point_6;
+			System.Drawing.Size Size_7;
+			System.Drawing.Size Size_8;
+			System.Drawing.Size Size_9;
+			this.label_Info = new System.Windows.Forms.Label();
+			this.comboBox_Country = new System.Windows.Forms.ComboBox();
+			this.label_Country = new System.Windows.Forms.Label();
+			this.label_Operator = new System.Windows.Forms.Label();
+			this.comboBox_Operator = new System.Windows.Forms.ComboBox();
+			this.button_Cancel = new System.Windows.Forms.Button();
+			this.button_OK = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// label_Info
+			// 
+			point_0 = new System.Drawing.Point(15, 12);
+			this.label_Info.Location = point_0;
+			this.label_Info.Name = "label_Info";
+			Size_1 = new System.Drawing.Size(409, 36);
+			this.label_Info.Size = Size_1;
+			this.label_Info.TabIndex = 19;
+			this.label_Info.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// comboBox_Country
+			// 
+			this.comboBox_Country.ItemHeight = 19;
+			point_1 = new System.Drawing.Point(143, 58);
+			this.comboBox_Country.Location = point_1;
+			this.comboBox_Country.Name = "comboBox_Country";
+			Size_2 = new System.Drawing.Size(265, 27);
+			this.comboBox_Country.Size = Size_2;
+			this.comboBox_Country.Sorted = true;
+			this.comboBox_Country.TabIndex = 16;
+			this.comboBox_Country.SelectedIndexChanged += new System.EventHandler(this.comboBox_Country_SelectedIndexChanged);
+			// 
+			// label_Country
+			// 
+			point_2 = new System.Drawing.Point(15, 58);
+			this.label_Country.Location = point_2;
+			this.label_Country.Name = "label_Country";
+			Size_3 = new System.Drawing.Size(113, 21);
+			this.label_Country.Size = Size_3;
+			this.label_Country.TabIndex = 15;
+			this.label_Country.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// label_Operator
+			// 
+			point_3 = new System.Drawing.Point(15, 85);
+			this.label_Operator.Location = point_3;
+			this.label_Operator.Name = "label_Operator";
+			Size_4 = new System.Drawing.Size(113, 21);
+			this.label_Operator.Size = Size_4;
+			this.label_Operator.TabIndex = 17;
+			this.label_Operator.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			// 
+			// comboBox_Operator
+			// 
+			this.comboBox_Operator.ItemHeight = 19;
+			point_4 = new System.Drawing.Point(143, 85);
+			this.comboBox_Operator.Location = point_4;
+			this.comboBox_Operator.Name = "comboBox_Operator";
+			Size_5 = new System.Drawing.Size(265, 27);
+			this.comboBox_Operator.Size = Size_5;
+			this.comboBox_Operator.Sorted = true;
+			this.comboBox_Operator.TabIndex = 18;
+			this.comboBox_Operator.SelectedIndexChanged += new System.EventHandler(this.comboBox_Operator_SelectedIndexChanged);
+			// 
+			// button_Cancel
+			// 
+			this.button_Cancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			point_5 = new System.Drawing.Point(305, 151);
+			this.button_Cancel.Location = point_5;
+			this.button_Cancel.Name = "button_Cancel";
+			Size_6 = new System.Drawing.Size(118, 24);
+			this.button_Cancel.Size = Size_6;
+			this.button_Cancel.TabIndex = 14;
+			this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
+			// 
+			// button_OK
+			// 
+			this.button_OK.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			point_6 = new System.Drawing.Point(184, 151);
+			this.button_OK.Location = point_6;
+			this.button_OK.Name = "button_OK";
+			Size_7 = new System.Drawing.Size(118, 24);
+			this.button_OK.Size = Size_7;
+			this.button_OK.TabIndex = 13;
+			this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
+			// 
+			// Profile_ServiceProvider
+			// 
+			Size_8 = new System.Drawing.Size(7, 19);
+			this.AutoScaleBaseSize = Size_8;
+			Size_9 = new System.Drawing.Size(434, 184);
+			this.ClientSize = Size_9;
+			this.Controls.Add(this.label_Info);
+			this.Controls.Add(this.comboBox_Country);
+			this.Controls.Add(this.label_Country);
+			this.Controls.Add(this.label_Operator);
+			this.Controls.Add(this.comboBox_Operator);
+			this.Controls.Add(this.button_Cancel);
+			this.Controls.Add(this.button_OK);
+			this.Font = new System.Drawing.Font("Segoe UI", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(136)));
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "Profile_ServiceProvider";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		/// <summary>
+		/// Both combo boxes are sorted, so the selection is passed by its text rather than its
+		/// index. A null SelectedItem means the selection was cleared, and nothing is loaded.
+		/// </summary>
+		private void comboBox_Country_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if(null!=comboBox_Country.SelectedItem)
+			{
+				LoadAPN(comboBox_Country.SelectedItem.ToString());
+			}
+		}
+
+		/// <summary>
+		/// Picking an operator loads its settings by name; a cleared selection is skipped in the
+		/// same way.
+		/// </summary>
+		private void comboBox_Operator_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if(null!=comboBox_Operator.SelectedItem)
+			{
+				LoadOperator(comboBox_Operator.SelectedItem.ToString());
+			}
+		}
+
+		/// <summary>
+		/// The caller reads OK or Cancel as the result of ShowDialog.
+		/// </summary>
+		void button_OK_Click(object sender, System.EventArgs e)
+		{
+			DialogResult = DialogResult.OK;
+			Close();
+		}
+
+		void button_Cancel_Click(object sender, System.EventArgs e)
+		{
+			DialogResult=DialogResult.Cancel;
+			Close();
+		}
+	}
+}
