@@ -629,16 +629,4 @@ namespace IxroTro
         #endregion event handler
     }
 
-    #region event definition
-    /// <summary>
-    /// beSIM tells the handler whether iIndex is a SIM slot. strTimeStamp and strBody identify the
-    /// stored message.
-    /// </summary>
-    public delegate void Event_SMSLB_SMSItem_Delete(bool beSIM, int iIndex, int iSrcDB, string strTimeStamp, string strBody);
-    public delegate void Event_SMSLB_SMSItem_DeleteAll();
-    public delegate void Event_SMSLB_SMSItem_Forward(string szBody);
-    public delegate void Event_SMSLB_SMSItem_Lock(int iTargetDB, string szTimestamp);
-    public delegate void Event_SMSLB_SMSItem_ReSend(string szTimestamp);
-    public delegate void Event_SMSLB_SMSItem_UnLock(int iTargetDB, string szTimestamp);
-    #endregion event definition
 }
