@@ -10,7 +10,7 @@ namespace ConnMgrUI
 	/// LocalApplicationData\OEM\3G Connection Manager, beside the contact photos (Image\GUID.png).
 	/// Every window loads it afresh and saves it after a change, so ConnMgrUI and ConnMsg share it.
 	/// </summary>
-	public class PCStore
+	public partial class PCStore
 	{
 		public const int SMS_DB_DRAFT = 0;
 		public const int SMS_DB_INBOX = 1;
