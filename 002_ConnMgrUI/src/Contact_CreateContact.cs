@@ -4,6 +4,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -32,6 +33,90 @@ namespace ConnMgrUI
         private TextBox szOut_NewGUID;
 
         private string szOriginalMobileNumber;
+
+        /// <summary>
+        /// Create (bCreate, no GUID), edit (the contact's GUID) or add an unknown number (bCreate
+        /// and bUnknown, szMobile the number). On OK the contact's GUID is written to szOutGUID.
+        /// </summary>
+        public unsafe Contact_CreateContact(bool bCreate, bool bUnknown, string szInGUID, string szMobile, TextBox szOutGUID)
+        {
+            this.InitializeComponent();
+            this.resources_Contact_CreateContact = new ResourceManager(typeof(Contact_CreateContact));
+            ResourceManager rm = this.resources_Contact_CreateContact;
+            this.bCreateContact = bCreate;
+            this.bIn_Unknown = bUnknown;
+            this.szOut_NewGUID = szOutGUID;
+            this.szOriginalMobileNumber = szMobile;
+
+            this.Text = rm.GetString(bCreate ? "Title_Create" : "Title_Edit");
+            this.label_FirstName.Text = rm.GetString("FirstName");
+            this.label_LastName.Text = rm.GetString("LastName");
+            this.label_NickName.Text = rm.GetString("NickName");
+            this.label_Mobile.Text = rm.GetString("Mobile");
+            this.label_Note.Text = rm.GetString("Note");
+            this.label_Group.Text = rm.GetString("Group");
+            this.label_Favorite.Text = rm.GetString("Favorite");
+            this.radioButton_Favorite_Yes.Text = rm.GetString("Yes");
+            this.radioButton_Favorite_No.Text = rm.GetString("No");
+            this.toolStripMenuItem_Change.Text = rm.GetString("Photo_Change");
+            this.toolStripMenuItem_Remove.Text = rm.GetString("Photo_Remove");
+            this.button_OK.Text = rm.GetString("OK");
+            this.button_Cancel.Text = rm.GetString("Cancel");
+            this.openFileDialog_Icon.FileName = "";
+            this.openFileDialog_Icon.Filter = rm.GetString("Photo_Filter");
+            this.toolStripMenuItem_Change.Click += new EventHandler(this.pictureBox_Icon_Click);
+            this.toolStripMenuItem_Remove.Click += new EventHandler(this.RemovePicture);
+
+            // The default photo is a blank frame.
+            this.DefaultImage = new Bitmap(130, 130);
+            using (Graphics g = Graphics.FromImage(this.DefaultImage))
+            {
+                g.Clear(Color.Gainsboro);
+            }
+            this.pictureBox_Icon.Image = this.DefaultImage;
+            this.bDefaultPhoto = true;
+
+            PCStore store = PCStore.Load();
+            this.vLocal_ContactList = Module1.NewContactList(store.Contacts);
+            this.vLocal_GroupList = Module1.NewGroupList(store.Groups);
+            this.comboBox1.Items.Add(rm.GetString("NoGroup"));
+            for (uint i = 0; i < Module1.GetGroupCount(this.vLocal_GroupList); i++)
+            {
+                this.comboBox1.Items.Add(Module1.GetNativeString(Module1.GetGroupAt(this.vLocal_GroupList, i)));
+            }
+            this.comboBox1.SelectedIndex = 0;
+
+            PCStore.Contact contact = bCreate ? null : Module1.GetContacts(this.vLocal_ContactList).Find(c => c.GUID == szInGUID);
+            if (contact != null)
+            {
+                this.label_GUID.Text = contact.GUID;
+                this.textBox_FirstName.Text = contact.FirstName;
+                this.textBox_LastName.Text = contact.LastName;
+                this.textBox_NickName.Text = contact.NickName;
+                this.textBox_Mobile.Text = contact.Mobile;
+                this.textBox_Note.Text = contact.Note;
+                this.radioButton_Favorite_Yes.Checked = contact.Favorite;
+                this.radioButton_Favorite_No.Checked = !contact.Favorite;
+                if (contact.Groups.Count > 0)
+                {
+                    this.comboBox1.SelectedIndex = store.Groups.IndexOf(contact.Groups[0]) + 1;
+                }
+                this.szOriginalMobileNumber = contact.Mobile;
+                if (File.Exists(PCStore.PhotoPath(contact.GUID)))
+                {
+                    using (Image photo = Image.FromFile(PCStore.PhotoPath(contact.GUID)))
+                    {
+                        this.pictureBox_Icon.Image = new Bitmap(photo);
+                    }
+                    this.bDefaultPhoto = false;
+                }
+            }
+            else if (bUnknown)
+            {
+                this.bUnknownContact = true;
+                this.textBox_Mobile.Text = szMobile;
+            }
+        }
 
         private unsafe void MarshalString(string s, Std.NativeStringBuffer* os)
         {
@@ -123,6 +208,87 @@ namespace ConnMgrUI
             graphic.Clear(Color.Transparent);
             graphic.DrawImage(sourceImage, new Rectangle(thumbWidth, thumbHeight, width, height), new Rectangle(imagePosX, imagePosY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
             this.pictureBox_Icon.Image = thumbnail;
+        }
+
+        private void textBox_Mobile_TextChanged(object sender, EventArgs e)
+        {
+            this.textBox_NickName_TextChanged(sender, e);
+        }
+
+        /// <summary>
+        /// A left click on the photo, or the Change menu item, picks a picture; the right button
+        /// only opens the photo menu.
+        /// </summary>
+        private void pictureBox_Icon_Click(object sender, EventArgs e)
+        {
+            MouseEventArgs me = e as MouseEventArgs;
+            if (me != null && me.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            if (this.openFileDialog_Icon.ShowDialog(this) == DialogResult.OK)
+            {
+                this.szContactIconPath = this.openFileDialog_Icon.FileName;
+                this.MakeThumbnail(this.szContactIconPath, null);
+                this.bDefaultPhoto = false;
+            }
+        }
+
+        /// <summary>
+        /// Stores the contact (a new one gets a new GUID), its group from the combo box, and its
+        /// photo as Image\GUID.png (removed with the default photo).
+        /// </summary>
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            if (this.textBox_NickName.Text.Length == 0 || this.textBox_Mobile.Text.Length == 0)
+            {
+                return;
+            }
+            PCStore store = PCStore.Load();
+            PCStore.Contact contact = this.bCreateContact ? null : store.FindContact(this.label_GUID.Text);
+            if (contact == null)
+            {
+                contact = new PCStore.Contact();
+                contact.GUID = Guid.NewGuid().ToString();
+                store.Contacts.Add(contact);
+            }
+            contact.FirstName = this.textBox_FirstName.Text;
+            contact.LastName = this.textBox_LastName.Text;
+            contact.NickName = this.textBox_NickName.Text;
+            contact.Mobile = this.textBox_Mobile.Text;
+            contact.Note = this.textBox_Note.Text;
+            contact.Favorite = this.radioButton_Favorite_Yes.Checked;
+            // The combo box shows the contact's first group: a change replaces that group.
+            if (contact.Groups.Count > 0)
+            {
+                contact.Groups.RemoveAt(0);
+            }
+            if (this.comboBox1.SelectedIndex > 0)
+            {
+                string szGroup = (string)this.comboBox1.SelectedItem;
+                contact.Groups.Remove(szGroup);
+                contact.Groups.Insert(0, szGroup);
+            }
+            string szPhoto = PCStore.PhotoPath(contact.GUID);
+            if (this.bDefaultPhoto)
+            {
+                if (File.Exists(szPhoto))
+                {
+                    File.Delete(szPhoto);
+                }
+            }
+            else
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(szPhoto));
+                this.pictureBox_Icon.Image.Save(szPhoto, ImageFormat.Png);
+            }
+            store.Save();
+            if (this.szOut_NewGUID != null)
+            {
+                this.szOut_NewGUID.Text = contact.GUID;
+            }
+            this.DialogResult = DialogResult.OK;
+            base.Close();
         }
 
         private void pictureBox_Icon_MouseDown(object sender, MouseEventArgs e)

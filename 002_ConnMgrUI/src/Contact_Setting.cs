@@ -28,6 +28,24 @@ namespace ConnMgrUI
         /// </summary>
         private System.ComponentModel.Container components = null;
 
+        /// <summary>
+        /// Shows the display setting kept in the PC store; Contact_Main applies it after OK.
+        /// </summary>
+        public Contact_Setting()
+        {
+            this.InitializeComponent();
+            this.resources_ContactSetting = new System.Resources.ResourceManager(typeof(Contact_Setting));
+            this.Text = this.resources_ContactSetting.GetString("Title");
+            this.label_Layout.Text = this.resources_ContactSetting.GetString("Layout");
+            this.label_Show_Tel.Text = this.resources_ContactSetting.GetString("Show_Tel");
+            this.label_Show_Icon.Text = this.resources_ContactSetting.GetString("Show_Icon");
+            this.button_OK.Text = this.resources_ContactSetting.GetString("OK");
+            this.button_Cancel.Text = this.resources_ContactSetting.GetString("Cancel");
+            PCStore store = PCStore.Load();
+            this.checkBox_Show_Icon.Checked = store.ShowIcon;
+            this.checkBox_Show_Tel.Checked = store.ShowTel;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -159,6 +177,16 @@ namespace ConnMgrUI
             this.ResumeLayout(false);
             this.PerformLayout();
 
+        }
+
+        void button_OK_Click(object sender, EventArgs e)
+        {
+            PCStore store = PCStore.Load();
+            store.ShowIcon = this.checkBox_Show_Icon.Checked;
+            store.ShowTel = this.checkBox_Show_Tel.Checked;
+            store.Save();
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         /// <summary>
