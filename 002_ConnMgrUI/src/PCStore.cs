@@ -28,7 +28,7 @@ namespace ConnMgrUI
 			public List<string> Groups = new List<string>();
 		}
 
-		public class Sms
+		public partial class Sms
 		{
 			public int SrcDB;
 			public string TimeStamp;

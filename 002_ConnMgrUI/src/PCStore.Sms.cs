@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace ConnMgrUI
+{
+	/// <summary>The SMS part of the PC store: messages by box, drafts, and new-message notices.</summary>
+	public partial class PCStore
+	{
+		/// <summary>Outbox states, the codes the SMS list items read (0 sent).</summary>
+		public const int SMS_STATUS_SENT = 0;
+		public const int SMS_STATUS_SENDING = 2;
+		public const int SMS_STATUS_FAIL = 3;
+
+		/// <summary>The format of Sms.TimeStamp; it sorts in time order as text.</summary>
+		public const string SMS_TIME_FORMAT = "yyyy-MM-dd HH:mm:ss.fff";
+
+		/// <summary>The group names the contacts window passes for its three fixed groups.</summary>
+		public const string GROUP_UNKNOWN = "CA10C984-F88D-41cd-9940-E0B96D3B75CD";
+		public const string GROUP_FAVORITE = "8348099D-76AE-4f8a-B0BE-6CD8C219CCD7";
+		public const string GROUP_ALL = "78AAEBE8-F635-45e0-9300-AB996A436F0B";
+
+		public partial class Sms
+		{
+			public int Status;
+			/// <summary>Set on the SIM's own messages, which stay on the device and are not saved here.</summary>
+			[XmlIgnore]
+			public bool InSIM;
+			[XmlIgnore]
+			public int SimIndex;
+		}
+
+		/// <summary>Time stamp of the newest incoming message the main window was told about.</summary>
+		public string SmsAnnounced = "";
+		/// <summary>Set by the new-message window's button; the main window opens the SMS window.</summary>
+		public bool SmsOpenRequested;
+
+		/// <summary>A number as compared: digits only, with a leading + kept.</summary>
+		public static string SmsNumberKey(string szNumber)
+		{
+			string key = (szNumber ?? "").Trim().StartsWith("+") ? "+" : "";
+			foreach (char c in szNumber ?? "")
+			{
+				if (c >= '0' && c <= '9')
+				{
+					key += c;
+				}
+			}
+			return key;
+		}
+
+		public static bool SameNumber(string a, string b)
+		{
+			string ka = SmsNumberKey(a);
+			return ka.Length > 0 && ka == SmsNumberKey(b);
+		}
+
+		/// <summary>The contact's name for a number, or the number itself.</summary>
+		public string SmsNameOf(string szNumber)
+		{
+			Contact c = Contacts.Find(x => SameNumber(x.Mobile, szNumber));
+			return (c != null && !string.IsNullOrEmpty(c.NickName)) ? c.NickName : szNumber;
+		}
+
+		public Sms FindSms(int iSrcDB, string szTimeStamp)
+		{
+			return Messages.Find(m => m.SrcDB == iSrcDB && m.TimeStamp == szTimeStamp);
+		}
+
+		public Sms FindSmsDraft(string szNumber)
+		{
+			return Messages.Find(m => m.SrcDB == SMS_DB_DRAFT && SameNumber(m.Number, szNumber));
+		}
+
+		/// <summary>Adds a message stamped now; each stamp is unique, as the list items key on it.</summary>
+		public Sms AddSms(int iSrcDB, string szNumber, string szBody, int iStatus)
+		{
+			DateTime t = DateTime.Now;
+			while (Messages.Exists(m => m.TimeStamp == t.ToString(SMS_TIME_FORMAT)))
+			{
+				t = t.AddMilliseconds(1);
+			}
+			Sms sms = new Sms { SrcDB = iSrcDB, Number = szNumber, Body = szBody, Status = iStatus, TimeStamp = t.ToString(SMS_TIME_FORMAT), Read = iSrcDB != SMS_DB_INBOX };
+			Messages.Add(sms);
+			return sms;
+		}
+
+		/// <summary>The contacts an SMS to a group goes to, fixed groups included.</summary>
+		public List<Contact> SmsGroupMembers(string szGroupName)
+		{
+			if (szGroupName == GROUP_ALL)
+			{
+				return new List<Contact>(Contacts);
+			}
+			if (szGroupName == GROUP_FAVORITE)
+			{
+				return Contacts.FindAll(c => c.Favorite);
+			}
+			if (szGroupName == GROUP_UNKNOWN)
+			{
+				List<Contact> unknown = new List<Contact>();
+				foreach (string number in Module1.GetUnknownSmsNumbers())
+				{
+					unknown.Add(new Contact { NickName = number, Mobile = number });
+				}
+				return unknown;
+			}
+			return Contacts.FindAll(c => c.Groups.Contains(szGroupName));
+		}
+	}
+}
