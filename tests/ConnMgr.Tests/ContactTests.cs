@@ -93,7 +93,7 @@ public class ContactTests
 		PCStore store = new PCStore();
 		store.Messages.Add(new PCStore.Sms { SrcDB = PCStore.SMS_DB_INBOX, Number = "+4915550001", Body = "hi" });
 		store.Save();
-		Assert.Equal(new[] { "+4915550001" }, PCStore.Load().UnknownNumbers());
+		Assert.Equal(new[] { "+4915550001" }, Module1.GetUnknownSmsNumbers());
 
 		Contact_CreateContact f = new Contact_CreateContact(true, true, null, "+4915550001", new TextBox());
 		Assert.Equal("+4915550001", TestEnv.Field<TextBox>(f, "textBox_Mobile").Text);
@@ -102,8 +102,8 @@ public class ContactTests
 
 		store = PCStore.Load();
 		Assert.Equal("Carol", store.FindByMobile("+4915550001").NickName);
-		Assert.Empty(store.UnknownNumbers());
-		Assert.Equal(1, store.UnreadCount("+4915550001"));
+		Assert.Empty(Module1.GetUnknownSmsNumbers());
+		Assert.Equal(1, Module1.GetUnreadSmsCount("+4915550001"));
 	}
 
 	[Fact]
