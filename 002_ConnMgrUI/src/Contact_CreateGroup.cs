@@ -20,6 +20,71 @@ namespace ConnMgrUI
 		private System.Windows.Forms.PictureBox pictureBox_Banner;
 
 		/// <summary>
+		/// Lists the PC contacts to tick; on OK the new group's name is written to szOutGroup.
+		/// </summary>
+		public unsafe Contact_CreateGroup(TextBox szOutGroup)
+		{
+			InitializeComponent();
+			resources_Contact_CreateGroup = new System.Resources.ResourceManager(typeof(Contact_CreateGroup));
+			szOut_NewGroup = szOutGroup;
+			this.Text = resources_Contact_CreateGroup.GetString("Title");
+			label_Desc.Text = resources_Contact_CreateGroup.GetString("Desc");
+			label_GroupName.Text = resources_Contact_CreateGroup.GetString("GroupName");
+			button_OK.Text = resources_Contact_CreateGroup.GetString("OK");
+			button_Cancel.Text = resources_Contact_CreateGroup.GetString("Cancel");
+			button_OK.Enabled = false;
+
+			mainListBox = new IxroTro.Contact_SelectLB(0);
+			mainListBox.SetListBoxSize(473, 350);
+			mainListBox.mEV_Contact_SelectLB_ContactSelected += new IxroTro.Event_Contact_SelectLB_ContactSelected(ContactLB_SelectedChanged);
+			_host = new System.Windows.Forms.Integration.ElementHost();
+			_host.Location = new System.Drawing.Point(21, 133);
+			_host.Size = new System.Drawing.Size(473, 350);
+			_host.Child = mainListBox;
+			Controls.Add(_host);
+
+			PCStore store = PCStore.Load();
+			vLocal_ContactList = Module1.NewContactList(store.Contacts);
+			vLocal_GroupList = Module1.NewGroupList(store.Groups);
+			foreach (PCStore.Contact c in Module1.GetContacts(vLocal_ContactList))
+			{
+				mainListBox.AddContact(c.NickName, c.Mobile, c.GUID);
+			}
+		}
+
+		/// <summary>
+		/// Stores the group with the ticked contacts. A name that is already a group is refused.
+		/// </summary>
+		private unsafe void button_OK_Click(object sender, System.EventArgs e)
+		{
+			string szName = textBox_GroupName.Text;
+			for (uint i = 0; i < Module1.GetGroupCount(vLocal_GroupList); i++)
+			{
+				if (Module1.GetNativeString(Module1.GetGroupAt(vLocal_GroupList, i)) == szName)
+				{
+					MessageBox.Show(this, resources_Contact_CreateGroup.GetString("Exists"), this.Text);
+					return;
+				}
+			}
+			System.Collections.ArrayList selected = new System.Collections.ArrayList();
+			mainListBox.GetSeletectContacts(selected);
+			PCStore store = PCStore.Load();
+			store.Groups.Add(szName);
+			foreach (string szGUID in selected)
+			{
+				PCStore.Contact c = store.FindContact(szGUID);
+				if (c != null)
+				{
+					c.Groups.Add(szName);
+				}
+			}
+			store.Save();
+			szOut_NewGroup.Text = szName;
+			DialogResult = DialogResult.OK;
+			Close();
+		}
+
+		/// <summary>
 		/// Copies s into a temporary unmanaged UTF-16 buffer for AssignNativeString. The buffer is
 		/// freed as soon as that call returns, so os must not keep the pointer.
 		/// </summary>
