@@ -56,6 +56,16 @@ namespace IxroTro
 			this.image_Icon_18.ToolTip = this.GetEmotionIconText(18);
 			this.image_Icon_19.ToolTip = this.GetEmotionIconText(19);
 			this.image_Icon_20.ToolTip = this.GetEmotionIconText(20);
+			// Each icon shows the picture an SMS shows for the same code. An Image with no picture
+			// has no size and takes no click.
+			for (int i = 1; i <= 20; i++)
+			{
+				BitmapImage bitmapIcon = new BitmapImage();
+				bitmapIcon.BeginInit();
+				bitmapIcon.UriSource = new Uri("ResourceFiles\\EmotionICON_" + i.ToString("00") + ".png", UriKind.Relative);
+				bitmapIcon.EndInit();
+				((Image)this.FindName("image_Icon_" + i.ToString("00"))).Source = bitmapIcon;
+			}
 			// This shared normal-state image must be set before the brand checks. Each matched
 			// brand branch returns early, so anything placed after them would run only for the
 			// fallback brand. Until the first mouse event over an icon, its background Image has
