@@ -15,8 +15,6 @@ public static unsafe partial class Module1
 	public static uint CdmaIsp;
 	public static int iCurrentConnectStatus;
 	public static bool bSoftAPSupported;
-	public static bool bSIMPhoneBookReady;
-	public static int iSIMPhoneBookUsed;
 	public static bool bSIMSMSReady;
 
 	static LibSyncMgrLib.SyncMgr device;
