@@ -20,6 +20,32 @@ namespace ConnMgrUI
 		private ComboBox comboBox_Import;
 		private ComboBox comboBox_Export;
 		private Container components;
+		/// <summary>Fills both combo boxes with the places contacts are copied from or to; the SIM card (type 0) is the default.</summary>
+		public Contact_ImportExport()
+		{
+			this.InitializeComponent();
+			this.resources_Contact_ImportExport = new ResourceManager(typeof(Contact_ImportExport));
+			this.iDefaultContactType = 0;
+			this.szDefailtStringForContacts = this.resources_Contact_ImportExport.GetString("SIMCard");
+			this.Text = this.resources_Contact_ImportExport.GetString("Title");
+			this.label_Desc.Text = this.resources_Contact_ImportExport.GetString("label_Desc");
+			this.button_OK.Text = this.resources_Contact_ImportExport.GetString("button_OK");
+			this.button_Cancel.Text = this.resources_Contact_ImportExport.GetString("button_Cancel");
+			this.comboBox_Import.Items.Add(this.szDefailtStringForContacts);
+			this.comboBox_Export.Items.Add(this.szDefailtStringForContacts);
+			this.comboBox_Import.SelectedIndex = this.iDefaultContactType;
+			this.comboBox_Export.SelectedIndex = this.iDefaultContactType;
+		}
+		/// <summary>Opens the list of contacts to import from, or export to, the chosen place.</summary>
+		private void button_OK_Click(object sender, EventArgs e)
+		{
+			bool bImport = this.radioButton_Import.Checked;
+			ComboBox comboBox = bImport ? this.comboBox_Import : this.comboBox_Export;
+			Contact_ImportList contact_ImportList = new Contact_ImportList(bImport, comboBox.SelectedIndex, comboBox.Text);
+			contact_ImportList.ShowDialog();
+			base.DialogResult = DialogResult.OK;
+			base.Close();
+		}
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing && this.components != null)

@@ -39,6 +39,81 @@ namespace ConnMgrUI
 		private IContainer components;
 		private Timer timer_CheckSIM;
 		private Timer timer_Action;
+		/// <summary>
+		/// Lists the SIM card's entries to import (once the SIM phonebook is ready) or the PC's
+		/// contacts to export. No listing or copy runs on a thread of this window (the copy runs in
+		/// Contact_ImportProgress); the closing code checks both thread fields, so they hold threads
+		/// that are never started.
+		/// </summary>
+		public Contact_ImportList(bool bImport, int iSrcType, string szSourceName)
+		{
+			this.InitializeComponent();
+			this.resources_Contact_ImportList = new ResourceManager(typeof(Contact_ImportList));
+			this.bIn_Import = bImport;
+			this.iIn_SrcType = iSrcType;
+			this.szIn_SourceName = szSourceName;
+			this.Text = string.Format(this.resources_Contact_ImportList.GetString(bImport ? "Title_Import" : "Title_Export"), szSourceName);
+			this.lunarCBList_Contacts.Columns[1].Text = this.resources_Contact_ImportList.GetString("Column_Name");
+			this.lunarCBList_Contacts.Columns[2].Text = this.resources_Contact_ImportList.GetString("Column_Number");
+			this.button_OK.Text = this.resources_Contact_ImportList.GetString("button_OK");
+			this.button_Cancel.Text = this.resources_Contact_ImportList.GetString("button_Cancel");
+			this.button_Refresh.Text = this.resources_Contact_ImportList.GetString("button_Refresh");
+			this.button_ViewSIM.Text = this.resources_Contact_ImportList.GetString("button_ViewSIM");
+			this.tUpdateOfficePhoneBook = new System.Threading.Thread(delegate() { });
+			this.tImportExport_Thread = new System.Threading.Thread(delegate() { });
+			this.bFormRunning = true;
+			if (!bImport)
+			{
+				this.ListContacts();
+			}
+			this.timer_CheckSIM.Start();
+		}
+		/// <summary>Fills the list: the SIM card's entries (id = SIM index) on import, the PC contacts (id = GUID) on export.</summary>
+		private unsafe void ListContacts()
+		{
+			this.bContactInitializing = true;
+			this.button_OK.Enabled = false;
+			this.lunarCBList_Contacts.Columns[0].Checked = false;
+			this.lunarCBList_Contacts.Items.Clear();
+			if (this.bIn_Import)
+			{
+				foreach (LibSyncMgrLib.SIMPhonebookEntry entry in Module1.Device.ReadSIMPhonebook())
+				{
+					this.AddItemToList(entry.Name, entry.Number, entry.Index.ToString());
+				}
+			}
+			else
+			{
+				Module1.ClearContactList(this.vLocal_ContactList);
+				if (this.vLocal_ContactList != null)
+				{
+					Module1.DeleteContactList(this.vLocal_ContactList, 1u);
+				}
+				this.vLocal_ContactList = Module1.NewContactList(PCStore.Load().Contacts);
+				foreach (PCStore.Contact contact in Module1.GetContacts(this.vLocal_ContactList))
+				{
+					this.AddItemToList(contact.NickName, contact.Mobile, contact.GUID);
+				}
+			}
+			if (Module1.bSIMPhoneBookReady)
+			{
+				this.label_SIMSize.Text = string.Format(this.resources_Contact_ImportList.GetString("label_SIMSize"), Module1.iSIMPhoneBookUsed, Module1.Device.SIMPhonebookCapacity());
+			}
+			this.bContactInitializing = false;
+			this.button_Refresh.Enabled = true;
+		}
+		/// <summary>Copies the ticked rows in Contact_ImportProgress, then closes.</summary>
+		private void button_OK_Click(object sender, EventArgs e)
+		{
+			Contact_ImportProgress contact_ImportProgress = new Contact_ImportProgress(this.bIn_Import, this.iIn_SrcType, this.szIn_SourceName, this.lunarCBList_Contacts);
+			contact_ImportProgress.ShowDialog();
+			this.timer_Action.Start();
+		}
+		/// <summary>Nothing in the program starts this timer and no tray window takes its events; a tick only stops it.</summary>
+		private void timer_SendEventToTray_Tick(object sender, EventArgs e)
+		{
+			this.timer_SendEventToTray.Stop();
+		}
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -230,13 +305,13 @@ namespace ConnMgrUI
 			base.PerformLayout();
 		}
 		/// <summary>
-		/// Copies s into an unmanaged UTF-16 buffer for Module1.fdq and frees it as soon as fdq
-		/// returns, so anything still pointing at ptr afterwards would read freed memory.
+		/// Copies s into an unmanaged UTF-16 buffer for Module1.AssignNativeString and frees it as
+		/// soon as AssignNativeString returns, so anything still pointing at ptr afterwards would read freed memory.
 		/// </summary>
 		private unsafe void MarshalString(string s, NativeStringBuffer* os)
 		{
 			char* ptr = (char*)Marshal.StringToHGlobalUni(s).ToPointer();
-			Module1.fdq(os, ptr);
+			Module1.AssignNativeString(os, ptr);
 			Marshal.FreeHGlobal(new IntPtr((void*)ptr));
 		}
 		/// <summary>
@@ -352,13 +427,13 @@ namespace ConnMgrUI
 			{
 				this.tImportExport_Thread.Abort();
 			}
-			// Module1.ddc is called before the null check, so it receives the pointer even when it
-			// is null.
-			Module1.ddc(this.vLocal_ContactList);
+			// Module1.ClearContactList is called before the null check, so it receives the pointer
+			// even when it is null.
+			Module1.ClearContactList(this.vLocal_ContactList);
 			ContactListHandle* contactList = this.vLocal_ContactList;
 			if (contactList != null)
 			{
-				Module1.dct(contactList, 1u);
+				Module1.DeleteContactList(contactList, 1u);
 			}
 		}
 		private void lunarCBList_Contacts_ColumnClickedEvent(object source, ClickEventArgs e)

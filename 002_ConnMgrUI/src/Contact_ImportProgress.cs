@@ -51,6 +51,127 @@ namespace ConnMgrUI
 
 		private System.ComponentModel.IContainer components;
 
+		/// <summary>
+		/// Copies the ticked rows of list (check, name, number, id): from the SIM card to the PC
+		/// store on import, from the PC store to the SIM card on export.
+		/// </summary>
+		public Contact_ImportProgress(bool bImport, int iSrcType, String szSource, LunarCBList list)
+		{
+			InitializeComponent();
+			resources_Contact_ImportProgress = new System.Resources.ResourceManager(typeof(Contact_ImportProgress));
+			bIn_Import = bImport;
+			iIn_SrcType = iSrcType;
+			szIn_Source = szSource;
+			mIn_List = list;
+			iMaxLength_Name = Module1.Device.SIMPhonebookNameLength();
+			this.Text = resources_Contact_ImportProgress.GetString(bImport ? "Title_Import" : "Title_Export");
+			label_Desc.Text = String.Format(resources_Contact_ImportProgress.GetString(bImport ? "label_Desc_Import" : "label_Desc_Export"), szSource);
+			button_Cancel.Text = resources_Contact_ImportProgress.GetString("button_Cancel");
+			bFormRunning = true;
+			timer_Check.Start();
+		}
+
+		/// <summary>
+		/// Runs on tImportExport_Thread. A number already at the target (vImportedMobiles) is
+		/// skipped; a name going to the SIM card is cut to its limit. Stops when the window closes
+		/// or the SIM card takes no more, and then closes the window.
+		/// </summary>
+		private unsafe void CopyProc()
+		{
+			PCStore store = PCStore.Load();
+			System.Collections.Generic.List<String> mobiles = new System.Collections.Generic.List<String>();
+			if (bIn_Import)
+			{
+				foreach (PCStore.Contact contact in store.Contacts)
+					mobiles.Add(contact.Mobile);
+			}
+			else
+			{
+				foreach (LibSyncMgrLib.SIMPhonebookEntry entry in Module1.Device.ReadSIMPhonebook())
+					mobiles.Add(entry.Number);
+			}
+			vLocal_ContactList = Module1.NewContactList(store.Contacts);
+			vImportedMobiles = Module1.NewGroupList(mobiles);
+
+			System.Collections.Generic.List<LCBLItem> rows = new System.Collections.Generic.List<LCBLItem>();
+			for (int i = 0; i < mIn_List.Items.Count; i++)
+			{
+				if (mIn_List.Items[i].SubItems[0].Checked)
+					rows.Add(mIn_List.Items[i]);
+			}
+
+			for (int done = 0; done < rows.Count && bFormRunning; done++)
+			{
+				String szName = rows[done].SubItems[1].Text;
+				String szNumber = rows[done].SubItems[2].Text;
+				if (!IsImported(szNumber))
+				{
+					if (bIn_Import)
+					{
+						PCStore.Contact contact = new PCStore.Contact();
+						contact.GUID = Guid.NewGuid().ToString();
+						contact.NickName = szName;
+						contact.FirstName = "";
+						contact.LastName = "";
+						contact.Note = "";
+						contact.Mobile = szNumber;
+						Module1.GetContacts(vLocal_ContactList).Add(contact);
+					}
+					else
+					{
+						if (szName.Length > iMaxLength_Name)
+							szName = szName.Substring(0, iMaxLength_Name);
+						if (Module1.Device.AddSIMPhonebookEntry(szName, szNumber) < 0)
+							break;
+					}
+				}
+				int iPercent = (done + 1) * 100 / rows.Count;
+				BeginInvoke((MethodInvoker)delegate
+				{
+					progressBar1.Value = iPercent;
+					label_Percent.Text = iPercent + "%";
+				});
+			}
+
+			if (bIn_Import)
+				store.Save();
+			if (bFormRunning)
+				BeginInvoke((MethodInvoker)delegate { DialogResult = DialogResult.OK; });
+		}
+
+		private unsafe bool IsImported(String szNumber)
+		{
+			for (uint i = 0; i < Module1.GetGroupCount(vImportedMobiles); i++)
+			{
+				if (Module1.GetNativeString(Module1.GetGroupAt(vImportedMobiles, i)) == szNumber)
+					return true;
+			}
+			return false;
+		}
+
+		private void button_Cancel_Click(object sender, System.EventArgs e)
+		{
+			DialogResult = DialogResult.Cancel;
+			Close();
+		}
+
+		/// <summary>
+		/// Stops the copy after the row it is on and waits for it, then frees its lists.
+		/// </summary>
+		private unsafe void Contact_ImportProgress_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			bFormRunning = false;
+			timer_Check.Stop();
+			tImportExport_Thread.Join();
+
+			Module1.ClearContactList(vLocal_ContactList);
+			if (vLocal_ContactList != null)
+				Module1.DeleteContactList(vLocal_ContactList, 1u);
+			Module1.ClearGroupList(vImportedMobiles);
+			if (vImportedMobiles != null)
+				Module1.DeleteGroupList(vImportedMobiles, 1u);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)

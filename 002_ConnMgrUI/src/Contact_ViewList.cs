@@ -26,6 +26,75 @@ namespace ConnMgrUI
 		private System.Windows.Forms.Label label_SIMSize;
 		private System.Windows.Forms.Timer timer_CheckSIM;
 
+		/// <summary>
+		/// Lists the SIM card's entries (check, name, number, SIM index) once its phonebook is ready.
+		/// </summary>
+		public Contact_ViewList(int iSrcType)
+		{
+			InitializeComponent();
+			resources_Contact_ViewList = new System.Resources.ResourceManager(typeof(Contact_ViewList));
+			iIn_SrcType = iSrcType;
+			this.Text = resources_Contact_ViewList.GetString("Title");
+			lunarCBList_Contacts.Columns[1].Text = resources_Contact_ViewList.GetString("Column_Name");
+			lunarCBList_Contacts.Columns[2].Text = resources_Contact_ViewList.GetString("Column_Number");
+			button_DeleteSIM.Text = resources_Contact_ViewList.GetString("button_DeleteSIM");
+			bFormRunning = true;
+			timer_CheckSIM.Start();
+		}
+
+		private void ListContacts()
+		{
+			bContactInitializing = true;
+			button_DeleteSIM.Enabled = false;
+			lunarCBList_Contacts.Columns[0].Checked = false;
+			lunarCBList_Contacts.Items.Clear();
+			foreach (LibSyncMgrLib.SIMPhonebookEntry entry in Module1.Device.ReadSIMPhonebook())
+			{
+				AddItemToList(entry.Name, entry.Number, entry.Index.ToString());
+			}
+			label_SIMSize.Text = String.Format(resources_Contact_ViewList.GetString("label_SIMSize"), Module1.iSIMPhoneBookUsed, Module1.Device.SIMPhonebookCapacity());
+			lunarCBList_Contacts.Enabled = true;
+			bContactInitializing = false;
+		}
+
+		/// <summary>
+		/// Delete is enabled while at least one row is checked and the list is not being filled.
+		/// </summary>
+		private void lunarCBList_Contacts_Click(object sender, System.EventArgs e)
+		{
+			bool bChecked = false;
+			for (int check_index = 0; check_index < lunarCBList_Contacts.Items.Count; check_index++)
+			{
+				if (lunarCBList_Contacts.Items[check_index].SubItems[0].Checked == true)
+				{
+					bChecked = true;
+					break;
+				}
+			}
+			button_DeleteSIM.Enabled = bChecked && !bContactInitializing;
+		}
+
+		/// <summary>
+		/// Runs on tThread_DelSIM: deletes the checked entries from the SIM card by their index,
+		/// then lists the SIM card again.
+		/// </summary>
+		private void DeleteSIM()
+		{
+			for (int check_index = 0; check_index < lunarCBList_Contacts.Items.Count; check_index++)
+			{
+				if (lunarCBList_Contacts.Items[check_index].SubItems[0].Checked == true)
+					Module1.Device.DeleteSIMPhonebookEntry(int.Parse(lunarCBList_Contacts.Items[check_index].SubItems[3].Text));
+			}
+			if (bFormRunning == true)
+				BeginInvoke(new MethodInvoker(ListContacts));
+		}
+
+		/// <summary>Nothing in the program starts this timer and no tray window takes its events; a tick only stops it.</summary>
+		private void timer_SendEventToTray_Tick(object sender, System.EventArgs e)
+		{
+			timer_SendEventToTray.Stop();
+		}
+
 		#region Windows Form Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify
