@@ -59,6 +59,8 @@ namespace ConnMgrUI
 			this.button_Cancel.Text = this.resources_Contact_ImportList.GetString("button_Cancel");
 			this.button_Refresh.Text = this.resources_Contact_ImportList.GetString("button_Refresh");
 			this.button_ViewSIM.Text = this.resources_Contact_ImportList.GetString("button_ViewSIM");
+			// The list is laid out over the size label; the label is brought up so the size shows.
+			this.label_SIMSize.BringToFront();
 			this.tUpdateOfficePhoneBook = new System.Threading.Thread(delegate() { });
 			this.tImportExport_Thread = new System.Threading.Thread(delegate() { });
 			this.bFormRunning = true;

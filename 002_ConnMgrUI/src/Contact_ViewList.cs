@@ -38,6 +38,8 @@ namespace ConnMgrUI
 			lunarCBList_Contacts.Columns[1].Text = resources_Contact_ViewList.GetString("Column_Name");
 			lunarCBList_Contacts.Columns[2].Text = resources_Contact_ViewList.GetString("Column_Number");
 			button_DeleteSIM.Text = resources_Contact_ViewList.GetString("button_DeleteSIM");
+			// The list is laid out over the size label; the label is brought up so the size shows.
+			label_SIMSize.BringToFront();
 			bFormRunning = true;
 			timer_CheckSIM.Start();
 		}
