@@ -216,7 +216,7 @@ namespace ConnMgrUI
 		{
 			string szNewName = AskGroupName(szGroupName);
 			PCStore store = PCStore.Load();
-			if (string.IsNullOrEmpty(szNewName) || szNewName == szGroupName)
+			if (string.IsNullOrEmpty(szNewName) || szNewName == szGroupName || !store.Groups.Contains(szGroupName))
 			{
 				return;
 			}
