@@ -27,6 +27,27 @@ namespace ConnMgrUI
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
+        /// iMode picks the message: 0 PIN correct, 1 wrong PIN, 2 PIN takes digits only, 3 PUK
+        /// takes digits only, 4 new PIN and confirmation differ, 5 PIN changed, 6 wrong PUK,
+        /// 7 SIM unblocked with the new PIN, 8 PIN retries used up (PUK needed), 9 SIM blocked.
+        /// Retry is offered after a wrong code (1, 4, 6).
+        /// </summary>
+        public SIMCodeMsg(int iMode)
+        {
+            InitializeComponent();
+
+            this.iMode = iMode;
+            resources_SIMMsg = new System.Resources.ResourceManager(typeof(SIMCodeMsg));
+            Image_Error = SystemIcons.Error.ToBitmap();
+            Image_OK = SystemIcons.Information.ToBitmap();
+
+            this.Text = resources_SIMMsg.GetString("Title");
+            label_Desc.Text = resources_SIMMsg.GetString("Msg_" + iMode);
+            pictureBox1.Image = (0 == iMode || 5 == iMode || 7 == iMode) ? Image_OK : Image_Error;
+            button_Retry.Visible = (1 == iMode || 4 == iMode || 6 == iMode);
+        }
+
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         protected override void Dispose(bool disposing)

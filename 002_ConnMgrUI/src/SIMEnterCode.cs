@@ -47,6 +47,23 @@ namespace ConnMgrUI
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
+        /// Opens the dialog in mode iMode (see the field). The PUK check runs every half second,
+        /// so the dialog turns to mode 2 once the SIM asks for its PUK.
+        /// </summary>
+        public SIMEnterCode(int iMode)
+        {
+            InitializeComponent();
+
+            resources_EnterPIN = new System.Resources.ResourceManager(typeof(SIMEnterCode));
+            this.iMode = iMode;
+            iOriginalMode = iMode;
+            bLaunchedByChangePIN = (1 == iMode);
+            button_OK.Enabled = false;
+            SetUI();
+            timer_CheckPUK.Start();
+        }
+
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         protected override void Dispose( bool disposing )
@@ -268,6 +285,116 @@ namespace ConnMgrUI
 
             textBox_PIN1.Size = new Size(label_SIMCode_Info_1.Left - textBox_PIN1.Left - 10, 21);
             textBox_PIN2.Size = new Size(label_SIMCode_Info_1.Left - textBox_PIN2.Left - 10, 21);            
+        }
+
+        /// <summary>
+        /// Shows the entries and texts of iMode: 0 the PIN; 1 the current PIN (textBox_Code), the
+        /// new PIN and its confirmation; 2 the PUK (textBox_Code), the new PIN and its confirmation.
+        /// The retries left are those of the code asked for in textBox_Code or textBox_PIN1.
+        /// </summary>
+        private void SetUI()
+        {
+            int iRetries = (2 == iMode) ? Module1.Device.GetPukRetries() : Module1.Device.GetPinRetries();
+
+            if (0 == iMode)
+            {
+                iLastPINRetryCount = iRetries;
+            }
+            this.Text = resources_EnterPIN.GetString("Title_" + iMode);
+            label_Desc.Text = string.Format(resources_EnterPIN.GetString("Desc_" + iMode), iRetries);
+            label_Command.Text = resources_EnterPIN.GetString("Command_" + iMode);
+            label_PIN1.Text = resources_EnterPIN.GetString("PIN1_" + iMode);
+            label_PIN2.Text = resources_EnterPIN.GetString("PIN2_" + iMode);
+            label_Command.Visible = textBox_Code.Visible = (0 != iMode);
+            label_PIN2.Visible = textBox_PIN2.Visible = label_SIMCode_Info_2.Visible = (0 != iMode);
+            textBox_Code.Text = "";
+            textBox_PIN1.Text = "";
+            textBox_PIN2.Text = "";
+            OptimizeLayout();
+        }
+
+        /// <summary>
+        /// Runs the code of iMode on the SIM and shows the result through SIMCodeMsg. Success
+        /// closes the dialog with OK. After a wrong code, Retry clears the entries and OK closes
+        /// the dialog; when the PIN retries are used up the dialog turns to the PUK (mode 2), and
+        /// when the PUK retries are used up the SIM is blocked and the dialog closes.
+        /// </summary>
+        private void EnablePIN()
+        {
+            bool bDone;
+            int iMsg;
+            SIMCodeMsg MyMsgBox = null;
+
+            if ((0 != iMode) && (textBox_PIN1.Text != textBox_PIN2.Text))
+            {
+                iMsg = 4;
+                bDone = false;
+            }
+            else
+            {
+                if (0 == iMode)
+                {
+                    bDone = Module1.Device.VerifyPin(textBox_PIN1.Text);
+                }
+                else if (1 == iMode)
+                {
+                    bDone = Module1.Device.ChangePin(textBox_Code.Text, textBox_PIN1.Text);
+                }
+                else
+                {
+                    bDone = Module1.Device.UnblockPin(textBox_Code.Text, textBox_PIN1.Text);
+                }
+                iMsg = bDone ? (0 == iMode ? 0 : (1 == iMode ? 5 : 7)) : (2 == iMode ? 6 : 1);
+            }
+
+            LibSyncMgrLib.SimLockState state = Module1.Device.GetSimLockState();
+            if (!bDone && (LibSyncMgrLib.SimLockState.Blocked == state))
+            {
+                iMsg = 9;
+            }
+            else if (!bDone && (2 != iMode) && (LibSyncMgrLib.SimLockState.PukRequired == state))
+            {
+                iMsg = 8;
+            }
+
+            MyMsgBox = new SIMCodeMsg(iMsg);
+            DialogResult result = MyMsgBox.ShowDialog();
+
+            if (8 == iMsg)
+            {
+                timer_CheckPUK_Tick(this, EventArgs.Empty);
+            }
+            else if (DialogResult.Retry == result)
+            {
+                SetUI();
+                textBox_PIN1.Focus();
+            }
+            else
+            {
+                this.DialogResult = bDone ? DialogResult.OK : DialogResult.Cancel;
+                this.Close();
+            }
+        }
+
+        /// <summary>
+        /// Reads the SIM's lock state; the first time it asks for the PUK the dialog turns to mode 2.
+        /// </summary>
+        private void timer_CheckPUK_Tick(object sender, System.EventArgs e)
+        {
+            lPUKRet = (int)Module1.Device.GetSimLockState();
+            dwPUKRetryCount_Return = (uint)Module1.Device.GetPukRetries();
+
+            if (!bPUKLocked && ((int)LibSyncMgrLib.SimLockState.PukRequired == lPUKRet))
+            {
+                bPUKLocked = true;
+                iMode = 2;
+                SetUI();
+            }
+        }
+
+        private void SIMEnterCode_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            timer_CheckPUK.Stop();
         }
 
         /// <summary>
@@ -541,7 +668,7 @@ namespace ConnMgrUI
                 // the PIN codes are provided and 
                 // the PIN1 code has to be equal to PIN2 code
             {
-                if((textBox_PIN1.Text.Length < 4))
+                if((textBox_PIN1.Text.Length < 4) || (textBox_PIN2.Text.Length < 4))
                 {
                     button_OK.Enabled = false;
                 }

@@ -31,6 +31,34 @@ namespace ConnMgrUI
         private ContextMenuStrip contextMenuStrip_Edit;
         private ToolStripMenuItem toolStripMenuItem_Edit;
 
+        /// <summary>
+        /// Shows the device's SSID and key and lists the clients joined to its hotspot, checking
+        /// the list every second.
+        /// </summary>
+        public SoftAP()
+        {
+            InitializeComponent();
+
+            resources_SoftAP = new ResourceManager(typeof(SoftAP));
+            this.Text = resources_SoftAP.GetString("Title");
+            label_SSID.Text = resources_SoftAP.GetString("SSID");
+            label_Security.Text = resources_SoftAP.GetString("Security");
+            label_Password.Text = resources_SoftAP.GetString("Password");
+            label_KeyLimit.Text = resources_SoftAP.GetString("KeyLimit");
+            checkBox_ShowPassowrd.Text = resources_SoftAP.GetString("ShowPassword");
+            button_Apply.Text = resources_SoftAP.GetString("Apply");
+            columnHeader1.Text = resources_SoftAP.GetString("Devices");
+            toolStripMenuItem_Edit.Text = resources_SoftAP.GetString("EditName");
+            OptimizeLayout();
+
+            textBox_SSID.Text = Module1.Device.GetSoftAPSSID();
+            textBox_Password.Text = Module1.Device.GetSoftAPPassword();
+            // Nothing to apply until the user edits the settings.
+            button_Apply.Enabled = false;
+            ListDevices();
+            timer_CheckDevice.Start();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
@@ -213,6 +241,7 @@ namespace ConnMgrUI
             this.toolStripMenuItem_Edit.Name = "toolStripMenuItem_Edit";
             this.toolStripMenuItem_Edit.Size = new System.Drawing.Size(68, 22);
             this.toolStripMenuItem_Edit.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolStripMenuItem_Edit.Click += new System.EventHandler(this.EditDeviceName_Click);
             // 
             // pictureBox_Banner
             // 
@@ -400,6 +429,60 @@ namespace ConnMgrUI
             }
         }
 
+        /// <summary>Stores the SSID and key on the device; it refuses a key outside 8 to 63 characters.</summary>
+        private void button_Apply_Click(object sender, EventArgs e)
+        {
+            if (Module1.Device.SetSoftAPConfig(textBox_SSID.Text, textBox_Password.Text))
+            {
+                button_Apply.Enabled = false;
+            }
+            else
+            {
+                MessageBox.Show(this, resources_SoftAP.GetString("ApplyFailed"), this.Text);
+            }
+        }
+
+        /// <summary>Lists the clients as "name (MAC)", keyed by MAC; the one in szDeviceMAC stays selected.</summary>
+        private void ListDevices()
+        {
+            listView_Device.BeginUpdate();
+            listView_Device.Items.Clear();
+            foreach (LibSyncMgrLib.SoftAPClient client in Module1.Device.GetSoftAPClients())
+            {
+                ListViewItem item = listView_Device.Items.Add(client.MAC, client.Name + "  (" + client.MAC + ")", -1);
+                item.ToolTipText = client.MAC;
+                item.Selected = (client.MAC == szDeviceMAC);
+            }
+            listView_Device.EndUpdate();
+        }
+
+        private void timer_CheckDevice_Tick(object sender, EventArgs e)
+        {
+            // Clients come and go; the list is left alone while its menu is open.
+            if (!bFormClosing && !contextMenuStrip_Edit.Visible)
+            {
+                ListDevices();
+            }
+        }
+
+        private void listView_Device_MouseDown(object sender, MouseEventArgs e)
+        {
+            ListViewItem item = listView_Device.GetItemAt(e.X, e.Y);
+
+            if ((null != item) && (MouseButtons.Right == e.Button))
+            {
+                szDeviceMAC = item.Name;
+                item.Selected = true;
+                contextMenuStrip_Edit.Show(listView_Device, e.Location);
+            }
+        }
+
+        private void SoftAP_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            bFormClosing = true;
+            timer_CheckDevice.Stop();
+        }
+
         private void EditDeviceName_Click(object sender, EventArgs e)
         {
             SoftAP_EditName dlg_EditName = null;
@@ -422,7 +505,7 @@ namespace ConnMgrUI
         {
             IntPtr nativeUTF16 = Marshal.StringToHGlobalUni(s);
             char* chars = (char*)nativeUTF16.ToPointer();
-            NativeString.Assign(os, chars);
+            Module1.AssignNativeString(os, chars);
             IntPtr nativeUTF16_toFree = new System.IntPtr((void*)chars);
             Marshal.FreeHGlobal(nativeUTF16_toFree);
         }

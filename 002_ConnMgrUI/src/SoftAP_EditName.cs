@@ -20,6 +20,25 @@ namespace ConnMgrUI
         private System.Windows.Forms.Label label_Desc;
         private System.ComponentModel.Container components = null;
 
+        /// <summary>Renames the hotspot client with this MAC address, starting from its name.</summary>
+        public SoftAP_EditName(string mac)
+        {
+            InitializeComponent();
+
+            szIn_MAC = mac;
+            resources_SoftAP_EditName = new ResourceManager(typeof(SoftAP_EditName));
+            this.Text = resources_SoftAP_EditName.GetString("Title");
+            label_Desc.Text = string.Format(resources_SoftAP_EditName.GetString("Desc"), mac);
+            label_Name.Text = resources_SoftAP_EditName.GetString("Name");
+            foreach (LibSyncMgrLib.SoftAPClient client in Module1.Device.GetSoftAPClients())
+            {
+                if (client.MAC == mac)
+                {
+                    textBox_Name.Text = client.Name;
+                }
+            }
+        }
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -121,6 +140,12 @@ namespace ConnMgrUI
             }
         }
 
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = Module1.Device.SetSoftAPClientName(szIn_MAC, textBox_Name.Text) ? DialogResult.OK : DialogResult.Cancel;
+            this.Close();
+        }
+
         private void button_Cancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
@@ -135,7 +160,7 @@ namespace ConnMgrUI
         {
             IntPtr nativeUTF16 = Marshal.StringToHGlobalUni(s);
             char* chars = (char*)nativeUTF16.ToPointer();
-            NativeString.Assign(os, chars);
+            Module1.AssignNativeString(os, chars);
             // This is the same address as nativeUTF16, and FreeHGlobal must get the pointer that
             // StringToHGlobalUni returned.
             IntPtr nativeUTF16_toFree = new System.IntPtr((void*)chars);

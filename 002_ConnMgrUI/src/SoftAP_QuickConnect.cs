@@ -28,6 +28,26 @@ namespace ConnMgrUI
         private System.Windows.Forms.Label label_Password;
         private System.Windows.Forms.CheckBox checkBox_ShowPassowrd;
 
+        /// <summary>
+        /// Quick hotspot setup: the device's SSID, and the key box holding the grey length hint
+        /// until it is entered.
+        /// </summary>
+        public SoftAP_QuickConnect()
+        {
+            InitializeComponent();
+
+            this.Text = resources_SoftAP_QuickConnect.GetString("Title");
+            label_Desc.Text = resources_SoftAP_QuickConnect.GetString("Desc");
+            label_SSID.Text = resources_SoftAP_QuickConnect.GetString("SSID");
+            label_Password.Text = resources_SoftAP_QuickConnect.GetString("Password");
+            checkBox_ShowPassowrd.Text = resources_SoftAP_QuickConnect.GetString("ShowPassword");
+            button_OK.Text = resources_SoftAP_QuickConnect.GetString("OK");
+            button_Cancel.Text = resources_SoftAP_QuickConnect.GetString("Cancel");
+            textBox_Password.Text = szCharLimit;
+            textBox_SSID.Text = Module1.Device.GetSoftAPSSID();
+            button_OK.Enabled = false;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -172,6 +192,21 @@ namespace ConnMgrUI
             this.PerformLayout();
         }
 
+        private void button_OK_Click(object sender, System.EventArgs e)
+        {
+            this.DialogResult = Module1.Device.SetSoftAPConfig(this.textBox_SSID.Text, this.textBox_Password.Text) ? DialogResult.OK : DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void textBox_Password_Enter(object sender, System.EventArgs e)
+        {
+            if (Color.Gray == this.textBox_Password.ForeColor)
+            {
+                this.textBox_Password.ForeColor = SystemColors.WindowText;
+                this.textBox_Password.Text = "";
+            }
+        }
+
         private void button_Cancel_Click(object sender, System.EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
@@ -231,10 +266,10 @@ namespace ConnMgrUI
         {
             // Intialize unmanged memory to hold the array.
             System.IntPtr p = Marshal.StringToHGlobalUni(s);
-            // The unmanaged copy is freed right after fdq returns, so the pointer is valid only
+            // The unmanaged copy is freed right after AssignNativeString returns, so the pointer is valid only
             // during that call.
             char* pChar = (char*)p.ToPointer();
-            Module1.fdq(os, pChar);
+            Module1.AssignNativeString(os, pChar);
             System.IntPtr pnt = new System.IntPtr(pChar);
             Marshal.FreeHGlobal(pnt);
             return;                
