@@ -64,11 +64,6 @@ namespace LibSyncMgrLib
 			return LockState(Load());
 		}
 
-		public bool IsPinEnabled()
-		{
-			return Load().SimPinEnabled;
-		}
-
 		public int GetPinRetries()
 		{
 			return Load().SimPinRetries;
