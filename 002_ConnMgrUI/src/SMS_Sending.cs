@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -116,6 +117,88 @@ namespace ConnMgrUI
             this.Load += new System.EventHandler(this.SMS_Sending_Load);
             this.ResumeLayout(false);
 
+        }
+
+        string[] szNumbers;
+        string szBody;
+        BackgroundWorker worker;
+
+        /// <summary>Sends szIn_Body to each number through the device, showing the progress.</summary>
+        public SMS_Sending(string[] szIn_Numbers, string szIn_Body)
+        {
+            InitializeComponent();
+            resources_SMSSending = new System.Resources.ResourceManager(typeof(SMS_Sending));
+            this.Text = resources_SMSSending.GetString("Title");
+            button_Cancel.Text = resources_SMSSending.GetString("Cancel");
+            szNumbers = szIn_Numbers;
+            szBody = szIn_Body;
+            worker = new BackgroundWorker();
+            worker.WorkerReportsProgress = true;
+            worker.WorkerSupportsCancellation = true;
+            worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
+        }
+
+        void SMS_Sending_Load(object sender, EventArgs e)
+        {
+            timer_Animation.Start();
+            worker.RunWorkerAsync();
+        }
+
+        /// <summary>One message after the other; Cancel stops before the next one. The result is the number that failed.</summary>
+        void worker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int iFailed = 0;
+            for (int i = 0; i < szNumbers.Length; i++)
+            {
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                worker.ReportProgress(i, string.Format(resources_SMSSending.GetString("Sending"), i + 1, szNumbers.Length, szNumbers[i]));
+                if (!Module1.SendSms(szNumbers[i], szBody))
+                {
+                    iFailed++;
+                }
+            }
+            e.Result = iFailed;
+        }
+
+        void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            label_Info.Text = (string)e.UserState;
+        }
+
+        /// <summary>Shows the device's answer; the button then reads OK. A cancelled send just closes.</summary>
+        void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            timer_Animation.Stop();
+            if (e.Cancelled)
+            {
+                this.DialogResult = DialogResult.Cancel;
+                this.Close();
+                return;
+            }
+            int iFailed = (int)e.Result;
+            if (0 == iFailed)
+                label_Info.Text = resources_SMSSending.GetString("Sent");
+            else
+                label_Info.Text = string.Format(resources_SMSSending.GetString("Failed"), iFailed, szNumbers.Length);
+            button_Cancel.Text = resources_SMSSending.GetString("OK");
+        }
+
+        void button_Cancel_Click(object sender, EventArgs e)
+        {
+            if (worker.IsBusy)
+            {
+                worker.CancelAsync();
+                button_Cancel.Enabled = false;
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         /// <summary>
