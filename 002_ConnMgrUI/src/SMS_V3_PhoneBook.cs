@@ -82,6 +82,47 @@ namespace ConnMgrUI
         }
 
         /// <summary>
+        /// Lists the PC store's contacts that have a mobile number; OK writes the checked ones into
+        /// target as "Name &lt;number&gt;," entries.
+        /// </summary>
+        public SMS_V3_PhoneBook(TextBox target)
+        {
+            InitializeComponent();
+            resources_SMS_V3_PhoneBook = new System.Resources.ResourceManager(typeof(SMS_V3_PhoneBook));
+            this.Text = resources_SMS_V3_PhoneBook.GetString("Title");
+            button_OK.Text = resources_SMS_V3_PhoneBook.GetString("OK");
+            button_Cancel.Text = resources_SMS_V3_PhoneBook.GetString("Cancel");
+            pTarget = target;
+
+            mainListBox = new IxroTro.Contact_SelectLB(0);
+            mainListBox.SetListBoxSize(385, 320);
+            mainListBox.mEV_Contact_SelectLB_ContactSelected += new IxroTro.Event_Contact_SelectLB_ContactSelected(ContactLB_SelectedChanged);
+            _host = new System.Windows.Forms.Integration.ElementHost();
+            _host.Location = new System.Drawing.Point(0, 0);
+            _host.Size = new System.Drawing.Size(385, 320);
+            _host.Child = mainListBox;
+            this.Controls.Add(_host);
+
+            vLocal_ContactList = Module1.NewContactList(ConnMgrUI.PCStore.Load().Contacts);
+            foreach (ConnMgrUI.PCStore.Contact contact in Module1.GetContacts(vLocal_ContactList))
+            {
+                if (!string.IsNullOrEmpty(contact.Mobile))
+                {
+                    mainListBox.AddContact(contact.NickName, contact.Mobile, contact.GUID);
+                }
+            }
+        }
+
+        void button_OK_Click(object sender, EventArgs e)
+        {
+            System.Collections.ArrayList selected = new System.Collections.ArrayList();
+            mainListBox.GetNameMobile(selected);
+            pTarget.Text = string.Concat(selected.ToArray());
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        /// <summary>
         /// Copies s into a temporary unmanaged UTF-16 buffer that is freed right after AssignString
         /// returns, so AssignString must copy the characters rather than keep the pointer. A null s
         /// yields a null pointer.
@@ -91,7 +132,7 @@ namespace ConnMgrUI
             char* chPtr;
             IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
             chPtr = (char*)a.ToPointer();
-            NativeInterop.AssignString(os, chPtr);
+            Module1.AssignNativeString(os, chPtr);
             IntPtr chPtr2 = new IntPtr((void*)chPtr);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
         }
@@ -120,10 +161,10 @@ namespace ConnMgrUI
         void SMS_V3_PhoneBook_FormClosing(object sender, FormClosingEventArgs e)
         {
             Std.ContactListHandle* copyOfVLocal_ContactList;
-            NativeInterop.ClearContactList(vLocal_ContactList);
+            Module1.ClearContactList(vLocal_ContactList);
             copyOfVLocal_ContactList = vLocal_ContactList;
             if((void*)copyOfVLocal_ContactList != null)
-                NativeInterop.DeleteContactList(copyOfVLocal_ContactList, 1u);
+                Module1.DeleteContactList(copyOfVLocal_ContactList, 1u);
         }
     }
 
