@@ -1,7 +1,7 @@
 // Stand-in for the modem's SMS part: the SIM's SMS storage (numbered places up to its capacity,
-// holding the messages the network delivered) and sending over the mobile network. A message that
-// arrives is a SimSms element added to the device's state file; sent messages are kept on the
-// device's sent list.
+// holding the messages the network delivered; usable while the SIM is unlocked) and sending over
+// the mobile network. A message that arrives is a SimSms element added to the device's state file;
+// sent messages are kept on the device's sent list.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -28,8 +28,6 @@ namespace LibSyncMgrLib
 
 	public partial class DeviceState
 	{
-		/// <summary>The SIM's SMS storage can be read and written.</summary>
-		public bool SimSmsReady;
 		public int SimSmsCapacity;
 		/// <summary>How long the network takes to accept one message.</summary>
 		public int SmsSendMilliseconds;
@@ -39,9 +37,15 @@ namespace LibSyncMgrLib
 
 	public partial class SyncMgr
 	{
+		/// <summary>The SIM's SMS storage can be used once the SIM is unlocked.</summary>
+		static bool SmsReady(DeviceState state)
+		{
+			return LockState(state) == SimLockState.Ready;
+		}
+
 		public bool IsSimSmsReady()
 		{
-			return Load().SimSmsReady;
+			return SmsReady(Load());
 		}
 
 		public int GetSimSmsCapacity()
@@ -53,7 +57,7 @@ namespace LibSyncMgrLib
 		public List<SimSms> GetSimSmsList()
 		{
 			DeviceState state = Load();
-			if (!state.SimSmsReady)
+			if (!SmsReady(state))
 			{
 				return new List<SimSms>();
 			}
@@ -64,7 +68,7 @@ namespace LibSyncMgrLib
 		{
 			return Change(state =>
 			{
-				SimSms sms = state.SimSmsReady ? state.SimSms.Find(s => s.Index == index) : null;
+				SimSms sms = SmsReady(state) ? state.SimSms.Find(s => s.Index == index) : null;
 				if (sms != null)
 				{
 					sms.Read = true;
@@ -75,7 +79,7 @@ namespace LibSyncMgrLib
 
 		public bool DeleteSimSms(int index)
 		{
-			return Change(state => state.SimSmsReady && state.SimSms.RemoveAll(s => s.Index == index) > 0);
+			return Change(state => SmsReady(state) && state.SimSms.RemoveAll(s => s.Index == index) > 0);
 		}
 
 		/// <summary>
@@ -91,7 +95,7 @@ namespace LibSyncMgrLib
 			Thread.Sleep(Load().SmsSendMilliseconds);
 			return Change(state =>
 			{
-				if (!state.SimSmsReady)
+				if (!SmsReady(state))
 				{
 					return false;
 				}
