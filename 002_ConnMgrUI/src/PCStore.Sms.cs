@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
@@ -83,6 +84,20 @@ namespace ConnMgrUI
 			Sms sms = new Sms { SrcDB = iSrcDB, Number = szNumber, Body = szBody, Status = iStatus, TimeStamp = t.ToString(SMS_TIME_FORMAT), Read = iSrcDB != SMS_DB_INBOX };
 			Messages.Add(sms);
 			return sms;
+		}
+
+		/// <summary>Contacts whose name or number holds szInput, as {name, number} for the quick search.</summary>
+		public static ArrayList SmsQuickSearch(List<Contact> contacts, string szInput)
+		{
+			ArrayList result = new ArrayList();
+			foreach (Contact c in contacts)
+			{
+				if (!string.IsNullOrEmpty(c.Mobile) && ((c.NickName ?? "").IndexOf(szInput, StringComparison.OrdinalIgnoreCase) >= 0 || c.Mobile.Contains(szInput)))
+				{
+					result.Add(new string[] { c.NickName, c.Mobile });
+				}
+			}
+			return result;
 		}
 
 		/// <summary>The contacts an SMS to a group goes to, fixed groups included.</summary>
