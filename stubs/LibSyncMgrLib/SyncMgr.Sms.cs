@@ -48,12 +48,7 @@ namespace LibSyncMgrLib
 			return SmsReady(Load());
 		}
 
-		public int GetSimSmsCapacity()
-		{
-			return Load().SimSmsCapacity;
-		}
-
-		/// <summary>The SIM's messages, at most its capacity.</summary>
+		/// <summary>The SIM's messages; places beyond its capacity hold none.</summary>
 		public List<SimSms> GetSimSmsList()
 		{
 			DeviceState state = Load();
