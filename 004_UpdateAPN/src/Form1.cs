@@ -52,7 +52,7 @@ namespace UpdateAPN
 		private string EMBEDDED_APN_VERSION = null; 
 		private string CURRENT_APN_VERSION = null; 
 		private string TEMP_APN_VERSION = null;
-		StringBuilder sbCPPLogPath = new StringBuilder("");
+		StringBuilder sbCPPLogPath = new StringBuilder(260);	// SHGetFolderPath fills up to MAX_PATH characters
 		private int iIndex = 0; 
 		private bool bIsUpdated = false; 
 		
@@ -61,6 +61,8 @@ namespace UpdateAPN
 		private System.ComponentModel.IContainer components;
 		private static System.Threading.Mutex hAPNVersion;
 		private bool bFormClosing = false;
+		// Base address of the notice server: APN_NOTICE_SERVER, else the product's own server.
+		private string szNoticeServer = Environment.GetEnvironmentVariable("APN_NOTICE_SERVER") ?? "http://notify.example/";
 
 
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint="GetUserDefaultUILanguage")]
@@ -530,6 +532,7 @@ namespace UpdateAPN
 			writeLog("Delete temp file."); 
 
 
+			Directory.CreateDirectory(sbCPPLogPath.ToString()); 
 			File.Delete(fAPN_Tmp); 
 			File.Delete(fAPN_Version); 
 
@@ -695,7 +698,7 @@ namespace UpdateAPN
 				//First download Version.txt
 				FileDownloader dAPNVersion = new FileDownloader();
 				dAPNVersion.DownloadCompleted += new FileDownloadCompletedEventHandler(dAPNVersion_DownloadCompleted);
-				dAPNVersion.DownloadUrl = "http://notify.example/NoticeService/Service.asmx/GetNewistAPN";
+				dAPNVersion.DownloadUrl = szNoticeServer + "NoticeService/Service.asmx/GetNewistAPN";
 				dAPNVersion.SaveFile = this.fAPN_Version;
 				writeLog("Start a thread to download version information from " + dAPNVersion.DownloadUrl); 
 
@@ -1094,7 +1097,7 @@ namespace UpdateAPN
 				downloader.DownloadCompleted += new FileDownloadCompletedEventHandler(downloader_DownloadCompleted);
 				downloader.DownloadProgressChanged += new FileDownloadProgressChangedEventHandler(downloader_DownloadProgressChanged);
 				downloader.DownloadStatusChanged += new FileDownloadStatusChangedEventHandler(downloader_DownloadStatusChanged);
-				downloader.DownloadUrl = "http://notify.example/noticemanagement/APN/";
+				downloader.DownloadUrl = szNoticeServer + "noticemanagement/APN/";
 				downloader.SaveFile = this.fAPN_Tmp;
 
 				Thread the;
