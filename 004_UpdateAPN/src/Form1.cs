@@ -52,7 +52,7 @@ namespace UpdateAPN
 		private string EMBEDDED_APN_VERSION = null; 
 		private string CURRENT_APN_VERSION = null; 
 		private string TEMP_APN_VERSION = null;
-		StringBuilder sbCPPLogPath = new StringBuilder(260);	// SHGetFolderPath fills up to MAX_PATH characters
+		StringBuilder sbCPPLogPath = new StringBuilder("", 260);	// SHGetFolderPath needs a buffer of at least MAX_PATH characters.
 		private int iIndex = 0; 
 		private bool bIsUpdated = false; 
 		
