@@ -14,6 +14,16 @@ namespace ConnMsg {
         private System.Windows.Forms.RadioButton radioButton_Others;
         private System.ComponentModel.Container components;
 
+        public ModeSelection() {
+            InitializeComponent();
+            resources_ModeSelection = new System.Resources.ResourceManager(typeof(ModeSelection));
+            this.Text = resources_ModeSelection.GetString("Title");
+            label_Desc.Text = resources_ModeSelection.GetString("Desc");
+            radioButton_Verizon.Text = resources_ModeSelection.GetString("Verizon");
+            radioButton_Sprint.Text = resources_ModeSelection.GetString("Sprint");
+            radioButton_Others.Text = resources_ModeSelection.GetString("Others");
+        }
+
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) {
                 components.Dispose();
@@ -125,6 +135,27 @@ namespace ConnMsg {
             }
 
             base.WndProc(ref pMsg);
+        }
+
+        /// <summary>
+        /// Verizon and Sprint are CDMA2000 networks (mode 2), told apart by CdmaIsp; Others is GSM
+        /// (mode 1). The choice is kept where ConnMgrUI loads it.
+        /// </summary>
+        private void button_OK_Click(object sender, System.EventArgs e) {
+            if (radioButton_Verizon.Checked) {
+                Module1.dwModeSelection = 2;
+                Module1.CdmaIsp = 0;
+            }
+            else if (radioButton_Sprint.Checked) {
+                Module1.dwModeSelection = 2;
+                Module1.CdmaIsp = 1;
+            }
+            else {
+                Module1.dwModeSelection = 1;
+                Module1.CdmaIsp = 2;
+            }
+            Module1.SaveModeSelection();
+            Close();
         }
 
         /// <summary>

@@ -32,6 +32,25 @@ namespace ConnMsg
         private System.Windows.Forms.Label label_Info;
         private System.Windows.Forms.Label label_Icon;
 
+        public UpdateFirmware()
+        {
+            this.InitializeComponent();
+            this.resources_UpdateFirmware = new ResourceManager(typeof(UpdateFirmware));
+            this.Text = this.resources_UpdateFirmware.GetString("Title");
+            this.label_Info.Text = this.resources_UpdateFirmware.GetString("Info");
+            this.button_OK.Text = this.resources_UpdateFirmware.GetString("OK");
+            this.Image_Send_0 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_0");
+            this.Image_Send_1 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_1");
+            this.Image_Send_2 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_2");
+            this.Image_Send_3 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_3");
+            this.Image_Send_4 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_4");
+            this.Image_Send_5 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_5");
+            this.Image_Send_6 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_6");
+            this.Image_Send_7 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_7");
+            this.iIndex = 0;
+            this.timer_Animation.Start();
+        }
+
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing && (this.components != null))
