@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using LibSyncMgrLib;
 
 namespace ConnMgrUI
 {
@@ -152,6 +153,48 @@ namespace ConnMgrUI
 			this.Load += new System.EventHandler(this.ProfileMain_Load);
             ((System.ComponentModel.ISupportInitialize)this.pictureBox_Banner).EndInit();
 			base.ResumeLayout(false);
+		}
+
+		private void ProfileMain_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		/// <summary>Lists the device's profiles; the default one gets image 1.</summary>
+		private void LoadProfile()
+		{
+			string szDefault = Module1.Device.GetDefaultProfileName();
+			listView_Profile.Items.Clear();
+			foreach (string szName in Module1.Device.GetProfileNames())
+			{
+				System.Windows.Forms.ListViewItem list_item = new System.Windows.Forms.ListViewItem("", szName == szDefault ? 1 : 0);
+				list_item.SubItems.Add(szName);
+				listView_Profile.Items.Add(list_item);
+			}
+		}
+
+		private void button_New_Click(object sender, System.EventArgs e)
+		{
+			Profile_New profile_new = new Profile_New();
+			if (System.Windows.Forms.DialogResult.OK == profile_new.ShowDialog())
+			{
+				LoadProfile();
+			}
+		}
+
+		private unsafe void button_Edit_Click(object sender, System.EventArgs e)
+		{
+			foreach (System.Windows.Forms.ListViewItem list_item in listView_Profile.SelectedItems)
+			{
+				IntPtr sztmp = Marshal.StringToHGlobalUni(list_item.SubItems[1].Text);
+				_PROFILE_STRUCT profile_struct = Module1.fgj((char*)((void*)sztmp));
+				Marshal.FreeHGlobal(sztmp);
+				Profile_New profile_edit = new Profile_New(&profile_struct);
+				if (System.Windows.Forms.DialogResult.OK == profile_edit.ShowDialog())
+				{
+					LoadProfile();
+				}
+				return;
+			}
 		}
 
 		private unsafe void button_Delete_Click(object sender, System.EventArgs e)

@@ -21,6 +21,14 @@ namespace ConnMgrUI
 
 		private System.ComponentModel.Container components;
 
+		/// <summary>Asks to confirm the deletion of the profile szName; OK answers yes.</summary>
+		public Profile_Delete(int iType, string szName)
+		{
+			InitializeComponent();
+			this.Text = "Delete Profile";
+			label_Info.Text = "Do you want to delete the profile \"" + szName + "\"?";
+		}
+
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing && this.components != null)

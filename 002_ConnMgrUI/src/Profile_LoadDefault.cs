@@ -10,11 +10,11 @@ namespace ConnMgrUI
 
     public partial class Profile_LoadDefault : Form
     {
-        private System.Windows.Forms.Label Default_DialNumber;
-        private System.Windows.Forms.Label Default_UserName;
-        private System.Windows.Forms.Label Default_Password;
-        private System.Windows.Forms.Label Default_APN;
-        private System.Windows.Forms.Label Default_Auth; 
+        internal System.Windows.Forms.Label Default_DialNumber;
+        internal System.Windows.Forms.Label Default_UserName;
+        internal System.Windows.Forms.Label Default_Password;
+        internal System.Windows.Forms.Label Default_APN;
+        internal System.Windows.Forms.Label Default_Auth; 
         
         private System.Resources.ResourceManager resources_Profile_Provider;
         private System.Windows.Forms.Button button_Cancel;
@@ -28,6 +28,51 @@ namespace ConnMgrUI
 
 
         private System.ComponentModel.Container components = null;
+        private ApnDatabase apnDatabase;
+
+        /// <summary>Lists the countries of APN.dab; the chosen operator's settings are left in the Default_* labels.</summary>
+        public Profile_LoadDefault()
+        {
+            this.Default_DialNumber = new System.Windows.Forms.Label();
+            this.Default_UserName = new System.Windows.Forms.Label();
+            this.Default_Password = new System.Windows.Forms.Label();
+            this.Default_APN = new System.Windows.Forms.Label();
+            this.Default_Auth = new System.Windows.Forms.Label();
+            InitializeComponent();
+            resources_Profile_Provider = new ResourceManager(typeof(Profile_LoadDefault));
+            this.Text = resources_Profile_Provider.GetString("Title");
+            label_Info.Text = resources_Profile_Provider.GetString("Info");
+            label_Country.Text = resources_Profile_Provider.GetString("Country");
+            label_Operator.Text = resources_Profile_Provider.GetString("Operator");
+            button_OK.Text = resources_Profile_Provider.GetString("OK");
+            button_Cancel.Text = resources_Profile_Provider.GetString("Cancel");
+            apnDatabase = ApnDatabase.Load();
+            foreach (string szCountry in apnDatabase.Countries())
+            {
+                comboBox_Country.Items.Add(szCountry);
+            }
+        }
+
+        /// <summary>Lists the operators of a country.</summary>
+        private void LoadAPN(string szCountry)
+        {
+            comboBox_Operator.Items.Clear();
+            foreach (ApnDatabase.Entry entry in apnDatabase.Operators(szCountry))
+            {
+                comboBox_Operator.Items.Add(entry.Operator);
+            }
+        }
+
+        /// <summary>Takes the settings of an operator of the chosen country.</summary>
+        private void LoadOperator(string szOperator)
+        {
+            ApnDatabase.Entry entry = apnDatabase.Find(comboBox_Country.SelectedItem.ToString(), szOperator);
+            Default_APN.Text = entry.APN;
+            Default_UserName.Text = entry.UserName;
+            Default_Password.Text = entry.Password;
+            Default_DialNumber.Text = entry.DialNumber;
+            Default_Auth.Text = entry.AuthType.ToString();
+        }
 
         protected override void Dispose( bool disposing )
         {

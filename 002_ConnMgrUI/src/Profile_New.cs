@@ -328,6 +328,93 @@ namespace ConnMgrUI
 
 
         }
+
+        /// <summary>A new profile.</summary>
+        public Profile_New()
+        {
+            InitializeComponent();
+            resources_Profile_New = new ResourceManager(typeof(Profile_New));
+            this.Text = resources_Profile_New.GetString("Title_New");
+            label_UserName.Text = resources_Profile_New.GetString("UserName");
+            label_Password.Text = resources_Profile_New.GetString("Password");
+            label_APN.Text = resources_Profile_New.GetString("APN");
+            label_DialNumber.Text = resources_Profile_New.GetString("DialNumber");
+            button_LoadDefault.Text = resources_Profile_New.GetString("LoadDefault");
+            button_Save.Text = resources_Profile_New.GetString("Save");
+            button_Cancel.Text = resources_Profile_New.GetString("Cancel");
+        }
+
+        /// <summary>Edits the stored profile *profile; it is saved under its own name.</summary>
+        public unsafe Profile_New(_PROFILE_STRUCT* profile) : this()
+        {
+            OriginalProfile = profile;
+            this.Text = resources_Profile_New.GetString("Title_Edit");
+        }
+
+        private unsafe void Profile_New_Load(object sender, EventArgs e)
+        {
+            if (OriginalProfile != null)
+            {
+                label_ProfileName.Text = new string(OriginalProfile->szProfileName);
+                textBox_APN.Text = new string(OriginalProfile->szAPN);
+                textBox_UserName.Text = new string(OriginalProfile->szUserName);
+                textBox_Password.Text = new string(OriginalProfile->szPassword);
+                textBox_DialNumber.Text = new string(OriginalProfile->szDialNumber);
+                label_Current_Auth.Text = OriginalProfile->dwAuthType.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Stores the profile, keeping the device's default as it is. The APN is required; a new
+        /// profile is named after it.
+        /// </summary>
+        private unsafe void button_Save_Click(object sender, EventArgs e)
+        {
+            if (textBox_APN.Text.Trim().Length == 0)
+            {
+                textBox_APN.Focus();
+                return;
+            }
+            if (label_ProfileName.Text.Length == 0)
+            {
+                label_ProfileName.Text = textBox_APN.Text.Trim();
+            }
+            _PROFILE_STRUCT profile = new _PROFILE_STRUCT();
+            _PROFILE_STRUCT.Set(profile.szProfileName, label_ProfileName.Text);
+            _PROFILE_STRUCT.Set(profile.szAPN, textBox_APN.Text.Trim());
+            _PROFILE_STRUCT.Set(profile.szUserName, textBox_UserName.Text);
+            _PROFILE_STRUCT.Set(profile.szPassword, textBox_Password.Text);
+            _PROFILE_STRUCT.Set(profile.szDialNumber, textBox_DialNumber.Text);
+            int.TryParse(label_Current_Auth.Text, out profile.dwAuthType);
+            Module1.Device.SetProfile(profile);
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void button_Cancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        /// <summary>The dial number is stored as it stands; only the APN is required.</summary>
+        private void textBox_DialNumber_TextChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>Fills the settings from the operator chosen in Profile_LoadDefault.</summary>
+        private void button_LoadDefault_Click(object sender, EventArgs e)
+        {
+            Profile_LoadDefault profile_default = new Profile_LoadDefault();
+            if (DialogResult.OK == profile_default.ShowDialog())
+            {
+                textBox_APN.Text = profile_default.Default_APN.Text;
+                textBox_UserName.Text = profile_default.Default_UserName.Text;
+                textBox_Password.Text = profile_default.Default_Password.Text;
+                textBox_DialNumber.Text = profile_default.Default_DialNumber.Text;
+                label_Current_Auth.Text = profile_default.Default_Auth.Text;
+            }
+        }
 	}
 }
 #pragma warning restore 1591
