@@ -19,6 +19,7 @@ namespace ConnMsg
 			switch (args.Length == 1 ? args[0] : "")
 			{
 				case "ModeSelection": form = new ModeSelection(); break;
+				case "SIMUnlock": form = new SIMUnlock(); break;
 				case "UpdateFirmware": form = new UpdateFirmware(); break;
 				default:
 					Console.Error.WriteLine("usage: ConnMsg.exe ModeSelection|SIMUnlock|Profile_New|Profile_SetDefault|SMSDisplayWindow|UpdateFirmware");

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SIMMsg = ConnMgrUI.SIMCodeMsg;
 
 namespace ConnMsg
 {
@@ -33,6 +34,17 @@ namespace ConnMsg
 
 		int iOld_Retry_PIN;
 		bool bQualcomm1000;
+
+		public SIMUnlock()
+		{
+			InitializeComponent();
+			resources_SIMUnlock = new System.Resources.ResourceManager(typeof(SIMUnlock));
+			Text = resources_SIMUnlock.GetString("Title");
+			button_SIMUnlock.Text = resources_SIMUnlock.GetString("Unlock");
+			label_PIN_New.Text = resources_SIMUnlock.GetString("PIN_New");
+			label_PIN_Confirm.Text = resources_SIMUnlock.GetString("PIN_Confirm");
+			timer_FormReady.Start();
+		}
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -567,6 +579,77 @@ namespace ConnMsg
 			TopMost = true;
 			TopMost = false;
 			Activate();
+		}
+
+		/// <summary>
+		/// Shows the code the SIM asks for with its retries left: the PIN (mode 0), or once the PIN
+		/// retries are used up the PUK and a new PIN twice (mode 1). The entries are cleared.
+		/// </summary>
+		void SetUI_PUK()
+		{
+			if(LibSyncMgrLib.SimLockState.PukRequired<=Module1.Device.GetSimLockState())
+			{
+				iPIN_PUK_Mode = 1;
+				label_Desc.Text = string.Format(resources_SIMUnlock.GetString("Desc_PUK"), Module1.Device.GetPukRetries());
+			}
+			else
+			{
+				iOld_Retry_PIN = Module1.Device.GetPinRetries();
+				label_Desc.Text = string.Format(resources_SIMUnlock.GetString("Desc_PIN"), iOld_Retry_PIN);
+			}
+			label_Command.Text = resources_SIMUnlock.GetString(1==iPIN_PUK_Mode ? "PUK" : "PIN");
+			label_PIN_New.Visible = textBox_PIN_1.Visible = label_SIMCode_Info_1.Visible = (1==iPIN_PUK_Mode);
+			label_PIN_Confirm.Visible = textBox_PIN_2.Visible = label_SIMCode_Info_2.Visible = (1==iPIN_PUK_Mode);
+			textBox_Code.Text = "";
+			textBox_PIN_1.Text = "";
+			textBox_PIN_2.Text = "";
+			OptimizeLayout();
+			textBox_Code.Focus();
+		}
+
+		/// <summary>
+		/// Unlocks the SIM with the PIN, or in PUK mode unblocks it with the PUK and the new PIN
+		/// typed twice, and shows the result. Success closes the window, and so does a SIM blocked
+		/// for good; after a wrong code the window asks again, for the PUK once the PIN retries
+		/// are used up.
+		/// </summary>
+		void button_SIMUnlock_Click(object sender, System.EventArgs e)
+		{
+			bool bDone;
+			int iMsg;
+			SIMMsg pSIMMsg;
+
+			if(1==iPIN_PUK_Mode && textBox_PIN_1.Text!=textBox_PIN_2.Text)
+			{
+				bDone = false;
+				iMsg = 4;
+			}
+			else if(0==iPIN_PUK_Mode)
+			{
+				bDone = Module1.Device.VerifyPin(textBox_Code.Text);
+				iMsg = bDone ? 0 : 1;
+			}
+			else
+			{
+				bDone = Module1.Device.UnblockPin(textBox_Code.Text, textBox_PIN_1.Text);
+				iMsg = bDone ? 7 : 6;
+			}
+			if(!bDone && LibSyncMgrLib.SimLockState.Blocked==Module1.Device.GetSimLockState())
+			{
+				iMsg = 9;
+			}
+			else if(!bDone && 0==iPIN_PUK_Mode && LibSyncMgrLib.SimLockState.PukRequired==Module1.Device.GetSimLockState())
+			{
+				iMsg = 8;
+			}
+			pSIMMsg = new SIMMsg(iMsg);
+			pSIMMsg.ShowDialog();
+			if(bDone || 9==iMsg)
+			{
+				Close();
+				return;
+			}
+			SetUI_PUK();
 		}
 
 		void timer_FormReady_Tick(object sender, System.EventArgs e)
