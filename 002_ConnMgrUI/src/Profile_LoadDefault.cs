@@ -10,11 +10,11 @@ namespace ConnMgrUI
 
     public partial class Profile_LoadDefault : Form
     {
-        internal System.Windows.Forms.Label Default_DialNumber;
-        internal System.Windows.Forms.Label Default_UserName;
-        internal System.Windows.Forms.Label Default_Password;
-        internal System.Windows.Forms.Label Default_APN;
-        internal System.Windows.Forms.Label Default_Auth; 
+        public System.Windows.Forms.Label Default_DialNumber;
+        public System.Windows.Forms.Label Default_UserName;
+        public System.Windows.Forms.Label Default_Password;
+        public System.Windows.Forms.Label Default_APN;
+        public System.Windows.Forms.Label Default_Auth; 
         
         private System.Resources.ResourceManager resources_Profile_Provider;
         private System.Windows.Forms.Button button_Cancel;

@@ -7,6 +7,8 @@ namespace ConnMsg
     using System.Windows.Forms;
     using System.Resources;
     using System.Drawing;
+    using ConnMgrUI;
+    using LibSyncMgrLib;
 
     /// <summary>
     /// Summary description for Profile_New.
@@ -44,6 +46,18 @@ namespace ConnMsg
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components = null;
+
+        public Profile_New()
+        {
+            InitializeComponent();
+            resources_ProfileNew = new ResourceManager(typeof(Profile_New));
+            label_UserName.Text = resources_ProfileNew.GetString("UserName");
+            label_Password.Text = resources_ProfileNew.GetString("Password");
+            label_APN.Text = resources_ProfileNew.GetString("APN");
+            label_DialNumber.Text = resources_ProfileNew.GetString("DialNumber");
+            button_LoadDefault.Text = resources_ProfileNew.GetString("LoadDefault");
+            button_Save.Text = resources_ProfileNew.GetString("Save");
+        }
 
         protected override void Dispose( bool disposing )
         {
@@ -363,6 +377,92 @@ namespace ConnMsg
                 button_Save.Enabled = false;
             }
 
+        }
+
+        //--------------------------------------------------------------------------------------
+        // Name: Profile_New_Load()
+        // Desc: reads the current network's ID and fills in its settings from the APN database;
+        //       the profile is named after its operator.
+        //--------------------------------------------------------------------------------------
+        private void Profile_New_Load(System.Object sender, System.EventArgs e)
+        {
+            label_NetworkID.Text = Module1.Device.GetNetworkId();
+            ApnDatabase.Entry entry = ApnDatabase.Load().FindByNetworkId(label_NetworkID.Text);
+            if (entry != null)
+            {
+                label_ProfileName.Text = entry.Operator;
+                label_Default_APN.Text = entry.APN;
+                label_Default_UserName.Text = entry.UserName;
+                label_Default_Password.Text = entry.Password;
+                label_Default_DialNumber.Text = entry.DialNumber;
+                label_Default_Auth.Text = entry.AuthType.ToString();
+            }
+            this.Text = String.Format(resources_ProfileNew.GetString("Title"), label_ProfileName.Text);
+            textBox_APN.Text = label_Default_APN.Text;
+            textBox_UserName.Text = label_Default_UserName.Text;
+            textBox_Password.Text = label_Default_Password.Text;
+            textBox_DialNumber.Text = label_Default_DialNumber.Text;
+        }
+
+        //--------------------------------------------------------------------------------------
+        // Name: button_Save_Click()
+        // Desc: stores the profile on the device as the default one and closes the window. A
+        //       profile without an operator is named after its APN.
+        //--------------------------------------------------------------------------------------
+        private unsafe void button_Save_Click(System.Object sender, System.EventArgs e)
+        {
+            _PROFILE_STRUCT profile = new _PROFILE_STRUCT();
+            int iAuth;
+
+            if (label_ProfileName.Text.Length == 0)
+            {
+                label_ProfileName.Text = textBox_APN.Text.Trim();
+            }
+            _PROFILE_STRUCT.Set(profile.szProfileName, label_ProfileName.Text);
+            _PROFILE_STRUCT.Set(profile.szAPN, textBox_APN.Text.Trim());
+            _PROFILE_STRUCT.Set(profile.szUserName, textBox_UserName.Text);
+            _PROFILE_STRUCT.Set(profile.szPassword, textBox_Password.Text);
+            _PROFILE_STRUCT.Set(profile.szDialNumber, textBox_DialNumber.Text);
+            int.TryParse(label_Default_Auth.Text, out iAuth);
+            profile.dwAuthType = iAuth;
+            Module1.ffy(profile);
+            bProfileSaved = true;
+            Close();
+        }
+
+        //--------------------------------------------------------------------------------------
+        // Name: textBox_DialNumber_TextChanged()
+        // Desc: the dial number is stored as it stands; only the APN gates Save.
+        //--------------------------------------------------------------------------------------
+        private void textBox_DialNumber_TextChanged(System.Object sender, System.EventArgs e)
+        {
+        }
+
+        //--------------------------------------------------------------------------------------
+        // Name: button_LoadDefault_Click()
+        // Desc: fills the settings from the operator chosen in ConnMgrUI's Profile_LoadDefault.
+        //--------------------------------------------------------------------------------------
+        private void button_LoadDefault_Click(System.Object sender, System.EventArgs e)
+        {
+            Profile_LoadDefault profile_default = new Profile_LoadDefault();
+
+            if (DialogResult.OK == profile_default.ShowDialog(this))
+            {
+                textBox_APN.Text = profile_default.Default_APN.Text;
+                textBox_UserName.Text = profile_default.Default_UserName.Text;
+                textBox_Password.Text = profile_default.Default_Password.Text;
+                textBox_DialNumber.Text = profile_default.Default_DialNumber.Text;
+                label_Default_Auth.Text = profile_default.Default_Auth.Text;
+            }
+        }
+
+        //--------------------------------------------------------------------------------------
+        // Name: Profile_New_FormClosing()
+        // Desc: the result tells whether the profile was saved.
+        //--------------------------------------------------------------------------------------
+        private void Profile_New_FormClosing(System.Object sender, FormClosingEventArgs e)
+        {
+            DialogResult = bProfileSaved ? DialogResult.OK : DialogResult.Cancel;
         }
     } // end public class Profile_New : System.Windows.Forms.Form
 }

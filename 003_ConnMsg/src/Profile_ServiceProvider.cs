@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ConnMgrUI;
 
 namespace ConnMsg
 {
@@ -24,6 +25,51 @@ namespace ConnMsg
 		private System.Windows.Forms.Button button_Cancel;
 		private System.Windows.Forms.Button button_OK;
 		private System.ComponentModel.Container components;
+		private ApnDatabase apnDatabase;
+
+		/// <summary>Lists the countries of APN.dab; the chosen operator's settings are left in the Default_* labels.</summary>
+		public Profile_ServiceProvider()
+		{
+			this.Default_DialNumber = new System.Windows.Forms.Label();
+			this.Default_UserName = new System.Windows.Forms.Label();
+			this.Default_Password = new System.Windows.Forms.Label();
+			this.Default_APN = new System.Windows.Forms.Label();
+			this.Default_Auth = new System.Windows.Forms.Label();
+			InitializeComponent();
+			resources_Profile_ServiceProvider = new System.Resources.ResourceManager(typeof(Profile_ServiceProvider));
+			this.Text = resources_Profile_ServiceProvider.GetString("Title");
+			label_Info.Text = resources_Profile_ServiceProvider.GetString("Info");
+			label_Country.Text = resources_Profile_ServiceProvider.GetString("Country");
+			label_Operator.Text = resources_Profile_ServiceProvider.GetString("Operator");
+			button_OK.Text = resources_Profile_ServiceProvider.GetString("OK");
+			button_Cancel.Text = resources_Profile_ServiceProvider.GetString("Cancel");
+			apnDatabase = ApnDatabase.Load();
+			foreach(string szCountry in apnDatabase.Countries())
+			{
+				comboBox_Country.Items.Add(szCountry);
+			}
+		}
+
+		/// <summary>Lists the operators of a country.</summary>
+		private void LoadAPN(string szCountry)
+		{
+			comboBox_Operator.Items.Clear();
+			foreach(ApnDatabase.Entry entry in apnDatabase.Operators(szCountry))
+			{
+				comboBox_Operator.Items.Add(entry.Operator);
+			}
+		}
+
+		/// <summary>Takes the settings of an operator of the chosen country.</summary>
+		private void LoadOperator(string szOperator)
+		{
+			ApnDatabase.Entry entry = apnDatabase.Find(comboBox_Country.SelectedItem.ToString(), szOperator);
+			Default_APN.Text = entry.APN;
+			Default_UserName.Text = entry.UserName;
+			Default_Password.Text = entry.Password;
+			Default_DialNumber.Text = entry.DialNumber;
+			Default_Auth.Text = entry.AuthType.ToString();
+		}
 
 
 		protected override void Dispose( bool disposing )

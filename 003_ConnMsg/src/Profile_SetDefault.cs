@@ -11,13 +11,22 @@ namespace ConnMsg
 		private System.Windows.Forms.Label label_ProfileList;
 		private System.Windows.Forms.ListBox listBox_Profile;
 		private System.ComponentModel.Container components;
-		private unsafe Standard.ProfileRecord* pProfile;
+		private unsafe LibSyncMgrLib._PROFILE_STRUCT* pProfile;
 		bool bATT_SIM;
 		bool bIn_LaunchUI;
 		bool bProfileSaved;
 
 		System.Resources.ResourceManager resources_ProfileSelect;
 		System.Windows.Forms.PictureBox pictureBox_Banner;
+
+		public Profile_SetDefault()
+		{
+			InitializeComponent();
+			resources_ProfileSelect = new System.Resources.ResourceManager(typeof(Profile_SetDefault));
+			Text = resources_ProfileSelect.GetString("Title");
+			label_ProfileList.Text = resources_ProfileSelect.GetString("ProfileList");
+			button_SetDefault.Text = resources_ProfileSelect.GetString("SetDefault");
+		}
 
 		protected override void Dispose( bool disposing )
 		{
@@ -160,6 +169,35 @@ namespace ConnMsg
 				}
 			}
 			base.WndProc(ref pMsg);
+		}
+
+		/// <summary>
+		/// Lists the device's profiles with the default one selected.
+		/// </summary>
+		void Profile_SetDefault_Load(object sender, System.EventArgs e)
+		{
+			listBox_Profile.Items.AddRange(Module1.Device.GetProfileNames());
+			listBox_Profile.SelectedItem = Module1.Device.GetDefaultProfileName();
+		}
+
+		/// <summary>
+		/// Makes the chosen profile the default one and closes the window.
+		/// </summary>
+		unsafe void button_SetDefault_Click(object sender, System.EventArgs e)
+		{
+			IntPtr szName = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(listBox_Profile.SelectedItem.ToString());
+			Module1.ffy(Module1.fgj((char*)szName));
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(szName);
+			bProfileSaved = true;
+			Close();
+		}
+
+		/// <summary>
+		/// The result tells whether a default was set.
+		/// </summary>
+		void Profile_SetDefault_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			DialogResult = bProfileSaved ? DialogResult.OK : DialogResult.Cancel;
 		}
 
 		void listBox_Profile_SelectedIndexChanged(object sender, System.EventArgs e)
