@@ -22,6 +22,7 @@ namespace ConnMsg
 				case "SIMUnlock": form = new SIMUnlock(); break;
 				case "Profile_New": form = new Profile_New(); break;
 				case "Profile_SetDefault": form = new Profile_SetDefault(); break;
+				case "SMSDisplayWindow": form = new SMSDisplayWindow(); break;
 				case "UpdateFirmware": form = new UpdateFirmware(); break;
 				default:
 					Console.Error.WriteLine("usage: ConnMsg.exe ModeSelection|SIMUnlock|Profile_New|Profile_SetDefault|SMSDisplayWindow|UpdateFirmware");

@@ -8,6 +8,7 @@ namespace ConnMsg
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using System.ComponentModel;
+    using ConnMgrUI;
 
     /// <summary>
     /// Summary description for SMSDisplayWindow.
@@ -28,6 +29,32 @@ namespace ConnMsg
         private System.Windows.Forms.Button button_Close;
         private System.Windows.Forms.Label label_Time;
         private ResourceManager resources_SMSDiaplayWindow;	// resources for the SMS display UI
+
+        //_________________________________________________________________
+        // Name: SMSDisplayWindow()
+        // Desc: shows the newest unread message: sender (a contact's name or the number), time
+        //       and text.
+        //_________________________________________________________________
+        public SMSDisplayWindow()
+        {
+            DateTime time;
+
+            InitializeComponent();
+            resources_SMSDiaplayWindow = new ResourceManager(typeof(SMSDisplayWindow));
+            this.Text = resources_SMSDiaplayWindow.GetString("Title");
+            this.label_Inbox_From_Index.Text = resources_SMSDiaplayWindow.GetString("From");
+            this.label_Inbox_Date_Index.Text = resources_SMSDiaplayWindow.GetString("Date");
+            this.button_Functional.Text = resources_SMSDiaplayWindow.GetString("Read");
+            this.button_Close.Text = resources_SMSDiaplayWindow.GetString("Close");
+
+            PCStore.Sms sms = Module1.GetNewestUnreadSms();
+            if (sms != null)
+            {
+                this.label_Inbox_From.Text = PCStore.Load().SmsNameOf(sms.Number);
+                this.label_Inbox_Date.Text = DateTime.TryParse(sms.TimeStamp, out time) ? time.ToString("g") : sms.TimeStamp;
+                this.textBox_Content.Text = sms.Body;
+            }
+        }
 
         /// <summary>
         /// Clean up any resources being used.
@@ -150,25 +177,40 @@ namespace ConnMsg
         //  s --> input string
         //  os --> output parameter
         //______________________________________________________________________________
-        private unsafe void MarshalString(string s, Standard.NativeStringBuffer* os)
+        private unsafe void MarshalString(string s, Std.NativeStringBuffer* os)
         {
             char* os2;
 
             // Marshal the string to a global allocated block of memory*
             IntPtr globalNativeString = Marshal.StringToHGlobalUni(s);
 
-            // A null s gives IntPtr.Zero, so bqu then receives a null pointer.
+            // A null s gives IntPtr.Zero, so AssignNativeString then receives a null pointer.
             os2 = (char*)globalNativeString.ToPointer();
 
-            Module1.bqu(os, os2);
+            Module1.AssignNativeString(os, os2);
 
             // free the global allocated memory
             IntPtr ptr = new IntPtr(os2);
-            // The native copy exists only for the bqu call. Nothing reached through os may use os2
+            // The native copy exists only for the AssignNativeString call. Nothing reached through os may use os2
             // after this point, because the block is freed here.
             Marshal.FreeHGlobal(ptr);
 
         } // end protected unsafe void MarshalString(string s, NativeStringBuffer* os)
+
+        //_________________________________________________________________
+        // Name: button_Functional_Click()
+        // Desc: asks the main window to open its SMS window, and closes.
+        //_________________________________________________________________
+        private void button_Functional_Click(object sender, EventArgs e)
+        {
+            Module1.RequestOpenSmsWindow();
+            this.Close();
+        }
+
+        private void button_Close_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
 
         //_________________________________________________________________
         // Name: SMSDisplayWindow_Load()
