@@ -114,4 +114,36 @@ public class ConnMsgTests
 		TestEnv.Click(form, "button_SetDefault_Click");
 		Assert.Equal("B", DefaultInProfileMain().SubItems[1].Text);
 	}
+
+	[Fact]
+	public void SMSDisplayWindow_ShowsNewestUnreadAndReadAsksForSmsWindow()
+	{
+		TestEnv.Fresh("<SimSmsCapacity>5</SimSmsCapacity><SimSms>"
+			+ "<SimSms><Index>1</Index><Number>111</Number><TimeStamp>2024-05-01 10:00:00</TimeStamp><Body>old</Body></SimSms>"
+			+ "<SimSms><Index>2</Index><Number>222</Number><TimeStamp>2024-05-02 10:00:00</TimeStamp><Body>new</Body></SimSms>"
+			+ "<SimSms><Index>3</Index><Number>333</Number><TimeStamp>2024-05-03 10:00:00</TimeStamp><Body>seen</Body><Read>true</Read></SimSms></SimSms>");
+		SMSDisplayWindow form = new SMSDisplayWindow();
+		form.Show();
+		Assert.Equal("222", TestEnv.Field<Label>(form, "label_Inbox_From").Text);
+		Assert.Equal("new", TestEnv.Field<TextBox>(form, "textBox_Content").Text);
+		TestEnv.Click(form, "button_Functional_Click");
+		Assert.True(form.IsDisposed);
+		Assert.True(Module1.TakeOpenSmsWindowRequest());
+	}
+
+	[Fact]
+	public void UpdateFirmware_AnimatesItsFramesWithOKHidden()
+	{
+		UpdateFirmware form = new UpdateFirmware();
+		form.Show();
+		Label icon = TestEnv.Field<Label>(form, "label_Icon");
+		for (int i = 0; i < 9; i++)
+		{
+			TestEnv.Call(form, "timer_Animation_Tick", form, EventArgs.Empty);
+			Assert.Same(TestEnv.Field<System.Drawing.Image>(form, "Image_Send_" + (i % 8)), icon.Image);
+		}
+		Assert.True(TestEnv.Field<Timer>(form, "timer_Animation").Enabled);
+		Assert.False(TestEnv.Field<Button>(form, "button_OK").Visible);
+		form.Close();
+	}
 }
