@@ -14,7 +14,6 @@ namespace ConnMsg
 		{
 			Form form;
 
-			Module1.LoadModeSelection();
 			Application.EnableVisualStyles();
 			switch (args.Length == 1 ? args[0] : "")
 			{
