@@ -25,7 +25,7 @@ namespace LibSyncMgrLib
 
 	public partial class DeviceState
 	{
-		/// <summary>Null while there is no readable SIM phonebook.</summary>
+		/// <summary>Null while there is no SIM phonebook; a locked SIM's is not readable either.</summary>
 		public SIMPhonebook SIMPhonebook;
 	}
 
@@ -33,7 +33,8 @@ namespace LibSyncMgrLib
 	{
 		public bool SIMPhonebookReady()
 		{
-			return Load().SIMPhonebook != null;
+			DeviceState state = Load();
+			return state.SIMPhonebook != null && LockState(state) == SimLockState.Ready;
 		}
 
 		/// <summary>Number of entries the SIM holds at most; 0 when not ready.</summary>
