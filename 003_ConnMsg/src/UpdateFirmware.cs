@@ -48,7 +48,20 @@ namespace ConnMsg
             this.Image_Send_6 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_6");
             this.Image_Send_7 = (Image)this.resources_UpdateFirmware.GetObject("Image_Send_7");
             this.iIndex = 0;
+            this.timer_Animation.Tick += new EventHandler(this.CheckFirmwareUpdate);
             this.timer_Animation.Start();
+        }
+
+        /// <summary>
+        /// Once the device's update has ended, the animation stops and OK closes the notice.
+        /// </summary>
+        private void CheckFirmwareUpdate(object sender, EventArgs e)
+        {
+            if (!Module1.Device.IsFirmwareUpdating())
+            {
+                this.timer_Animation.Stop();
+                this.button_OK.Visible = true;
+            }
         }
 
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

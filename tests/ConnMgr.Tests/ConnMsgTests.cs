@@ -132,8 +132,9 @@ public class ConnMsgTests
 	}
 
 	[Fact]
-	public void UpdateFirmware_AnimatesItsFramesWithOKHidden()
+	public void UpdateFirmware_AnimatesItsFramesWithOKHiddenUntilTheUpdateEnds()
 	{
+		TestEnv.Fresh("<FirmwareUpdateEnd>" + DateTime.Now.AddMinutes(5).ToString("o") + "</FirmwareUpdateEnd>");
 		UpdateFirmware form = new UpdateFirmware();
 		form.Show();
 		Label icon = TestEnv.Field<Label>(form, "label_Icon");
@@ -144,6 +145,10 @@ public class ConnMsgTests
 		}
 		Assert.True(TestEnv.Field<Timer>(form, "timer_Animation").Enabled);
 		Assert.False(TestEnv.Field<Button>(form, "button_OK").Visible);
+		TestEnv.Fresh();
+		TestEnv.Call(form, "CheckFirmwareUpdate", form, EventArgs.Empty);
+		Assert.False(TestEnv.Field<Timer>(form, "timer_Animation").Enabled);
+		Assert.True(TestEnv.Field<Button>(form, "button_OK").Visible);
 		form.Close();
 	}
 }
