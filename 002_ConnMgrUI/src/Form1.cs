@@ -8,6 +8,9 @@ using System.Windows.Forms.Integration;
 using System.Resources;
 using System.Threading;
 using System.Runtime.InteropServices;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
 using IxroTro;
 
 namespace ConnMgrUI
@@ -140,6 +143,156 @@ namespace ConnMgrUI
 		private Label label_Arrow_Down;
 		private Label label_ConnAnimation;
 		private System.Windows.Forms.Timer timer_UI_Open;
+		private ContextMenuStrip contextMenu_Setting;
+
+		/// <summary>
+		/// Loads the words and pictures, titles the window by brand (UpdateAPN finds it by that
+		/// title), starts folded with the bar disabled until the first device read, and hosts the
+		/// 3G Wi-Fi switch.
+		/// </summary>
+		public Form1()
+		{
+			InitializeComponent();
+			this.resources_UI = new ResourceManager(typeof(Form1));
+			this.Image_Button_D = (Image)this.resources_UI.GetObject("Image_Button_D");
+			this.Image_Button_H = (Image)this.resources_UI.GetObject("Image_Button_H");
+			this.Image_Button_N = (Image)this.resources_UI.GetObject("Image_Button_N");
+			this.Image_Button_P = (Image)this.resources_UI.GetObject("Image_Button_P");
+			this.Image_Help_D = (Image)this.resources_UI.GetObject("Image_Help_D");
+			this.Image_Help_H = (Image)this.resources_UI.GetObject("Image_Help_H");
+			this.Image_Help_N = (Image)this.resources_UI.GetObject("Image_Help_N");
+			this.Image_Help_P = (Image)this.resources_UI.GetObject("Image_Help_P");
+			this.Image_Browser_D = (Image)this.resources_UI.GetObject("Image_Browser_D");
+			this.Image_Browser_H = (Image)this.resources_UI.GetObject("Image_Browser_H");
+			this.Image_Browser_N = (Image)this.resources_UI.GetObject("Image_Browser_N");
+			this.Image_Browser_P = (Image)this.resources_UI.GetObject("Image_Browser_P");
+			this.Image_SMS_D = (Image)this.resources_UI.GetObject("Image_SMS_D");
+			this.Image_SMS_H = (Image)this.resources_UI.GetObject("Image_SMS_H");
+			this.Image_SMS_N = (Image)this.resources_UI.GetObject("Image_SMS_N");
+			this.Image_SMS_P = (Image)this.resources_UI.GetObject("Image_SMS_P");
+			this.Image_WiFi_D = (Image)this.resources_UI.GetObject("Image_WiFi_D");
+			this.Image_WiFi_H = (Image)this.resources_UI.GetObject("Image_WiFi_H");
+			this.Image_WiFi_N = (Image)this.resources_UI.GetObject("Image_WiFi_N");
+			this.Image_WiFi_P = (Image)this.resources_UI.GetObject("Image_WiFi_P");
+			this.Image_Profile_D = (Image)this.resources_UI.GetObject("Image_Profile_D");
+			this.Image_Profile_H = (Image)this.resources_UI.GetObject("Image_Profile_H");
+			this.Image_Profile_N = (Image)this.resources_UI.GetObject("Image_Profile_N");
+			this.Image_Profile_P = (Image)this.resources_UI.GetObject("Image_Profile_P");
+			this.Image_Setting_D = (Image)this.resources_UI.GetObject("Image_Setting_D");
+			this.Image_Setting_H = (Image)this.resources_UI.GetObject("Image_Setting_H");
+			this.Image_Setting_N = (Image)this.resources_UI.GetObject("Image_Setting_N");
+			this.Image_Setting_P = (Image)this.resources_UI.GetObject("Image_Setting_P");
+			this.Image_Signal_0 = (Image)this.resources_UI.GetObject("Image_Signal_0");
+			this.Image_Signal_1 = (Image)this.resources_UI.GetObject("Image_Signal_1");
+			this.Image_Signal_2 = (Image)this.resources_UI.GetObject("Image_Signal_2");
+			this.Image_Signal_3 = (Image)this.resources_UI.GetObject("Image_Signal_3");
+			this.Image_Signal_4 = (Image)this.resources_UI.GetObject("Image_Signal_4");
+			this.Image_Signal_5 = (Image)this.resources_UI.GetObject("Image_Signal_5");
+			this.Image_Conn_Connected = (Image)this.resources_UI.GetObject("Image_Conn_Connected");
+			this.Image_Conn_DisConnected = (Image)this.resources_UI.GetObject("Image_Conn_DisConnected");
+			this.Image_Conn_Animation_1 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_1");
+			this.Image_Conn_Animation_2 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_2");
+			this.Image_Conn_Animation_3 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_3");
+			this.Image_Conn_Animation_4 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_4");
+			this.Image_Conn_Animation_5 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_5");
+			this.Image_Conn_Animation_6 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_6");
+			this.Image_Conn_Animation_7 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_7");
+			this.Image_Conn_Animation_8 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_8");
+			this.Image_Conn_Animation_9 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_9");
+			this.Image_Conn_Animation_10 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_10");
+			this.Image_Conn_Animation_11 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_11");
+			this.Image_Conn_Animation_12 = (Image)this.resources_UI.GetObject("Image_Conn_Animation_12");
+			this.Image_ToolBar_Up_N = (Image)this.resources_UI.GetObject("Image_ToolBar_Up_N");
+			this.Image_ToolBar_Up_H = (Image)this.resources_UI.GetObject("Image_ToolBar_Up_H");
+			this.Image_ToolBar_Up_P = (Image)this.resources_UI.GetObject("Image_ToolBar_Up_P");
+			this.Image_ToolBar_Down_N = (Image)this.resources_UI.GetObject("Image_ToolBar_Down_N");
+			this.Image_ToolBar_Down_H = (Image)this.resources_UI.GetObject("Image_ToolBar_Down_H");
+			this.Image_ToolBar_Down_P = (Image)this.resources_UI.GetObject("Image_ToolBar_Down_P");
+			this.Image_ToolBar_Disabled = (Image)this.resources_UI.GetObject("Image_ToolBar_Disabled");
+
+			int iBrand = GetBrand();
+			if (1 == iBrand)
+			{
+				this.Text = "Gateway 3G Connection Manager    ";
+			}
+			else if (2 == iBrand)
+			{
+				this.Text = "Calmelix Bell 3G Connection Manager    ";
+			}
+			else if (4 == iBrand)
+			{
+				this.Text = "Founder 3G Connection Manager    ";
+			}
+			else
+			{
+				this.Text = "Alririo 3G Connection Manager    ";
+			}
+			this.label_Connect.Text = this.resources_UI.GetString("Connect");
+			this.label_Conn_Duration_Desc.Text = this.resources_UI.GetString("Conn_Duration");
+			this.label_Download_Byte_Desc.Text = this.resources_UI.GetString("Download_Byte");
+			this.label_Upload_Byte_Desc.Text = this.resources_UI.GetString("Upload_Byte");
+			this.label_RX_Speed_Desc.Text = this.resources_UI.GetString("RX_Speed");
+			this.label_TX_Speed_Desc.Text = this.resources_UI.GetString("TX_Speed");
+			this.label_Network_Type_Desc.Text = this.resources_UI.GetString("Network_Type");
+			this.label_Help.Image = this.Image_Help_N;
+			this.label_Browser.Image = this.Image_Browser_N;
+			this.label_SMS.Image = this.Image_SMS_N;
+			this.label_WiFi_Setting.Image = this.Image_WiFi_N;
+			this.label_Setting.Image = this.Image_Setting_N;
+			this.label_ConnAnimation.Image = this.Image_Conn_DisConnected;
+			this.label_Signal_strength.Image = this.Image_Signal_0;
+			EnableProfileBtn(true);
+
+			// Folded, as label_Arrow_Down_Click leaves it; the bar waits for the first device read.
+			this.bMenuPop = false;
+			this.label_Arrow_Down.Image = this.Image_ToolBar_Down_N;
+			this.ClientSize = new Size(557, 207);
+			this.bMenudisabled = true;
+			this.label_Connect.Enabled = false;
+
+			float fScaleDPI;
+			using (Graphics g = this.CreateGraphics())
+			{
+				fScaleDPI = 96f / g.DpiX;
+			}
+			this.m_OnOffButton = new OnOffButton(iBrand, this.resources_UI.GetString("WiFi_On"), this.resources_UI.GetString("WiFi_Off"), false, false, fScaleDPI);
+			this.m_OnOffButton.mEV_OnOffButton_SizeChanged += new Event_OnOffButton_SizeChanged(this.OnOffButtonSizeChanged);
+			this.m_OnOffButton.mEV_OnOffButton_Set3GWiFi += new Event_OnOffButton_Set3GWiFi(this.OnOffButtonSet3GWiFi);
+			this._host = new ElementHost();
+			this._host.Location = new Point(80, 151);
+			this._host.Size = new Size(100, 28);
+			this._host.Child = this.m_OnOffButton;
+			this.Controls.Add(this._host);
+
+			this.contextMenu_Setting = new ContextMenuStrip(this.components);
+			this.contextMenu_Setting.Items.Add(this.resources_UI.GetString("Menu_ChangePIN"), null, new EventHandler(this.menuItem_ChangePIN_Click));
+			this.contextMenu_Setting.Items.Add(this.resources_UI.GetString("Menu_QuickConnect"), null, new EventHandler(this.menuItem_QuickConnect_Click));
+			this.contextMenu_Setting.Items.Add(this.resources_UI.GetString("Menu_UpdateAPN"), null, new EventHandler(this.menuItem_UpdateAPN_Click));
+
+			SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(this.Form1_PowerModeChanged);
+		}
+
+		/// <summary>
+		/// The brand in HKLM\Software\OEM\3G Connection Manager, value Brand, as UpdateAPN reads
+		/// it: 0 when missing or not a number.
+		/// </summary>
+		private static int GetBrand()
+		{
+			try
+			{
+				using (RegistryKey brandKey = Registry.LocalMachine.OpenSubKey("Software\\OEM\\3G Connection Manager", false))
+				{
+					if (brandKey != null && brandKey.GetValue("Brand") != null)
+					{
+						return Convert.ToInt32(brandKey.GetValue("Brand").ToString());
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+			return 0;
+		}
 
 		protected override void Dispose(bool disposing)
 		{
@@ -1080,6 +1233,337 @@ namespace ConnMgrUI
 				return;
 			}
 			this.label_Profile.Image = this.Image_Profile_D;
+		}
+
+		/// <summary>Starts the first device read and the one-minute limit on waiting for it.</summary>
+		private void Form1_Shown(object sender, EventArgs e)
+		{
+			this.timer_FormReady.Start();
+			this.timer_UI_Open.Start();
+		}
+
+		/// <summary>
+		/// The first device read: the PIN or PUK prompt when the SIM asks for one, the connection
+		/// state and the 3G Wi-Fi switch; then the polling threads, the new-SMS check and the bar.
+		/// </summary>
+		private void timer_FormReady_Tick(object sender, EventArgs e)
+		{
+			this.timer_FormReady.Stop();
+			int iMode = Module1.ReadDevice();
+			if (iMode >= 0)
+			{
+				SIMEnterCode wSIMEnterCode = new SIMEnterCode(iMode);
+				wSIMEnterCode.ShowDialog(this);
+			}
+			SetConnectStatus(Module1.Device.GetConnectionStatus());
+			this.m_OnOffButton.SetStatus(Module1.bSoftAPSupported, Module1.Device.GetSoftAPEnabled());
+			this.bInfoInitialed = true;
+
+			this.bThreadAllowed = true;
+			this.tPolling_Conn_1 = new Thread(new ThreadStart(this.Polling_Conn_1));
+			this.tPolling_Conn_1.IsBackground = true;
+			this.tPolling_Conn_1.Start();
+			this.tPolling_Conn_Duration = new Thread(new ThreadStart(this.Polling_Conn_Duration));
+			this.tPolling_Conn_Duration.IsBackground = true;
+			this.tPolling_Conn_Duration.Start();
+			this.timer_SMSLaunchNew.Start();
+			EnableUI();
+		}
+
+		/// <summary>After a minute the bar opens even if the first device read has not finished.</summary>
+		private void timer_UI_Open_Tick(object sender, EventArgs e)
+		{
+			this.timer_UI_Open.Stop();
+			if (!this.bInfoInitialed)
+			{
+				EnableUI();
+			}
+		}
+
+		private void EnableUI()
+		{
+			this.timer_UI_Open.Stop();
+			this.bMenudisabled = false;
+			this.label_Connect.Enabled = true;
+		}
+
+		/// <summary>
+		/// Connects with the default profile, or disconnects when a connection is up or being
+		/// made. Connecting shows the animation until the polling sees the connection up.
+		/// </summary>
+		private void label_Connect_Click(object sender, EventArgs e)
+		{
+			if (0 == Module1.iCurrentConnectStatus)
+			{
+				if (!Module1.ConnectDefaultProfile())
+				{
+					MessageBox.Show(this, this.resources_UI.GetString("ConnectFailed"), this.Text);
+					return;
+				}
+				this.bConnecting = true;
+			}
+			else
+			{
+				Module1.Device.Disconnect();
+			}
+			SetConnectStatus(Module1.Device.GetConnectionStatus());
+		}
+
+		/// <summary>
+		/// Shows a connection state (0 disconnected, 1 connected, 2 connecting) and keeps it in
+		/// Module1.iCurrentConnectStatus. When the connection comes up, the device's byte counters
+		/// are taken as the start of this connection's figures.
+		/// </summary>
+		private void SetConnectStatus(int iStatus)
+		{
+			if (1 == iStatus && 1 != Module1.iCurrentConnectStatus)
+			{
+				this.dwInitUploadByte = this.r_out = Module1.Device.GetUploadBytes();
+				this.dwInitDownloadByte = this.r_in = Module1.Device.GetDownloadBytes();
+			}
+			Module1.iCurrentConnectStatus = iStatus;
+			if (2 == iStatus)
+			{
+				this.timer_ConnAnimation.Start();
+				this.label_Connect.Text = this.resources_UI.GetString("Connecting");
+				EnableProfileBtn(false);
+				return;
+			}
+			this.timer_ConnAnimation.Stop();
+			this.bConnecting = false;
+			if (1 == iStatus)
+			{
+				this.label_ConnAnimation.Image = this.Image_Conn_Connected;
+				this.label_Connect.Text = this.resources_UI.GetString("Disconnect");
+				EnableProfileBtn(false);
+				return;
+			}
+			this.label_ConnAnimation.Image = this.Image_Conn_DisConnected;
+			this.label_Connect.Text = this.resources_UI.GetString("Connect");
+			this.label_Conn_Duration.Text = "";
+			this.label_Upload_Byte.Text = "";
+			this.label_Download_Byte.Text = "";
+			this.label_TX_Speed.Text = "";
+			this.label_RX_Speed.Text = "";
+			EnableProfileBtn(true);
+		}
+
+		/// <summary>
+		/// Once a second: the connection state, network, byte counters and the SMS notices, shown
+		/// on the UI thread. Nothing is read while the computer sleeps or has just woken up.
+		/// </summary>
+		private void Polling_Conn_1()
+		{
+			while (this.bThreadAllowed)
+			{
+				if (!this.bInS3S4 && !this.bInResume60Sec)
+				{
+					int iStatus = Module1.Device.GetConnectionStatus();
+					string szOperator = Module1.Device.GetOperatorName();
+					int iSignal = Module1.Device.GetSignalLevel();
+					string szNetworkType = Module1.Device.GetNetworkType();
+					bool bRoaming = Module1.Device.IsRoaming();
+					uint dwUpload = Module1.Device.GetUploadBytes();
+					uint dwDownload = Module1.Device.GetDownloadBytes();
+					this.BeginInvoke(new MethodInvoker(delegate
+					{
+						ShowNetwork(szOperator, iSignal, szNetworkType, bRoaming);
+						if (iStatus != Module1.iCurrentConnectStatus)
+						{
+							SetConnectStatus(iStatus);
+						}
+						if (1 == iStatus)
+						{
+							ShowBytes(dwUpload, dwDownload);
+						}
+					}));
+				}
+				Thread.Sleep(1000);
+			}
+		}
+
+		/// <summary>Once a second while connected: the connection's duration.</summary>
+		private void Polling_Conn_Duration()
+		{
+			while (this.bThreadAllowed)
+			{
+				if (!this.bInS3S4 && 1 == Module1.iCurrentConnectStatus)
+				{
+					uint dwSeconds = Module1.Device.GetConnectionDuration();
+					this.BeginInvoke(new MethodInvoker(delegate
+					{
+						this.label_Conn_Duration.Text = Module1.FormatDuration(dwSeconds);
+					}));
+				}
+				Thread.Sleep(1000);
+			}
+		}
+
+		private void ShowNetwork(string szOperator, int iSignal, string szNetworkType, bool bRoaming)
+		{
+			Image[] signal = { this.Image_Signal_0, this.Image_Signal_1, this.Image_Signal_2, this.Image_Signal_3, this.Image_Signal_4, this.Image_Signal_5 };
+			this.label_Operator_Name.Text = szOperator;
+			this.label_Signal_strength.Image = signal[iSignal];
+			this.label_Network_Type.Text = szNetworkType;
+			this.bRoamingON = bRoaming;
+			this.label_Roaming.Visible = bRoaming;
+			this.bSignalInitialed = true;
+		}
+
+		/// <summary>
+		/// The bytes this connection moved, from the counters at its start, and the speeds over
+		/// the last second (r_out and r_in hold the previous counters).
+		/// </summary>
+		private void ShowBytes(uint dwUpload, uint dwDownload)
+		{
+			this.label_Upload_Byte.Text = Module1.FormatBytes(dwUpload - this.dwInitUploadByte);
+			this.label_Download_Byte.Text = Module1.FormatBytes(dwDownload - this.dwInitDownloadByte);
+			this.label_TX_Speed.Text = Module1.FormatSpeed(dwUpload - this.r_out);
+			this.label_RX_Speed.Text = Module1.FormatSpeed(dwDownload - this.r_in);
+			this.r_out = dwUpload;
+			this.r_in = dwDownload;
+		}
+
+		/// <summary>The 3G Wi-Fi switch asks for on or off; it then shows what the modem did.</summary>
+		private void OnOffButtonSet3GWiFi(bool bSetEnabled)
+		{
+			bool bOn = Module1.Set3GWiFi(bSetEnabled);
+			this.m_OnOffButton.SetStatus(Module1.bSoftAPSupported, bOn);
+		}
+
+		/// <summary>Profiles, not while connected (EnableProfileBtn shows the D image then).</summary>
+		private void label_Profile_Click(object sender, EventArgs e)
+		{
+			if (this.Image_Profile_D == this.label_Profile.Image)
+			{
+				return;
+			}
+			ProfileMain wProfileMain = new ProfileMain(Module1.Device.GetConnectedProfileName());
+			wProfileMain.ShowDialog(this);
+		}
+
+		private void label_WiFi_Setting_Click(object sender, EventArgs e)
+		{
+			if (Module1.bSoftAPSupported)
+			{
+				SoftAP wSoftAP = new SoftAP();
+				wSoftAP.ShowDialog(this);
+			}
+		}
+
+		/// <summary>The SMS window, through the checkBox_SMS trigger; not in the mode label_SMS_MouseDown skips.</summary>
+		private void label_SMS_Click(object sender, EventArgs e)
+		{
+			if (2u == Module1.dwModeSelection && 0u == Module1.CdmaIsp)
+			{
+				return;
+			}
+			this.checkBox_SMS.Checked = true;
+		}
+
+		/// <summary>Opens the SMS window when the polling found it asked for.</summary>
+		private void timer_SMSLaunchNew_Tick(object sender, EventArgs e)
+		{
+			if (this.bNeedToLaunchNewSMS)
+			{
+				this.bNeedToLaunchNewSMS = false;
+				label_SMS_Click(sender, e);
+			}
+		}
+
+		/// <summary>Opens the help file; further clicks wait until the viewer has had 3 s to open.</summary>
+		private void label_Help_Click(object sender, EventArgs e)
+		{
+			if (this.bHelpFilelaunching)
+			{
+				return;
+			}
+			this.bHelpFilelaunching = true;
+			this.iHelpFileCounter = 0;
+			Process.Start(Module1.HelpFile);
+			this.timer_LaunchHelpFile.Start();
+		}
+
+		private void timer_LaunchHelpFile_Tick(object sender, EventArgs e)
+		{
+			this.iHelpFileCounter++;
+			if (this.iHelpFileCounter >= 30)
+			{
+				this.timer_LaunchHelpFile.Stop();
+				this.bHelpFilelaunching = false;
+			}
+		}
+
+		/// <summary>The system's web browser.</summary>
+		private void label_Browser_Click(object sender, EventArgs e)
+		{
+			Process.Start("about:blank");
+		}
+
+		/// <summary>The setting windows nothing else opens: change PIN, Wi-Fi quick setup, APN update.</summary>
+		private void label_Setting_Click(object sender, EventArgs e)
+		{
+			this.contextMenu_Setting.Items[1].Enabled = Module1.bSoftAPSupported;
+			this.contextMenu_Setting.Show(this.label_Setting, new Point(0, this.label_Setting.Height));
+		}
+
+		private void menuItem_ChangePIN_Click(object sender, EventArgs e)
+		{
+			SIMEnterCode wSIMEnterCode = new SIMEnterCode(1);
+			wSIMEnterCode.ShowDialog(this);
+		}
+
+		private void menuItem_QuickConnect_Click(object sender, EventArgs e)
+		{
+			SoftAP_QuickConnect wQuickConnect = new SoftAP_QuickConnect();
+			wQuickConnect.ShowDialog(this);
+		}
+
+		private void menuItem_UpdateAPN_Click(object sender, EventArgs e)
+		{
+			Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateAPN.exe"));
+		}
+
+		/// <summary>
+		/// The polling stops while the computer sleeps, and for timer_AfterResume60Sec's interval
+		/// after it wakes up, while the modem comes back.
+		/// </summary>
+		private void Form1_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
+		{
+			if (PowerModes.Suspend == e.Mode)
+			{
+				this.bInS3S4 = true;
+			}
+			else if (PowerModes.Resume == e.Mode)
+			{
+				this.bInS3S4 = false;
+				this.bInResume60Sec = true;
+				this.timer_AfterResume60Sec.Start();
+			}
+		}
+
+		private void timer_AfterResume60Sec_Tick(object sender, EventArgs e)
+		{
+			this.timer_AfterResume60Sec.Stop();
+			this.bInResume60Sec = false;
+		}
+
+		/// <summary>Stops the polling threads and the timers; the connection stays as it is.</summary>
+		private void Form1_Closing(object sender, CancelEventArgs e)
+		{
+			SystemEvents.PowerModeChanged -= new PowerModeChangedEventHandler(this.Form1_PowerModeChanged);
+			this.bThreadAllowed = false;
+			if (null != this.tPolling_Conn_1)
+			{
+				this.tPolling_Conn_1.Join();
+				this.tPolling_Conn_Duration.Join();
+			}
+			this.timer_FormReady.Stop();
+			this.timer_UI_Open.Stop();
+			this.timer_ConnAnimation.Stop();
+			this.timer_LaunchHelpFile.Stop();
+			this.timer_AfterResume60Sec.Stop();
+			this.timer_SMSLaunchNew.Stop();
 		}
 	}
 }
