@@ -1365,6 +1365,16 @@ namespace ConnMgrUI
 					bool bRoaming = Module1.Device.IsRoaming();
 					uint dwUpload = Module1.Device.GetUploadBytes();
 					uint dwDownload = Module1.Device.GetDownloadBytes();
+					// ConnMsg shows a new message; its button asks for the SMS window, which
+					// timer_SMSLaunchNew opens.
+					if (Module1.CheckNewSms())
+					{
+						Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConnMsg.exe"), "SMSDisplayWindow");
+					}
+					if (Module1.TakeOpenSmsWindowRequest())
+					{
+						this.bNeedToLaunchNewSMS = true;
+					}
 					this.BeginInvoke(new MethodInvoker(delegate
 					{
 						ShowNetwork(szOperator, iSignal, szNetworkType, bRoaming);
