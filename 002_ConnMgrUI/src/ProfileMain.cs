@@ -170,6 +170,10 @@ namespace ConnMgrUI
 				list_item.SubItems.Add(szName);
 				listView_Profile.Items.Add(list_item);
 			}
+			// Nothing is selected in the new list.
+			button_Delete.Enabled = false;
+			button_Edit.Enabled = false;
+			button_SetDefault.Enabled = false;
 		}
 
 		private void button_New_Click(object sender, System.EventArgs e)
