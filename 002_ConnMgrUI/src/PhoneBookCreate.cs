@@ -29,6 +29,62 @@ namespace ConnMgrUI
         private System.Windows.Forms.TextBox textBox_FirstName;
         private System.ComponentModel.Container components = null;
 
+        /// <summary>
+        /// A new SIM phonebook entry (iIndex 0), or the edit of the entry at SIM index iIndex. The
+        /// name takes no more letters than the SIM keeps.
+        /// </summary>
+        public PhoneBookCreate(int iIndex)
+        {
+            InitializeComponent();
+            resources_PhoneBookCreate = new System.Resources.ResourceManager(typeof(PhoneBookCreate));
+            iMode = iIndex == 0 ? 0 : 1;
+            iOriginalIndex = iIndex;
+            iNameLength = Module1.Device.SIMPhonebookNameLength();
+            textBox_FirstName.MaxLength = iNameLength;
+            this.Text = resources_PhoneBookCreate.GetString(iMode == 0 ? "Title_New" : "Title_Edit");
+            label_Desc.Text = string.Format(resources_PhoneBookCreate.GetString("label_Desc"), iNameLength);
+            button_OK.Enabled = false;
+            foreach (LibSyncMgrLib.SIMPhonebookEntry entry in Module1.Device.ReadSIMPhonebook())
+            {
+                if (entry.Index == iIndex)
+                {
+                    szOriginalName = entry.Name;
+                    textBox_FirstName.Text = entry.Name;
+                    textBox_Phone.Text = entry.Number;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the entry to the SIM: an edit takes the place of the original entry. When the
+        /// SIM takes no more entries the window stays open and says so.
+        /// </summary>
+        private void button_OK_Click(object sender, System.EventArgs e)
+        {
+            if (iMode == 1)
+            {
+                Module1.Device.DeleteSIMPhonebookEntry(iOriginalIndex);
+            }
+            if (Module1.Device.AddSIMPhonebookEntry(textBox_FirstName.Text, textBox_Phone.Text) < 0)
+            {
+                label_Desc.Text = resources_PhoneBookCreate.GetString("label_Desc_Full");
+                return;
+            }
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>OK needs a name and a number.</summary>
+        private void textBox_Phone_TextChanged(object sender, System.EventArgs e)
+        {
+            button_OK.Enabled = textBox_FirstName.Text.Length > 0 && textBox_Phone.Text.Length > 0;
+        }
+
+        private void textBox_FirstName_TextChanged(object sender, System.EventArgs e)
+        {
+            textBox_Phone_TextChanged(sender, e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -117,6 +117,223 @@ namespace ConnMgrUI
 
 		//End of decls
 
+		/// <summary>
+		/// The SIM phonebook beside the PC contacts: new, edit and delete on the SIM, edit on the PC,
+		/// and copies either way. Every button waits for what it works on.
+		/// </summary>
+		public PhoneBookMain()
+		{
+			this.InitializeComponent();
+			this.resources_PhoneBookMain = new System.Resources.ResourceManager(typeof(PhoneBookMain));
+			this.Text = this.resources_PhoneBookMain.GetString("Title");
+			foreach (System.Windows.Forms.Control control in new System.Windows.Forms.Control[] { this.label_SIM, this.label_Local, this.button_SIM_New, this.button_SIM_Delete, this.button_SIM_Edit, this.button_PC_Edit, this.button_PC_Refresh })
+			{
+				control.Text = this.resources_PhoneBookMain.GetString(control.Name);
+			}
+			this.columnHeader_Name.Text = this.columnHeader_SIM_Name.Text = this.resources_PhoneBookMain.GetString("Column_Name");
+			this.columnHeader_Number.Text = this.columnHeader_SIM_Number.Text = this.resources_PhoneBookMain.GetString("Column_Number");
+			Module1.ShowSearchHint(this.textBox_Search, ref this.bSearchContentEmpty, this.resources_PhoneBookMain.GetString("Search"));
+			this.UI_PhoneBookSync_START();
+		}
+
+		private void PhoneBookMain_Load(System.Object sender, System.EventArgs e)
+		{
+			this.bPhoneBookFormRunning = true;
+			this.LoadLocalPhone();
+			this.timer_Init_SIM_Tick(sender, e);
+		}
+
+		/// <summary>Lists the PC store's contacts: name, mobile, and the GUID as Tag.</summary>
+		private void LoadLocalPhone()
+		{
+			this.listView_Local_Phonebook.Items.Clear();
+			foreach (PCStore.Contact contact in PCStore.Load().Contacts)
+			{
+				this.listView_Local_Phonebook.Items.Add(new System.Windows.Forms.ListViewItem(new string[] { contact.NickName, contact.Mobile })).Tag = contact.GUID;
+			}
+			this.label_Local_Contact.Text = string.Format(this.resources_PhoneBookMain.GetString("label_Local_Contact"), this.listView_Local_Phonebook.Items.Count);
+			this.bLocalInit = true;
+			this.button_PC_Refresh.Enabled = true;
+			this.button_PC_Edit.Enabled = true;
+		}
+
+		/// <summary>Lists the SIM entries that match the search, with the SIM's use.</summary>
+		private void ListSIM()
+		{
+			Module1.ListSIMPhonebook(this.listView_SIM_Phonebook, Module1.GetSearchKey(this.textBox_Search, this.bSearchContentEmpty));
+			this.label_Count.Text = string.Format(this.resources_PhoneBookMain.GetString("label_Count"), Module1.iSIMPhoneBookUsed, Module1.Device.SIMPhonebookCapacity());
+			this.listView_SIM_Phonebook_SelectedIndexChanged(this, System.EventArgs.Empty);
+		}
+
+		/// <summary>Checks every 3 s until the SIM phonebook is ready, then lists it.</summary>
+		private void timer_Init_SIM_Tick(System.Object sender, System.EventArgs e)
+		{
+			this.timer_Init_SIM.Stop();
+			if (Module1.bSIMPhoneBookReady)
+			{
+				this.ListSIM();
+				this.button_SIM_New.Enabled = true;
+			}
+			else if (this.bPhoneBookFormRunning)
+			{
+				this.timer_Init_SIM.Start();
+			}
+		}
+
+		private static System.Windows.Forms.ListViewItem[] Selected(System.Windows.Forms.ListView list)
+		{
+			System.Windows.Forms.ListViewItem[] items = new System.Windows.Forms.ListViewItem[list.SelectedItems.Count];
+			list.SelectedItems.CopyTo(items, 0);
+			return items;
+		}
+
+		/// <summary>
+		/// Runs on tSIM2PC_Thread: the selected SIM entries become PC contacts; a number the PC
+		/// store already holds is skipped.
+		/// </summary>
+		private void SIM2PC_Sync()
+		{
+			this.bSIM2PC_Thread = true;
+			System.Windows.Forms.ListViewItem[] items = null;
+			this.Invoke((System.Windows.Forms.MethodInvoker)delegate { items = Selected(this.listView_SIM_Phonebook); });
+			PCStore store = PCStore.Load();
+			foreach (System.Windows.Forms.ListViewItem item in items)
+			{
+				if (store.FindByMobile(item.SubItems[1].Text) == null)
+				{
+					store.Contacts.Add(new PCStore.Contact { GUID = System.Guid.NewGuid().ToString(), NickName = item.Text, FirstName = "", LastName = "", Note = "", Mobile = item.SubItems[1].Text });
+				}
+			}
+			store.Save();
+			this.SyncDone(this.timer_SyncAnimation_SIM2PC);
+		}
+
+		/// <summary>
+		/// Runs on tPC2SIM_Thread: the selected PC contacts are written to the SIM, names cut to
+		/// the SIM's length; a number the SIM holds, or none, is skipped. Stops when the SIM is full.
+		/// </summary>
+		private void PC2SIM_Sync()
+		{
+			this.bPC2SIM_Thread = true;
+			System.Windows.Forms.ListViewItem[] items = null;
+			this.Invoke((System.Windows.Forms.MethodInvoker)delegate
+			{
+				this.UI_PhoneBookSync_START();
+				this.iIndex_PC2SIM = 0;
+				this.timer_SyncAnimation_PC2SIM.Start();
+				items = Selected(this.listView_Local_Phonebook);
+			});
+			System.Collections.Generic.List<LibSyncMgrLib.SIMPhonebookEntry> entries = Module1.Device.ReadSIMPhonebook();
+			int iNameLength = Module1.Device.SIMPhonebookNameLength();
+			foreach (System.Windows.Forms.ListViewItem item in items)
+			{
+				string szName = item.Text.Length > iNameLength ? item.Text.Substring(0, iNameLength) : item.Text;
+				string szNumber = item.SubItems[1].Text;
+				if (szNumber.Length > 0 && !entries.Exists(entry => entry.Number == szNumber) && Module1.Device.AddSIMPhonebookEntry(szName, szNumber) < 0)
+				{
+					break;
+				}
+			}
+			this.SyncDone(this.timer_SyncAnimation_PC2SIM);
+		}
+
+		/// <summary>After a copy, while the window is open: its animation stops and both sides are listed again.</summary>
+		private void SyncDone(System.Windows.Forms.Timer animation)
+		{
+			if (!this.bPhoneBookFormRunning)
+			{
+				return;
+			}
+			this.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
+			{
+				animation.Stop();
+				this.pictureBox_Sync.Visible = false;
+				this.bSIM2PC_Thread = this.bPC2SIM_Thread = false;
+				this.UI_PhoneBookSync_END();
+				this.LoadLocalPhone();
+				this.ListSIM();
+			});
+		}
+
+		private void button_SIM_New_Click(System.Object sender, System.EventArgs e)
+		{
+			if (new PhoneBookCreate(0).ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			{
+				this.ListSIM();
+			}
+		}
+
+		private void button_SIM_Edit_Click(System.Object sender, System.EventArgs e)
+		{
+			if (new PhoneBookCreate((int)this.listView_SIM_Phonebook.SelectedItems[0].Tag).ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			{
+				this.ListSIM();
+			}
+		}
+
+		private void button_SIM_Delete_Click(System.Object sender, System.EventArgs e)
+		{
+			foreach (System.Windows.Forms.ListViewItem item in this.listView_SIM_Phonebook.SelectedItems)
+			{
+				Module1.Device.DeleteSIMPhonebookEntry((int)item.Tag);
+			}
+			this.ListSIM();
+		}
+
+		/// <summary>Edits the selected PC contact in the contact editor.</summary>
+		private void button_PC_Edit_Click(System.Object sender, System.EventArgs e)
+		{
+			if (this.listView_Local_Phonebook.SelectedItems.Count == 1)
+			{
+				new Contact_CreateContact(false, false, (string)this.listView_Local_Phonebook.SelectedItems[0].Tag, null, new System.Windows.Forms.TextBox()).ShowDialog();
+				this.LoadLocalPhone();
+			}
+		}
+
+		/// <summary>A second click on the same SIM entry within timer_Reset's half second edits it.</summary>
+		private void listView_SIM_Phonebook_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			this.countClick++;
+			this.timer_Reset.Start();
+			if (this.countClick == 2 && this.button_SIM_Edit.Enabled)
+			{
+				this.button_SIM_Edit_Click(sender, e);
+			}
+		}
+
+		private void label_Search_Click(System.Object sender, System.EventArgs e)
+		{
+			this.ListSIM();
+		}
+
+		private void textBox_Search_TextChanged(System.Object sender, System.EventArgs e)
+		{
+			if (!this.bSearchContentEmpty)
+			{
+				this.ListSIM();
+			}
+		}
+
+		private void textBox_Search_MouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			Module1.LeaveSearchHint(this.textBox_Search, ref this.bSearchContentEmpty);
+		}
+
+		private void textBox_Search_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			Module1.LeaveSearchHint(this.textBox_Search, ref this.bSearchContentEmpty);
+			if (e.KeyCode == System.Windows.Forms.Keys.Enter)
+			{
+				this.ListSIM();
+			}
+		}
+
+		/// <summary>Nothing in the program starts this timer and no tray window takes its events; a tick only stops it.</summary>
+		private void timer_SendEventToTray_Tick(System.Object sender, System.EventArgs e)
+		{
+			this.timer_SendEventToTray.Stop();
+		}
+
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
 			// components owns the five timers, so disposing it also stops and frees them.

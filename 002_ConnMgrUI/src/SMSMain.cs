@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using CM_Framework;
 
 namespace ConnMgrUI
 {
@@ -69,6 +68,29 @@ namespace ConnMgrUI
 		/// 設計工具所需的變數。
 		/// </summary>
 		private System.ComponentModel.IContainer components;
+
+		/// <summary>
+		/// The older SMS window: a new message, and the inbox, outbox and drafts of the PC store
+		/// and the SIM. It opens on a new message and lists the SIM's messages once they are ready.
+		/// </summary>
+		public SMSMain()
+		{
+			InitializeComponent();
+			foreach( Label label in new Label[] { button_NewMessage, button_Inbox, button_Outbox, button_Draft, button_NewMsg_Send, button_NewMsg_To,
+				button_NewMsg_SaveDraft, button_NewMsg_Clear, label_NewMsg_ExistDraft, button_Inbox_Forward, button_Inbox_Delete, label_Inbox_Date_Index } )
+			{
+				label.Text = resources_SMSMain.GetString( label.Name );
+			}
+			this.Text = resources_SMSMain.GetString( "Title" );
+			label_TestLen.Text = button_NewMsg_To.Text;
+			columnHeader_Inbox_Contact.Text = resources_SMSMain.GetString( "columnHeader_Inbox_Contact" );
+			columnHeader_Inbox_Message.Text = resources_SMSMain.GetString( "columnHeader_Inbox_Message" );
+			columnHeader_Inbox_Date.Text = resources_SMSMain.GetString( "columnHeader_Inbox_Date" );
+			Module1.ShowSearchHint( textBox_Inbox_Search, ref bSearchContentEmpty, resources_SMSMain.GetString( "Search" ) );
+			SwitchPanel( 1 );
+			ShowInfo();
+			timer_SIMSMSReady.Start();
+		}
 
 		protected override void Dispose( bool disposing )
 		{
@@ -1102,6 +1124,256 @@ namespace ConnMgrUI
 		}
 		#endregion
 		
+		/// <summary>
+		/// Shows a panel: 1 the new message, 2 the inbox, 3 the outbox, 4 the drafts. The three
+		/// boxes share panel_Inbox; in the drafts its first button edits the draft.
+		/// </summary>
+		private void SwitchPanel( int iPanel )
+		{
+			pCurrentPanel = iPanel;
+			Label[] tabs = { button_NewMessage, button_Inbox, button_Outbox, button_Draft };
+			for( int i = 0; i < tabs.Length; i++ )
+			{
+				tabs[i].Image = ( i == iPanel - 1 ) ? Image_TAB_P : Image_TAB_N;
+			}
+			panel_NewMessage.Visible = ( iPanel == 1 );
+			panel_Inbox.Visible = ( iPanel != 1 );
+			if( iPanel == 1 )
+			{
+				return;
+			}
+			selectDB = ( iPanel == 2 ) ? PCStore.SMS_DB_INBOX : ( iPanel == 3 ) ? PCStore.SMS_DB_OUTBOX : PCStore.SMS_DB_DRAFT;
+			button_Inbox_Reply.Text = resources_SMSMain.GetString( iPanel == 4 ? "button_Inbox_Edit" : "button_Inbox_Reply" );
+			button_Inbox_Reply.Image = ( iPanel == 4 ) ? Image_Edit : Image_Reply;
+			label_Inbox_From_Index.Text = resources_SMSMain.GetString( iPanel == 2 ? "label_Inbox_From" : "label_Inbox_To" );
+			OptimizePosition_Inbox();
+			ListMessages();
+		}
+
+		/// <summary>
+		/// Lists the messages of the box selectDB that match the search, newest first: icon,
+		/// contact (the number until the SIM phonebook names it), text and time.
+		/// </summary>
+		private void ListMessages()
+		{
+			string szKey = Module1.GetSearchKey( textBox_Inbox_Search, bSearchContentEmpty );
+			System.Collections.Generic.List<PCStore.Sms> messages = Module1.GetAllSms();
+			messages.Sort( ( a, b ) => string.CompareOrdinal( b.TimeStamp, a.TimeStamp ) );
+			listView_Inbox.Items.Clear();
+			foreach( PCStore.Sms sms in messages )
+			{
+				string szName = Module1.SIMPhonebookNameOf( sms.Number );
+				if( sms.SrcDB == selectDB && Module1.MatchesSearch( szKey, szName, sms.Number, sms.Body ) )
+				{
+					listView_Inbox.Items.Add( new ListViewItem( new string[] { "", szName, sms.Body, sms.TimeStamp }, IconOf( sms ) ) ).Tag = sms;
+				}
+			}
+			label_Storage.Text = string.Format( resources_SMSMain.GetString( "label_Storage" ), Module1.Device.GetSimSmsList().Count );
+			listView_Inbox_SelectedIndexChanged( this, EventArgs.Empty );
+			timer_UpdateContactName.Start();
+		}
+
+		/// <summary>imageList_ICON: 0 unread, 1 read, 2 sent, 3 sending, 4 not sent, 5 draft.</summary>
+		private static int IconOf( PCStore.Sms sms )
+		{
+			if( sms.SrcDB == PCStore.SMS_DB_INBOX )
+			{
+				return sms.Read ? 1 : 0;
+			}
+			if( sms.SrcDB == PCStore.SMS_DB_DRAFT )
+			{
+				return 5;
+			}
+			return ( sms.Status == PCStore.SMS_STATUS_SENT ) ? 2 : ( sms.Status == PCStore.SMS_STATUS_SENDING ) ? 3 : 4;
+		}
+
+		/// <summary>Shows the selected message below the list; an unread one is then marked read.</summary>
+		private void listView_Inbox_SelectedIndexChanged( object sender, System.EventArgs e )
+		{
+			listView_Inbox_MouseDown( sender, null );
+			ListViewItem item = ( listView_Inbox.SelectedItems.Count == 1 ) ? listView_Inbox.SelectedItems[0] : null;
+			PCStore.Sms sms = ( item == null ) ? null : (PCStore.Sms)item.Tag;
+			label_Inbox_From.Text = ( item == null ) ? "" : item.SubItems[1].Text;
+			label_Inbox_Date.Text = ( item == null ) ? "" : sms.TimeStamp;
+			textBox_Inbox_Content.Text = ( item == null ) ? "" : sms.Body;
+			if( sms == null || sms.Read )
+			{
+				return;
+			}
+			if( sms.InSIM )
+			{
+				Module1.Device.SetSimSmsRead( sms.SimIndex );
+			}
+			else
+			{
+				PCStore store = PCStore.Load();
+				store.FindSms( sms.SrcDB, sms.TimeStamp ).Read = true;
+				store.Save();
+			}
+			sms.Read = true;
+			item.ImageIndex = IconOf( sms );
+		}
+
+		/// <summary>Once the SIM phonebook is read, the listed numbers are shown by their names.</summary>
+		private void timer_UpdateContactName_Tick( object sender, System.EventArgs e )
+		{
+			if( Module1.bSIMPhoneBookReady )
+			{
+				timer_UpdateContactName.Stop();
+				foreach( ListViewItem item in listView_Inbox.Items )
+				{
+					item.SubItems[1].Text = Module1.SIMPhonebookNameOf( ( (PCStore.Sms)item.Tag ).Number );
+				}
+			}
+		}
+
+		/// <summary>Waits for the SIM's SMS storage; the open box then lists the SIM's messages too.</summary>
+		private void timer_SIMSMSReady_Tick( object sender, System.EventArgs e )
+		{
+			if( !bSMSMainClosing && Module1.UpdateSIMSMSReady() )
+			{
+				timer_SIMSMSReady.Stop();
+				if( pCurrentPanel != 1 )
+				{
+					ListMessages();
+				}
+			}
+		}
+
+		/// <summary>Shows how many letters are left in the message's last part, and how many parts it takes.</summary>
+		private void ShowInfo()
+		{
+			int iSegments;
+			int iMaxLength;
+			int iLeft = Module1.CountSmsLetters( textBox_NewMsg_Content.Text, out iSegments, out iMaxLength );
+			label_Info.Text = string.Format( resources_SMSMain.GetString( "label_Info" ), iLeft, iSegments );
+		}
+
+		/// <summary>
+		/// Keeps the new message as the draft to each recipient, in place of the draft it was
+		/// opened from (szSMS_NewID); nothing without valid recipients.
+		/// </summary>
+		private void NewMsg_SaveDraft()
+		{
+			System.Collections.Generic.List<string> numbers = Module1.ParseSmsRecipients( textBox_NewMsg_To.Text );
+			if( numbers == null || numbers.Count == 0 )
+			{
+				return;
+			}
+			Module1.DeleteSms( false, 0, PCStore.SMS_DB_DRAFT, szSMS_NewID );
+			Module1.SaveSmsDraft( numbers, textBox_NewMsg_Content.Text );
+		}
+
+		private void NewMsg_ClearBox()
+		{
+			textBox_NewMsg_To.Text = "";
+			textBox_NewMsg_Content.Text = "";
+			szSMS_NewID = "";
+			label_NewMsg_ExistDraft.Visible = false;
+		}
+
+		/// <summary>
+		/// Sends to every recipient through SMS_Sending (device and outbox); a wrong recipient is
+		/// answered by GeneralMsg(9). The sent text is no longer a draft; the outbox shows it.
+		/// </summary>
+		private void button_NewMsg_Send_Click( object sender, System.EventArgs e )
+		{
+			System.Collections.Generic.List<string> numbers = Module1.ParseSmsRecipients( textBox_NewMsg_To.Text );
+			if( numbers == null || numbers.Count == 0 )
+			{
+				new GeneralMsg( 9 ).ShowDialog();
+				return;
+			}
+			new SMS_Sending( numbers.ToArray(), textBox_NewMsg_Content.Text ).ShowDialog();
+			Module1.DeleteSms( false, 0, PCStore.SMS_DB_DRAFT, szSMS_NewID );
+			Module1.SaveSmsDraft( numbers, "" );
+			NewMsg_ClearBox();
+			SwitchPanel( 3 );
+		}
+
+		/// <summary>
+		/// When the caret is inside an entry the phonebook put in the To box ("Name &lt;number&gt;"),
+		/// selects the whole entry, so that it is passed over or deleted as one.
+		/// </summary>
+		private void SelectName()
+		{
+			string szTo = textBox_NewMsg_To.Text;
+			int iCaret = textBox_NewMsg_To.SelectionStart;
+			int iStart = ( iCaret == 0 ) ? 0 : szTo.LastIndexOf( ',', iCaret - 1 ) + 1;
+			int iEnd = szTo.IndexOf( ',', iCaret );
+			if( iEnd < 0 )
+			{
+				iEnd = szTo.Length;
+			}
+			if( iStart < iCaret && iCaret < iEnd && szTo.Substring( iStart, iEnd - iStart ).TrimEnd().EndsWith( ">" ) )
+			{
+				textBox_NewMsg_To.Select( iStart, iEnd - iStart );
+				bSelect = true;
+			}
+		}
+
+		/// <summary>Deletes the selected messages, from the SIM or the PC store.</summary>
+		private void button_Inbox_Delete_Click( object sender, System.EventArgs e )
+		{
+			foreach( ListViewItem item in listView_Inbox.SelectedItems )
+			{
+				PCStore.Sms sms = (PCStore.Sms)item.Tag;
+				Module1.DeleteSms( sms.InSIM, sms.SimIndex, sms.SrcDB, sms.TimeStamp );
+			}
+			ListMessages();
+		}
+
+		/// <summary>A new message with the selected message's text.</summary>
+		private void button_Inbox_Forward_Click( object sender, System.EventArgs e )
+		{
+			string szBody = ( (PCStore.Sms)listView_Inbox.SelectedItems[0].Tag ).Body;
+			NewMsg_ClearBox();
+			textBox_NewMsg_Content.Text = szBody;
+			SwitchPanel( 1 );
+		}
+
+		/// <summary>A new message to the selected message's number; in the drafts, the draft itself to edit.</summary>
+		private void button_Inbox_Reply_Click( object sender, System.EventArgs e )
+		{
+			PCStore.Sms sms = (PCStore.Sms)listView_Inbox.SelectedItems[0].Tag;
+			NewMsg_ClearBox();
+			if( sms.SrcDB == PCStore.SMS_DB_DRAFT )
+			{
+				szSMS_NewID = sms.TimeStamp;
+				textBox_NewMsg_Content.Text = sms.Body;
+				label_NewMsg_ExistDraft.Visible = true;
+			}
+			textBox_NewMsg_To.Text = sms.Number;
+			SwitchPanel( 1 );
+		}
+
+		private void button_Inbox_Search_Click( object sender, System.EventArgs e )
+		{
+			ListMessages();
+		}
+
+		private void textBox_Inbox_Search_TextChanged( object sender, System.EventArgs e )
+		{
+			if( !bSearchContentEmpty )
+			{
+				ListMessages();
+			}
+		}
+
+		private void textBox_Inbox_Search_MouseDown( object sender, System.Windows.Forms.MouseEventArgs e )
+		{
+			Module1.LeaveSearchHint( textBox_Inbox_Search, ref bSearchContentEmpty );
+		}
+
+		private void textBox_Inbox_Search_KeyDown( object sender, System.Windows.Forms.KeyEventArgs e )
+		{
+			Module1.LeaveSearchHint( textBox_Inbox_Search, ref bSearchContentEmpty );
+			if( e.KeyCode == Keys.Enter )
+			{
+				ListMessages();
+			}
+		}
+
 		//Jogball Hack on SMS Main Form
 		private void SMSMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{

@@ -48,6 +48,91 @@ namespace ConnMgrUI
 
 		private System.Windows.Forms.Timer timer_Reset;
 
+		/// <summary>Picks entries of the SIM phonebook for target, an SMS recipient box.</summary>
+		public SMS_Phonebook(System.Windows.Forms.TextBox target)
+		{
+			this.InitializeComponent();
+			this.pTarget = target;
+			this.resources_SMS_PhoneBook = new System.Resources.ResourceManager(typeof(SMS_Phonebook));
+			this.Text = this.label_Title.Text = this.resources_SMS_PhoneBook.GetString("Title");
+			this.columnHeader_SIM_Name.Text = this.resources_SMS_PhoneBook.GetString("Column_Name");
+			this.columnHeader_SIM_Number.Text = this.resources_SMS_PhoneBook.GetString("Column_Number");
+			this.button_OK.Text = this.resources_SMS_PhoneBook.GetString("button_OK");
+			this.button_Cancel.Text = this.resources_SMS_PhoneBook.GetString("button_Cancel");
+			Module1.ShowSearchHint(this.textBox_Search, ref this.bSearchContentEmpty, this.resources_SMS_PhoneBook.GetString("Search"));
+		}
+
+		private void SMS_Phonebook_Load(object sender, System.EventArgs e)
+		{
+			this.timer_InitPhone.Start();
+		}
+
+		/// <summary>Lists the SIM phonebook once it is ready.</summary>
+		private void timer_InitPhone_Tick(object sender, System.EventArgs e)
+		{
+			if (Module1.bSIMPhoneBookReady)
+			{
+				this.timer_InitPhone.Stop();
+				this.label_Search_Click(sender, e);
+			}
+		}
+
+		private void label_Search_Click(object sender, System.EventArgs e)
+		{
+			Module1.ListSIMPhonebook(this.listView_Phonebook, Module1.GetSearchKey(this.textBox_Search, this.bSearchContentEmpty));
+		}
+
+		private void textBox_Search_TextChanged(object sender, System.EventArgs e)
+		{
+			if (!this.bSearchContentEmpty)
+			{
+				this.label_Search_Click(sender, e);
+			}
+		}
+
+		private void textBox_Search_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			Module1.LeaveSearchHint(this.textBox_Search, ref this.bSearchContentEmpty);
+		}
+
+		private void textBox_Search_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			Module1.LeaveSearchHint(this.textBox_Search, ref this.bSearchContentEmpty);
+			if (e.KeyCode == System.Windows.Forms.Keys.Enter)
+			{
+				this.label_Search_Click(sender, e);
+			}
+		}
+
+		/// <summary>A second click on the same entry within timer_Reset's half second takes it.</summary>
+		private void listView_Phonebook_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			this.countClick++;
+			this.timer_Reset.Start();
+			if (this.countClick == 2)
+			{
+				this.button_OK_Click(sender, e);
+			}
+		}
+
+		/// <summary>Adds the selected entries to the recipient box as "Name &lt;number&gt;", comma separated.</summary>
+		private void button_OK_Click(object sender, System.EventArgs e)
+		{
+			foreach (System.Windows.Forms.ListViewItem item in this.listView_Phonebook.SelectedItems)
+			{
+				string szSeparator = (this.pTarget.Text.Length == 0 || this.pTarget.Text.EndsWith(",")) ? "" : ",";
+				this.pTarget.Text += szSeparator + item.Text + " <" + item.SubItems[1].Text + ">";
+			}
+			base.DialogResult = System.Windows.Forms.DialogResult.OK;
+			base.Close();
+		}
+
+		/// <summary>Nothing in the program starts this timer and no tray window takes its events; a tick only stops it.</summary>
+		private void timer_SendEventToTray_Tick(object sender, System.EventArgs e)
+		{
+			this.timer_SendEventToTray.Stop();
+		}
+
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing && this.components != null)
