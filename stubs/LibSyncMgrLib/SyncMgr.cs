@@ -87,17 +87,5 @@ namespace LibSyncMgrLib
 				return result;
 			}
 		}
-
-		/// <summary>Forgets the device's state, so the next call starts from the settings file.</summary>
-		public static void Reset()
-		{
-			lock (sync)
-			{
-				if (File.Exists(StatePath))
-				{
-					File.Delete(StatePath);
-				}
-			}
-		}
 	}
 }

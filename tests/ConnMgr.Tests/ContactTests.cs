@@ -12,14 +12,19 @@ public class ContactTests
 		TestEnv.Field<TextBox>(f, field).Text = text;
 	}
 
-	/// <summary>Answers the form's open-file dialog (Mono's own window) with the given file.</summary>
+	/// <summary>
+	/// Answers the form's open-file dialog (Mono's own window) with the given file, typed as a
+	/// bare name in its folder: a full path typed there can hang once Mono's recent-files list
+	/// (~/.mono/mwf_config) is full of earlier runs' paths.
+	/// </summary>
 	static void PickFile(Form f, string path)
 	{
 		FileDialog dlg = TestEnv.Field<OpenFileDialog>(f, "openFileDialog_Icon");
+		dlg.InitialDirectory = Path.GetDirectoryName(path);
 		TestEnv.OnDialog<Form>(d =>
 		{
 			BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
-			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(dlg)).Text = path;
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(dlg)).Text = Path.GetFileName(path);
 			((Button)typeof(FileDialog).GetField("openSaveButton", bf).GetValue(dlg)).PerformClick();
 		});
 	}

@@ -54,7 +54,7 @@ public static class TestEnv
 	}
 
 	/// <summary>
-	/// When a shown form of type T next appears, runs answer on it once (from the message loop's
+	/// When a modal form (a dialog) of type T next appears, runs answer on it once (from the message loop's
 	/// idle time); answer closes it, for example by a click on its OK handler.
 	/// </summary>
 	public static void OnDialog<T>(Action<T> answer) where T : Form
@@ -64,7 +64,7 @@ public static class TestEnv
 		{
 			foreach (Form f in new List<Form>(GetOpenForms()))
 			{
-				if (f is T && f.Visible)
+				if (f is T && f.Visible && f.Modal)
 				{
 					Application.Idle -= idle;
 					answer((T)f);
