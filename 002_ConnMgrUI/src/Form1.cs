@@ -1255,7 +1255,7 @@ namespace ConnMgrUI
 				SIMEnterCode wSIMEnterCode = new SIMEnterCode(iMode);
 				wSIMEnterCode.ShowDialog(this);
 			}
-			SetConnectStatus(Module1.Device.GetConnectionStatus());
+			SetConnectStatus(Module1.Device.GetConnectionStatus(), Module1.Device.GetUploadBytes(), Module1.Device.GetDownloadBytes());
 			this.m_OnOffButton.SetStatus(Module1.bSoftAPSupported, Module1.Device.GetSoftAPEnabled());
 			this.bInfoInitialed = true;
 
@@ -1306,22 +1306,26 @@ namespace ConnMgrUI
 			{
 				Module1.Device.Disconnect();
 			}
-			SetConnectStatus(Module1.Device.GetConnectionStatus());
+			SetConnectStatus(Module1.Device.GetConnectionStatus(), Module1.Device.GetUploadBytes(), Module1.Device.GetDownloadBytes());
 		}
 
 		/// <summary>
 		/// Shows a connection state (0 disconnected, 1 connected, 2 connecting) and keeps it in
-		/// Module1.iCurrentConnectStatus. When the connection comes up, the device's byte counters
-		/// are taken as the start of this connection's figures.
+		/// Module1.iCurrentConnectStatus. When the connection comes up, the byte counters read with
+		/// the state are taken as the start of this connection's figures, which show while connected.
 		/// </summary>
-		private void SetConnectStatus(int iStatus)
+		private void SetConnectStatus(int iStatus, uint dwUpload, uint dwDownload)
 		{
 			if (1 == iStatus && 1 != Module1.iCurrentConnectStatus)
 			{
-				this.dwInitUploadByte = this.r_out = Module1.Device.GetUploadBytes();
-				this.dwInitDownloadByte = this.r_in = Module1.Device.GetDownloadBytes();
+				this.dwInitUploadByte = this.r_out = dwUpload;
+				this.dwInitDownloadByte = this.r_in = dwDownload;
 			}
 			Module1.iCurrentConnectStatus = iStatus;
+			foreach (Label label in new Label[] { this.label_Conn_Duration, this.label_Conn_Duration_Desc, this.label_Upload_Byte, this.label_Upload_Byte_Desc, this.label_Download_Byte, this.label_Download_Byte_Desc, this.label_TX_Speed, this.label_TX_Speed_Desc, this.label_RX_Speed, this.label_RX_Speed_Desc })
+			{
+				label.Visible = (1 == iStatus);
+			}
 			if (2 == iStatus)
 			{
 				this.timer_ConnAnimation.Start();
@@ -1380,7 +1384,7 @@ namespace ConnMgrUI
 						ShowNetwork(szOperator, iSignal, szNetworkType, bRoaming);
 						if (iStatus != Module1.iCurrentConnectStatus)
 						{
-							SetConnectStatus(iStatus);
+							SetConnectStatus(iStatus, dwUpload, dwDownload);
 						}
 						if (1 == iStatus)
 						{
@@ -1415,6 +1419,7 @@ namespace ConnMgrUI
 			this.label_Operator_Name.Text = szOperator;
 			this.label_Signal_strength.Image = signal[iSignal];
 			this.label_Network_Type.Text = szNetworkType;
+			this.label_Network_Type.Visible = this.label_Network_Type_Desc.Visible = !string.IsNullOrEmpty(szNetworkType);
 			this.bRoamingON = bRoaming;
 			this.label_Roaming.Visible = bRoaming;
 			this.bSignalInitialed = true;

@@ -84,8 +84,15 @@ namespace ConnMgrUI
 			{
 				new XmlSerializer(typeof(PCStore)).Serialize(fs, this);
 			}
-			File.Copy(tmp, FilePath, true);
-			File.Delete(tmp);
+			// Moved over the store in one step, so that a Load reads the old store or the new one.
+			if (File.Exists(FilePath))
+			{
+				File.Replace(tmp, FilePath, null);
+			}
+			else
+			{
+				File.Move(tmp, FilePath);
+			}
 		}
 
 		public Contact FindContact(string szGUID)

@@ -58,6 +58,7 @@ namespace ConnMgrUI
             this.iMode = iMode;
             iOriginalMode = iMode;
             bLaunchedByChangePIN = (1 == iMode);
+            bPUKLocked = (2 == iMode);
             button_OK.Enabled = false;
             SetUI();
             timer_CheckPUK.Start();

@@ -187,6 +187,7 @@ namespace ConnMgrUI
             else
                 label_Info.Text = string.Format(resources_SMSSending.GetString("Failed"), iFailed, szNumbers.Length);
             button_Cancel.Text = resources_SMSSending.GetString("OK");
+            button_Cancel.Enabled = true;
         }
 
         void button_Cancel_Click(object sender, EventArgs e)

@@ -126,4 +126,23 @@ public class ContactTests
 		Assert.True(store.ShowTel);
 		Assert.False(TestEnv.Field<CheckBox>(new Contact_Setting(), "checkBox_Show_Icon").Checked);
 	}
+
+	/// <summary>The main window's polling loads the store while the other windows save it.</summary>
+	[Fact]
+	public void LoadDuringSaveReadsAWholeStore()
+	{
+		TestEnv.Fresh();
+		PCStore store = new PCStore();
+		for (int i = 0; i < 300; i++)
+			store.Contacts.Add(new PCStore.Contact { GUID = i.ToString(), NickName = "n" + i });
+		store.Save();
+		System.Threading.Thread saving = new System.Threading.Thread(() =>
+		{
+			for (int i = 0; i < 100; i++)
+				store.Save();
+		});
+		saving.Start();
+		while (saving.IsAlive)
+			Assert.Equal(300, PCStore.Load().Contacts.Count);
+	}
 }

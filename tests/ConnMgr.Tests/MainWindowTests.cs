@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Resources;
+using System.Text.RegularExpressions;
 using System.Threading;
 using LibSyncMgrLib;
 using Xunit;
@@ -74,11 +76,14 @@ public class MainWindowTests
 		Assert.False(Device.IsRoaming());
 	}
 
+	/// <summary>Every picture Form1 reads (signal, connection and its animation, buttons, fold arrow) is in its resources.</summary>
 	[Fact]
-	public void FoldArrow_HasItsPictures()
+	public void Pictures_EveryNameForm1ReadsIsThere()
 	{
-		Assert.IsAssignableFrom<Image>(Form1Resources.GetObject("Image_ToolBar_Down_N"));
-		Assert.IsAssignableFrom<Image>(Form1Resources.GetObject("Image_ToolBar_Up_N"));
+		string source = File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_ConnMgrUI/src/Form1.cs"));
+		MatchCollection names = Regex.Matches(source, "GetObject\\(\"(Image_\\w+)\"\\)");
+		Assert.Equal(55, names.Count);
+		Assert.All(names.Cast<Match>(), m => Assert.IsAssignableFrom<Image>(Form1Resources.GetObject(m.Groups[1].Value)));
 	}
 
 	[Fact]

@@ -92,4 +92,19 @@ public class SimTests
 		Assert.Equal(SimLockState.Ready, Module1.Device.GetSimLockState());
 		Assert.True(Module1.Device.VerifyPin("5555"));
 	}
+
+	[Fact]
+	public void PukDialogOpenedAtStartKeepsWhatIsTyped()
+	{
+		TestEnv.Fresh(LockedByPin + "<SimPinRetries>0</SimPinRetries>");
+		string typed = null;
+		Assert.Equal(DialogResult.OK, Show(new SIMEnterCode(2), f =>
+		{
+			TestEnv.Field<TextBox>(f, "textBox_Code").Text = "12345678";
+			TestEnv.Call(f, "timer_CheckPUK_Tick", f, System.EventArgs.Empty);
+			typed = TestEnv.Field<TextBox>(f, "textBox_Code").Text;
+			Enter(f, "12345678", "5555", "5555", DialogResult.OK);
+		}));
+		Assert.Equal("12345678", typed);
+	}
 }

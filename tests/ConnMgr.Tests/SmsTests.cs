@@ -51,6 +51,28 @@ public class SmsTests
 	}
 
 	[Fact]
+	public void CancelDuringTheLastMessageLeavesAnOkThatCloses()
+	{
+		TestEnv.Fresh("<SmsSendMilliseconds>1500</SmsSendMilliseconds>");
+		SMS_Sending f = new SMS_Sending(new[] { "0911222333" }, "Hi");
+		bool okEnabled = false;
+		TestEnv.OnDialog<SMS_Sending>(d =>
+		{
+			while (TestEnv.Field<Label>(d, "label_Info").Text == "")
+				Application.DoEvents();
+			TestEnv.Click(d, "button_Cancel_Click");
+			while (TestEnv.Field<BackgroundWorker>(d, "worker").IsBusy)
+				Application.DoEvents();
+			Application.DoEvents();
+			okEnabled = TestEnv.Field<Button>(d, "button_Cancel").Enabled;
+			TestEnv.Click(d, "button_Cancel_Click");
+		});
+		Assert.Equal(DialogResult.OK, f.ShowDialog());
+		Assert.True(okEnabled);
+		Assert.Equal(PCStore.SMS_STATUS_SENT, PCStore.Load().Messages.Single().Status);
+	}
+
+	[Fact]
 	public void ConversationListsInTimeOrderWithTheSimAndIsThenRead()
 	{
 		TestEnv.Fresh(Sim);
