@@ -13,18 +13,18 @@ public class ContactTests
 	}
 
 	/// <summary>
-	/// Answers the form's open-file dialog (Mono's own window) with the given file, typed as a
-	/// bare name in its folder: a full path typed there can hang once Mono's recent-files list
-	/// (~/.mono/mwf_config) is full of earlier runs' paths.
+	/// Answers the form's open-file dialog (Mono's own window) with the given file's full path,
+	/// typed while the dialog shows a folder without pictures: Mono's dialog makes thumbnails of
+	/// the pictures it shows on another thread, which can deadlock with the Open click.
 	/// </summary>
 	static void PickFile(Form f, string path)
 	{
 		FileDialog dlg = TestEnv.Field<OpenFileDialog>(f, "openFileDialog_Icon");
-		dlg.InitialDirectory = Path.GetDirectoryName(path);
+		dlg.InitialDirectory = Path.GetDirectoryName(Path.GetDirectoryName(path));
 		TestEnv.OnDialog<Form>(d =>
 		{
 			BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
-			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(dlg)).Text = Path.GetFileName(path);
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(dlg)).Text = path;
 			((Button)typeof(FileDialog).GetField("openSaveButton", bf).GetValue(dlg)).PerformClick();
 		});
 	}
@@ -33,7 +33,7 @@ public class ContactTests
 	public void CreateContactWithPhotoThenEdit()
 	{
 		string dir = TestEnv.Fresh();
-		string pic = Path.Combine(dir, "photo.png");
+		string pic = Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "Pictures")).FullName, "photo.png");
 		using (Bitmap b = new Bitmap(400, 200))
 		{
 			b.Save(pic);
