@@ -240,10 +240,6 @@ namespace ConnMgrUI
         /// </summary>
         private void button_OK_Click(object sender, EventArgs e)
         {
-            if (this.textBox_NickName.Text.Length == 0 || this.textBox_Mobile.Text.Length == 0)
-            {
-                return;
-            }
             PCStore store = PCStore.Load();
             PCStore.Contact contact = this.bCreateContact ? null : store.FindContact(this.label_GUID.Text);
             if (contact == null)

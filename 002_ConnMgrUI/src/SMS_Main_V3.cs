@@ -511,8 +511,8 @@ namespace ConnMgrUI
         }
  
         /// <summary>
-        /// The buffer is freed right after AssignString returns, so AssignString must copy it. A
-        /// null s yields a null pointer.
+        /// The buffer is freed right after Module1.AssignNativeString returns, so it must copy the
+        /// characters. A null s yields a null pointer.
         /// </summary>
         void MarshalString(string s, Std.NativeStringBuffer* os)
         {

@@ -123,9 +123,9 @@ namespace ConnMgrUI
         }
 
         /// <summary>
-        /// Copies s into a temporary unmanaged UTF-16 buffer that is freed right after AssignString
-        /// returns, so AssignString must copy the characters rather than keep the pointer. A null s
-        /// yields a null pointer.
+        /// Copies s into a temporary unmanaged UTF-16 buffer that is freed right after
+        /// Module1.AssignNativeString returns, so it must copy the characters rather than keep the
+        /// pointer. A null s yields a null pointer.
         /// </summary>
         void MarshalString(string s, Std.NativeStringBuffer* os)
         {

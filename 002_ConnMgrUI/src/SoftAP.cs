@@ -499,7 +499,7 @@ namespace ConnMgrUI
 
         /// <summary>
         /// Same as SoftAP_EditName.MarshalString: the temporary UTF-16 buffer is freed right after
-        /// Assign, so os must not hold on to the chars pointer.
+        /// Module1.AssignNativeString, so os must not hold on to the chars pointer.
         /// </summary>
         unsafe private void MarshalString(string s, Std.NativeStringBuffer* os)
         {

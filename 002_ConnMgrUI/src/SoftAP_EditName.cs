@@ -154,7 +154,7 @@ namespace ConnMgrUI
 
         /// <summary>
         /// Copies s through a temporary unmanaged UTF-16 buffer into os. The buffer is freed as
-        /// soon as Assign returns, so os must not keep the chars pointer.
+        /// soon as Module1.AssignNativeString returns, so os must not keep the chars pointer.
         /// </summary>
         unsafe private void MarshalString(string s, Std.NativeStringBuffer* os)
         {

@@ -52,35 +52,6 @@ void Sleep(unsigned int dwMilliseconds)
 		;
 }
 
-/* kernel32: the language ID (primary | sublanguage << 10) of the user's locale, English (US) if unknown. */
-unsigned short GetUserDefaultUILanguage(void)
-{
-	static const struct { char code[3]; unsigned char id; } langs[] = { { "bg", 0x02 }, { "zh", 0x04 },
-		{ "cs", 0x05 }, { "da", 0x06 }, { "de", 0x07 }, { "el", 0x08 }, { "en", 0x09 }, { "es", 0x0a },
-		{ "fi", 0x0b }, { "fr", 0x0c }, { "hu", 0x0e }, { "it", 0x10 }, { "ja", 0x11 }, { "ko", 0x12 },
-		{ "nl", 0x13 }, { "nb", 0x14 }, { "no", 0x14 }, { "pl", 0x15 }, { "pt", 0x16 }, { "ro", 0x18 },
-		{ "ru", 0x19 }, { "hr", 0x1a }, { "sk", 0x1b }, { "sv", 0x1d }, { "tr", 0x1f }, { "sl", 0x24 },
-		{ "et", 0x25 }, { "lv", 0x26 }, { "lt", 0x27 } };
-	const char *loc = getenv("LC_ALL");
-	unsigned int i;
-	int sub = 1;
-
-	if (loc == NULL || *loc == '\0')
-		loc = getenv("LC_MESSAGES");
-	if (loc == NULL || *loc == '\0')
-		loc = getenv("LANG");
-	if (loc == NULL)
-		return 0x0409;
-	if (strncmp(loc, "zh_CN", 5) == 0)
-		sub = 2;
-	else if (strncmp(loc, "zh_SG", 5) == 0)
-		sub = 4;
-	for (i = 0; i < sizeof langs / sizeof langs[0]; i++)
-		if (strncmp(loc, langs[i].code, 2) == 0 && (loc[2] == '\0' || loc[2] == '_' || loc[2] == '.'))
-			return (unsigned short)(langs[i].id | sub << 10);
-	return 0x0409;
-}
-
 /* The few Xlib calls used, loaded from libX11 on first use. */
 typedef unsigned long XWindow;
 static struct {

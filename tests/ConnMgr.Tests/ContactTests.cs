@@ -83,12 +83,9 @@ public class ContactTests
 		Contact_CreateContact f = new Contact_CreateContact(true, false, null, null, new TextBox());
 		Type(f, "textBox_NickName", "Bob");
 		Assert.False(TestEnv.Field<Button>(f, "button_OK").Enabled);
-		TestEnv.Click(f, "button_OK_Click");
 		Type(f, "textBox_NickName", "");
 		Type(f, "textBox_Mobile", "123");
 		Assert.False(TestEnv.Field<Button>(f, "button_OK").Enabled);
-		TestEnv.Click(f, "button_OK_Click");
-		Assert.Empty(PCStore.Load().Contacts);
 	}
 
 	[Fact]

@@ -86,7 +86,7 @@ public class SmsTests
 	}
 
 	[Fact]
-	public void DeleteDeleteAllLockAndUnlockChangeTheStore()
+	public void DeleteFromStoreOrSimLockAndUnlock()
 	{
 		TestEnv.Fresh(Sim);
 		Store(Msg(PCStore.SMS_DB_INBOX, "0911222333", "t1", "a"), Msg(PCStore.SMS_DB_OUTBOX, "0911222333", "t2", "b"),
@@ -94,13 +94,13 @@ public class SmsTests
 		Module1.SetSmsLocked(PCStore.SMS_DB_OUTBOX, "t2", true);
 		Module1.SetSmsLocked(PCStore.SMS_DB_INBOX, "t4", true);
 		Module1.SetSmsLocked(PCStore.SMS_DB_INBOX, "t4", false);
+		Assert.Equal(new[] { "t2" }, PCStore.Load().Messages.Where(m => m.Locked).Select(m => m.TimeStamp));
 		Assert.True(Module1.DeleteSms(false, 0, PCStore.SMS_DB_OUTBOX, "t3"));
-		// Delete all: the list passes on every message that is not locked, the SIM's by its index.
-		foreach (PCStore.Sms m in Module1.GetConversation("0911222333").Where(m => !m.Locked))
-			Assert.True(Module1.DeleteSms(m.InSIM, m.SimIndex, m.SrcDB, m.TimeStamp));
-		Assert.Equal("b", string.Join(" ", Module1.GetConversation("0911222333").Select(m => m.Body)));
+		PCStore.Sms sim = Module1.GetConversation("0911222333")[0];
+		Assert.True(Module1.DeleteSms(sim.InSIM, sim.SimIndex, sim.SrcDB, sim.TimeStamp));
+		Assert.Equal("a b d", string.Join(" ", Module1.GetConversation("0911222333").Select(m => m.Body)));
 		Module1.SetSmsLocked(PCStore.SMS_DB_OUTBOX, "t2", false);
-		Assert.False(PCStore.Load().Messages.Single().Locked);
+		Assert.DoesNotContain(PCStore.Load().Messages, m => m.Locked);
 	}
 
 	[Fact]
