@@ -78,19 +78,41 @@ namespace ConnMgrUI
 		/// <summary>The operators of a country.</summary>
 		public List<Entry> Operators(string country)
 		{
-			return Entries.FindAll(e => e.Country == country);
+			List<Entry> operators = new List<Entry>();
+			foreach (Entry e in Entries)
+			{
+				if (e.Country == country)
+				{
+					operators.Add(e);
+				}
+			}
+			return operators;
 		}
 
 		/// <summary>The settings of an operator of a country; null when there are none.</summary>
 		public Entry Find(string country, string operatorName)
 		{
-			return Entries.Find(e => e.Country == country && e.Operator == operatorName);
+			foreach (Entry e in Entries)
+			{
+				if (e.Country == country && e.Operator == operatorName)
+				{
+					return e;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>The settings of the operator of a network ID (MCC and MNC); null when there are none.</summary>
 		public Entry FindByNetworkId(string networkId)
 		{
-			return Entries.Find(e => e.NetworkId == networkId);
+			foreach (Entry e in Entries)
+			{
+				if (e.NetworkId == networkId)
+				{
+					return e;
+				}
+			}
+			return null;
 		}
 	}
 }

@@ -86,7 +86,14 @@ namespace ConnMgrUI
             }
             this.comboBox1.SelectedIndex = 0;
 
-            PCStore.Contact contact = bCreate ? null : Module1.GetContacts(this.vLocal_ContactList).Find(c => c.GUID == szInGUID);
+            PCStore.Contact contact = null;
+            foreach (PCStore.Contact c in Module1.GetContacts(this.vLocal_ContactList))
+            {
+                if (!bCreate && c.GUID == szInGUID)
+                {
+                    contact = c;
+                }
+            }
             if (contact != null)
             {
                 this.label_GUID.Text = contact.GUID;

@@ -169,7 +169,12 @@ namespace ConnMgrUI
 			}
 			foreach (string szNumber in Module1.GetUnknownSmsNumbers())
 			{
-				PCStore.Contact unknown = new PCStore.Contact { GUID = szNumber, NickName = szNumber, FirstName = "", LastName = "", Mobile = szNumber };
+				PCStore.Contact unknown = new PCStore.Contact();
+				unknown.GUID = szNumber;
+				unknown.NickName = szNumber;
+				unknown.FirstName = "";
+				unknown.LastName = "";
+				unknown.Mobile = szNumber;
 				AddContactRow(PCStore.GROUP_UNKNOWN, unknown, messages);
 			}
 			mGroupListBox.RefreshAllLayout(bDisplayIcon, bDisplayTel, szSearchText);
@@ -177,8 +182,16 @@ namespace ConnMgrUI
 
 		private void AddContactRow(string szGroup, PCStore.Contact c, List<PCStore.Sms> messages)
 		{
-			int iUnread = messages.FindAll(m => m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read && PCStore.SameNumber(m.Number, c.Mobile)).Count;
-			bool bDraft = messages.Exists(m => m.SrcDB == PCStore.SMS_DB_DRAFT && PCStore.SameNumber(m.Number, c.Mobile));
+			int iUnread = 0;
+			bool bDraft = false;
+			foreach (PCStore.Sms m in messages)
+			{
+				if (PCStore.SameNumber(m.Number, c.Mobile))
+				{
+					iUnread += (m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read) ? 1 : 0;
+					bDraft |= m.SrcDB == PCStore.SMS_DB_DRAFT;
+				}
+			}
 			mGroupListBox.CreateContact(szGroup, bDisplayIcon, bDisplayTel, c.NickName, c.FirstName ?? "", c.LastName ?? "",
 				c.Mobile, c.GUID, iUnread, bDraft, szGroup == PCStore.GROUP_UNKNOWN);
 		}
@@ -299,28 +312,15 @@ namespace ConnMgrUI
 			}
 			else
 			{
-				foreach (PCStore.Sms m in Module1.GetAllSms().FindAll(x => PCStore.SameNumber(x.Number, szContactGUID)))
+				foreach (PCStore.Sms m in Module1.GetAllSms())
 				{
-					Module1.DeleteSms(m.InSIM, m.SimIndex, m.SrcDB, m.TimeStamp);
+					if (PCStore.SameNumber(m.Number, szContactGUID))
+					{
+						Module1.DeleteSms(m.InSIM, m.SimIndex, m.SrcDB, m.TimeStamp);
+					}
 				}
 			}
 			LoadAll();
-		}
-
-		/// <summary>
-		/// Applies a change to one contact in the store and saves it; false when the contact is gone.
-		/// </summary>
-		private bool ChangeContact(string szContactGUID, Action<PCStore.Contact> change)
-		{
-			PCStore store = PCStore.Load();
-			PCStore.Contact c = store.FindContact(szContactGUID);
-			if (c == null)
-			{
-				return false;
-			}
-			change(c);
-			store.Save();
-			return true;
 		}
 
 		/// <summary>Adds the contact's row to a group of the list, as the store now has it.</summary>
@@ -333,9 +333,12 @@ namespace ConnMgrUI
 
 		private void Contact_AddToFavorite(string szContactGUID)
 		{
-			bool bWas = false;
-			if (ChangeContact(szContactGUID, c => { bWas = c.Favorite; c.Favorite = true; }) && !bWas)
+			PCStore store = PCStore.Load();
+			PCStore.Contact c = store.FindContact(szContactGUID);
+			if (c != null && !c.Favorite)
 			{
+				c.Favorite = true;
+				store.Save();
 				ShowInGroup(PCStore.GROUP_FAVORITE, szContactGUID);
 			}
 		}
@@ -343,23 +346,38 @@ namespace ConnMgrUI
 		/// <summary>The favourite group has already dropped the row.</summary>
 		private void Contact_RemoveFromFavorite(string szContactGUID)
 		{
-			ChangeContact(szContactGUID, c => c.Favorite = false);
+			PCStore store = PCStore.Load();
+			PCStore.Contact c = store.FindContact(szContactGUID);
+			if (c != null)
+			{
+				c.Favorite = false;
+				store.Save();
+			}
 			mGroupListBox.RefreshAllLayout(bDisplayIcon, bDisplayTel, szSearchText);
 		}
 
 		/// <summary>The old group has already dropped the row; the new group gets it.</summary>
 		private void Contact_MoveToGroup(string szContactGUID, string sz_Old_GroupName, string sz_New_GroupName)
 		{
-			if (ChangeContact(szContactGUID, c => { c.Groups.Remove(sz_Old_GroupName); c.Groups.Add(sz_New_GroupName); }))
+			PCStore store = PCStore.Load();
+			PCStore.Contact c = store.FindContact(szContactGUID);
+			if (c != null)
 			{
+				c.Groups.Remove(sz_Old_GroupName);
+				c.Groups.Add(sz_New_GroupName);
+				store.Save();
 				ShowInGroup(sz_New_GroupName, szContactGUID);
 			}
 		}
 
 		private void Contact_CopyToGroup(string szContactGUID, string sz_New_GroupName)
 		{
-			if (ChangeContact(szContactGUID, c => c.Groups.Add(sz_New_GroupName)))
+			PCStore store = PCStore.Load();
+			PCStore.Contact c = store.FindContact(szContactGUID);
+			if (c != null)
 			{
+				c.Groups.Add(sz_New_GroupName);
+				store.Save();
 				ShowInGroup(sz_New_GroupName, szContactGUID);
 			}
 		}
@@ -367,7 +385,13 @@ namespace ConnMgrUI
 		/// <summary>The group has already dropped the row.</summary>
 		private void Contact_RemoveFromGroup(string szContactGUID, string sz_Old_GroupName)
 		{
-			ChangeContact(szContactGUID, c => c.Groups.Remove(sz_Old_GroupName));
+			PCStore store = PCStore.Load();
+			PCStore.Contact c = store.FindContact(szContactGUID);
+			if (c != null)
+			{
+				c.Groups.Remove(sz_Old_GroupName);
+				store.Save();
+			}
 			mGroupListBox.RefreshAllLayout(bDisplayIcon, bDisplayTel, szSearchText);
 		}
 
@@ -404,9 +428,21 @@ namespace ConnMgrUI
 		{
 			using (Form dlg = new Form())
 			{
-				TextBox textBox_Name = new TextBox { Text = szOldName, MaxLength = 30, Location = new Point(12, 12), Width = 296 };
-				Button button_OK = new Button { Text = GetString("OK"), DialogResult = DialogResult.OK, Location = new Point(106, 48), Size = new Size(98, 24) };
-				Button button_Cancel = new Button { Text = GetString("Cancel"), DialogResult = DialogResult.Cancel, Location = new Point(210, 48), Size = new Size(98, 24) };
+				TextBox textBox_Name = new TextBox();
+				textBox_Name.Text = szOldName;
+				textBox_Name.MaxLength = 30;
+				textBox_Name.Location = new Point(12, 12);
+				textBox_Name.Width = 296;
+				Button button_OK = new Button();
+				button_OK.Text = GetString("OK");
+				button_OK.DialogResult = DialogResult.OK;
+				button_OK.Location = new Point(106, 48);
+				button_OK.Size = new Size(98, 24);
+				Button button_Cancel = new Button();
+				button_Cancel.Text = GetString("Cancel");
+				button_Cancel.DialogResult = DialogResult.Cancel;
+				button_Cancel.Location = new Point(210, 48);
+				button_Cancel.Size = new Size(98, 24);
 				dlg.Text = GetString("Group_Rename");
 				dlg.Font = Font;
 				dlg.ClientSize = new Size(320, 84);

@@ -13,9 +13,9 @@ public static partial class Module1
 	/// <summary>True when szKey is empty or one of the texts holds it, case aside.</summary>
 	public static bool MatchesSearch(string szKey, params string[] texts)
 	{
-		foreach (string text in texts)
+		foreach (string szText in texts)
 		{
-			if ((text ?? "").IndexOf(szKey, StringComparison.OrdinalIgnoreCase) >= 0)
+			if ((szText ?? "").IndexOf(szKey, StringComparison.OrdinalIgnoreCase) >= 0)
 			{
 				return true;
 			}
@@ -39,8 +39,14 @@ public static partial class Module1
 	/// <summary>The SIM phonebook's name for a number, or the number itself.</summary>
 	public static string SIMPhonebookNameOf(string szNumber)
 	{
-		SIMPhonebookEntry entry = Device.ReadSIMPhonebook().Find(e => PCStore.SameNumber(e.Number, szNumber));
-		return entry == null ? szNumber : entry.Name;
+		foreach (SIMPhonebookEntry entry in Device.ReadSIMPhonebook())
+		{
+			if (PCStore.SameNumber(entry.Number, szNumber))
+			{
+				return entry.Name;
+			}
+		}
+		return szNumber;
 	}
 
 	/// <summary>Shows szHint in grey in an empty search box; bHint tells that the box holds the hint.</summary>

@@ -22,7 +22,15 @@ public static unsafe partial class Module1
 		List<PCStore.Sms> all = PCStore.Load().Messages;
 		foreach (SimSms s in Device.GetSimSmsList())
 		{
-			all.Add(new PCStore.Sms { SrcDB = PCStore.SMS_DB_INBOX, Number = s.Number, TimeStamp = s.TimeStamp, Body = s.Body, Read = s.Read, InSIM = true, SimIndex = s.Index });
+			PCStore.Sms sms = new PCStore.Sms();
+			sms.SrcDB = PCStore.SMS_DB_INBOX;
+			sms.Number = s.Number;
+			sms.TimeStamp = s.TimeStamp;
+			sms.Body = s.Body;
+			sms.Read = s.Read;
+			sms.InSIM = true;
+			sms.SimIndex = s.Index;
+			all.Add(sms);
 		}
 		return all;
 	}
@@ -30,9 +38,22 @@ public static unsafe partial class Module1
 	/// <summary>The messages to and from a number, drafts aside, oldest first.</summary>
 	public static List<PCStore.Sms> GetConversation(string szNumber)
 	{
-		List<PCStore.Sms> list = GetAllSms().FindAll(m => m.SrcDB != PCStore.SMS_DB_DRAFT && PCStore.SameNumber(m.Number, szNumber));
-		list.Sort((a, b) => string.CompareOrdinal(a.TimeStamp, b.TimeStamp));
+		List<PCStore.Sms> list = new List<PCStore.Sms>();
+		foreach (PCStore.Sms m in GetAllSms())
+		{
+			if (m.SrcDB != PCStore.SMS_DB_DRAFT && PCStore.SameNumber(m.Number, szNumber))
+			{
+				list.Add(m);
+			}
+		}
+		list.Sort(CompareSmsTime);
 		return list;
+	}
+
+	/// <summary>Orders messages by their time stamps, oldest first.</summary>
+	public static int CompareSmsTime(PCStore.Sms a, PCStore.Sms b)
+	{
+		return string.CompareOrdinal(a.TimeStamp, b.TimeStamp);
 	}
 
 	/// <summary>The conversation, whose incoming messages are then marked read on the PC and the SIM.</summary>
@@ -66,17 +87,17 @@ public static unsafe partial class Module1
 	public static bool SendSms(string szNumber, string szBody)
 	{
 		PCStore store = PCStore.Load();
-		string ts = store.AddSms(PCStore.SMS_DB_OUTBOX, szNumber, szBody, PCStore.SMS_STATUS_SENDING).TimeStamp;
+		string szTimeStamp = store.AddSms(PCStore.SMS_DB_OUTBOX, szNumber, szBody, PCStore.SMS_STATUS_SENDING).TimeStamp;
 		store.Save();
-		bool sent = Device.SendSms(szNumber, szBody);
+		bool bSent = Device.SendSms(szNumber, szBody);
 		store = PCStore.Load();
-		PCStore.Sms sms = store.FindSms(PCStore.SMS_DB_OUTBOX, ts);
+		PCStore.Sms sms = store.FindSms(PCStore.SMS_DB_OUTBOX, szTimeStamp);
 		if (sms != null)
 		{
-			sms.Status = sent ? PCStore.SMS_STATUS_SENT : PCStore.SMS_STATUS_FAIL;
+			sms.Status = bSent ? PCStore.SMS_STATUS_SENT : PCStore.SMS_STATUS_FAIL;
 			store.Save();
 		}
-		return sent;
+		return bSent;
 	}
 
 	/// <summary>Deletes a message: from the SIM at iIndex when bInSIM, else from the PC store.</summary>
@@ -87,9 +108,9 @@ public static unsafe partial class Module1
 			return Device.DeleteSimSms(iIndex);
 		}
 		PCStore store = PCStore.Load();
-		bool removed = store.Messages.RemoveAll(m => m.SrcDB == iSrcDB && m.TimeStamp == szTimeStamp) > 0;
+		bool bRemoved = store.Messages.Remove(store.FindSms(iSrcDB, szTimeStamp));
 		store.Save();
-		return removed;
+		return bRemoved;
 	}
 
 	public static void SetSmsLocked(int iSrcDB, string szTimeStamp, bool bLocked)
@@ -107,12 +128,16 @@ public static unsafe partial class Module1
 	public static void SaveSmsDraft(List<string> numbers, string szBody)
 	{
 		PCStore store = PCStore.Load();
-		foreach (string number in numbers)
+		foreach (string szNumber in numbers)
 		{
-			store.Messages.RemoveAll(m => m.SrcDB == PCStore.SMS_DB_DRAFT && PCStore.SameNumber(m.Number, number));
+			PCStore.Sms draft;
+			while ((draft = store.FindSmsDraft(szNumber)) != null)
+			{
+				store.Messages.Remove(draft);
+			}
 			if (!string.IsNullOrEmpty(szBody))
 			{
-				store.AddSms(PCStore.SMS_DB_DRAFT, number, szBody, PCStore.SMS_STATUS_SENT);
+				store.AddSms(PCStore.SMS_DB_DRAFT, szNumber, szBody, PCStore.SMS_STATUS_SENT);
 			}
 		}
 		store.Save();
@@ -128,7 +153,15 @@ public static unsafe partial class Module1
 	/// <summary>Unread incoming messages from a number, or from anyone when szNumber is null.</summary>
 	public static int GetUnreadSmsCount(string szNumber)
 	{
-		return GetAllSms().FindAll(m => m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read && (szNumber == null || PCStore.SameNumber(m.Number, szNumber))).Count;
+		int iCount = 0;
+		foreach (PCStore.Sms m in GetAllSms())
+		{
+			if (m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read && (szNumber == null || PCStore.SameNumber(m.Number, szNumber)))
+			{
+				iCount++;
+			}
+		}
+		return iCount;
 	}
 
 	/// <summary>The newest unread incoming message, or null.</summary>
@@ -190,7 +223,16 @@ public static unsafe partial class Module1
 		List<string> numbers = new List<string>();
 		foreach (PCStore.Sms m in GetAllSms())
 		{
-			if (!store.Contacts.Exists(c => PCStore.SameNumber(c.Mobile, m.Number)) && !numbers.Exists(n => PCStore.SameNumber(n, m.Number)))
+			bool bKnown = false;
+			foreach (PCStore.Contact c in store.Contacts)
+			{
+				bKnown |= PCStore.SameNumber(c.Mobile, m.Number);
+			}
+			foreach (string szNumber in numbers)
+			{
+				bKnown |= PCStore.SameNumber(szNumber, m.Number);
+			}
+			if (!bKnown)
 			{
 				numbers.Add(m.Number);
 			}
@@ -205,25 +247,25 @@ public static unsafe partial class Module1
 	public static List<string> ParseSmsRecipients(string szContacts)
 	{
 		List<string> numbers = new List<string>();
-		foreach (string entry in (szContacts ?? "").Split(','))
+		foreach (string szEntry in (szContacts ?? "").Split(','))
 		{
-			string number = entry.Trim();
-			int open = number.LastIndexOf('<');
-			if (open >= 0 && number.EndsWith(">"))
+			string szNumber = szEntry.Trim();
+			int iOpen = szNumber.LastIndexOf('<');
+			if (iOpen >= 0 && szNumber.EndsWith(">"))
 			{
-				number = number.Substring(open + 1, number.Length - open - 2).Trim();
+				szNumber = szNumber.Substring(iOpen + 1, szNumber.Length - iOpen - 2).Trim();
 			}
-			if (number.Length == 0 && entry.Trim().Length == 0)
+			if (szNumber.Length == 0 && szEntry.Trim().Length == 0)
 			{
 				continue;
 			}
-			if (number.Length == 0 || number.Trim("0123456789+#*".ToCharArray()).Length > 0)
+			if (szNumber.Length == 0 || szNumber.Trim("0123456789+#*".ToCharArray()).Length > 0)
 			{
 				return null;
 			}
-			if (!numbers.Contains(number))
+			if (!numbers.Contains(szNumber))
 			{
-				numbers.Add(number);
+				numbers.Add(szNumber);
 			}
 		}
 		return numbers;
@@ -239,36 +281,36 @@ public static unsafe partial class Module1
 	/// </summary>
 	public static int CountSmsLetters(string szText, out int segments, out int maxLength)
 	{
-		int units = 0;
-		bool gsm = true;
+		int iUnits = 0;
+		bool bGsm = true;
 		foreach (char c in szText)
 		{
 			if (GsmChars.IndexOf(c) >= 0)
 			{
-				units += 1;
+				iUnits += 1;
 			}
 			else if (GsmExtChars.IndexOf(c) >= 0)
 			{
-				units += 2;
+				iUnits += 2;
 			}
 			else
 			{
-				gsm = false;
+				bGsm = false;
 			}
 		}
-		if (!gsm)
+		if (!bGsm)
 		{
-			units = szText.Length;
+			iUnits = szText.Length;
 		}
-		int single = gsm ? 160 : 70;
-		int part = gsm ? 153 : 67;
-		maxLength = part * 8;
-		if (units <= single)
+		int iSingle = bGsm ? 160 : 70;
+		int iPart = bGsm ? 153 : 67;
+		maxLength = iPart * 8;
+		if (iUnits <= iSingle)
 		{
 			segments = 1;
-			return single - units;
+			return iSingle - iUnits;
 		}
-		segments = (units + part - 1) / part;
-		return segments * part - units;
+		segments = (iUnits + iPart - 1) / iPart;
+		return segments * iPart - iUnits;
 	}
 }

@@ -53,9 +53,9 @@ public static unsafe partial class Module1
 			os->chars = IntPtr.Zero;
 			os->length = 0;
 		}
-		string text = (s == null) ? "" : new string(s);
-		os->chars = Marshal.StringToHGlobalUni(text);
-		os->length = text.Length;
+		string szText = (s == null) ? "" : new string(s);
+		os->chars = Marshal.StringToHGlobalUni(szText);
+		os->length = szText.Length;
 	}
 
 	public static char* GetNativeStringChars(NativeStringBuffer* os)
@@ -157,11 +157,11 @@ public static unsafe partial class Module1
 	public static GroupListHandle* NewGroupList(List<string> names)
 	{
 		List<IntPtr> buffers = new List<IntPtr>();
-		foreach (string name in names)
+		foreach (string szName in names)
 		{
 			NativeStringBuffer* b = (NativeStringBuffer*)Marshal.AllocHGlobal(sizeof(NativeStringBuffer));
-			b->chars = Marshal.StringToHGlobalUni(name);
-			b->length = name.Length;
+			b->chars = Marshal.StringToHGlobalUni(szName);
+			b->length = szName.Length;
 			buffers.Add((IntPtr)b);
 		}
 		GroupListHandle* h = (GroupListHandle*)Marshal.AllocHGlobal(sizeof(GroupListHandle));

@@ -52,7 +52,7 @@ namespace ConnMgrUI
 		/// <summary>Deletes the contact and its photo.</summary>
 		public void DeleteContact(string szGUID)
 		{
-			Contacts.RemoveAll(c => c.GUID == szGUID);
+			Contacts.Remove(FindContact(szGUID));
 			if (File.Exists(PhotoPath(szGUID)))
 			{
 				File.Delete(PhotoPath(szGUID));

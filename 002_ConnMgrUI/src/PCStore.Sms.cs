@@ -59,31 +59,69 @@ namespace ConnMgrUI
 		/// <summary>The contact's name for a number, or the number itself.</summary>
 		public string SmsNameOf(string szNumber)
 		{
-			Contact c = Contacts.Find(x => SameNumber(x.Mobile, szNumber));
-			return (c != null && !string.IsNullOrEmpty(c.NickName)) ? c.NickName : szNumber;
+			foreach (Contact c in Contacts)
+			{
+				if (SameNumber(c.Mobile, szNumber))
+				{
+					return string.IsNullOrEmpty(c.NickName) ? szNumber : c.NickName;
+				}
+			}
+			return szNumber;
 		}
 
 		public Sms FindSms(int iSrcDB, string szTimeStamp)
 		{
-			return Messages.Find(m => m.SrcDB == iSrcDB && m.TimeStamp == szTimeStamp);
+			foreach (Sms m in Messages)
+			{
+				if (m.SrcDB == iSrcDB && m.TimeStamp == szTimeStamp)
+				{
+					return m;
+				}
+			}
+			return null;
 		}
 
 		public Sms FindSmsDraft(string szNumber)
 		{
-			return Messages.Find(m => m.SrcDB == SMS_DB_DRAFT && SameNumber(m.Number, szNumber));
+			foreach (Sms m in Messages)
+			{
+				if (m.SrcDB == SMS_DB_DRAFT && SameNumber(m.Number, szNumber))
+				{
+					return m;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>Adds a message stamped now; each stamp is unique, as the list items key on it.</summary>
 		public Sms AddSms(int iSrcDB, string szNumber, string szBody, int iStatus)
 		{
 			DateTime t = DateTime.Now;
-			while (Messages.Exists(m => m.TimeStamp == t.ToString(SMS_TIME_FORMAT)))
+			while (SmsStampUsed(t.ToString(SMS_TIME_FORMAT)))
 			{
 				t = t.AddMilliseconds(1);
 			}
-			Sms sms = new Sms { SrcDB = iSrcDB, Number = szNumber, Body = szBody, Status = iStatus, TimeStamp = t.ToString(SMS_TIME_FORMAT), Read = iSrcDB != SMS_DB_INBOX };
+			Sms sms = new Sms();
+			sms.SrcDB = iSrcDB;
+			sms.Number = szNumber;
+			sms.Body = szBody;
+			sms.Status = iStatus;
+			sms.TimeStamp = t.ToString(SMS_TIME_FORMAT);
+			sms.Read = iSrcDB != SMS_DB_INBOX;
 			Messages.Add(sms);
 			return sms;
+		}
+
+		bool SmsStampUsed(string szTimeStamp)
+		{
+			foreach (Sms m in Messages)
+			{
+				if (m.TimeStamp == szTimeStamp)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>Contacts whose name or number holds szInput, as {name, number} for the quick search.</summary>
@@ -107,20 +145,26 @@ namespace ConnMgrUI
 			{
 				return new List<Contact>(Contacts);
 			}
-			if (szGroupName == GROUP_FAVORITE)
-			{
-				return Contacts.FindAll(c => c.Favorite);
-			}
+			List<Contact> members = new List<Contact>();
 			if (szGroupName == GROUP_UNKNOWN)
 			{
-				List<Contact> unknown = new List<Contact>();
-				foreach (string number in Module1.GetUnknownSmsNumbers())
+				foreach (string szNumber in Module1.GetUnknownSmsNumbers())
 				{
-					unknown.Add(new Contact { NickName = number, Mobile = number });
+					Contact unknown = new Contact();
+					unknown.NickName = szNumber;
+					unknown.Mobile = szNumber;
+					members.Add(unknown);
 				}
-				return unknown;
+				return members;
 			}
-			return Contacts.FindAll(c => c.Groups.Contains(szGroupName));
+			foreach (Contact c in Contacts)
+			{
+				if (szGroupName == GROUP_FAVORITE ? c.Favorite : c.Groups.Contains(szGroupName))
+				{
+					members.Add(c);
+				}
+			}
+			return members;
 		}
 	}
 }

@@ -97,12 +97,26 @@ namespace ConnMgrUI
 
 		public Contact FindContact(string szGUID)
 		{
-			return Contacts.Find(c => c.GUID == szGUID);
+			foreach (Contact c in Contacts)
+			{
+				if (c.GUID == szGUID)
+				{
+					return c;
+				}
+			}
+			return null;
 		}
 
 		public Contact FindByMobile(string szMobile)
 		{
-			return Contacts.Find(c => c.Mobile == szMobile);
+			foreach (Contact c in Contacts)
+			{
+				if (c.Mobile == szMobile)
+				{
+					return c;
+				}
+			}
+			return null;
 		}
 	}
 }

@@ -201,7 +201,14 @@ namespace ConnMgrUI
 			{
 				if (store.FindByMobile(item.SubItems[1].Text) == null)
 				{
-					store.Contacts.Add(new PCStore.Contact { GUID = System.Guid.NewGuid().ToString(), NickName = item.Text, FirstName = "", LastName = "", Note = "", Mobile = item.SubItems[1].Text });
+					PCStore.Contact contact = new PCStore.Contact();
+					contact.GUID = System.Guid.NewGuid().ToString();
+					contact.NickName = item.Text;
+					contact.FirstName = "";
+					contact.LastName = "";
+					contact.Note = "";
+					contact.Mobile = item.SubItems[1].Text;
+					store.Contacts.Add(contact);
 				}
 			}
 			store.Save();
@@ -229,7 +236,12 @@ namespace ConnMgrUI
 			{
 				string szName = item.Text.Length > iNameLength ? item.Text.Substring(0, iNameLength) : item.Text;
 				string szNumber = item.SubItems[1].Text;
-				if (szNumber.Length > 0 && !entries.Exists(entry => entry.Number == szNumber) && Module1.Device.AddSIMPhonebookEntry(szName, szNumber) < 0)
+				bool bOnSIM = false;
+				foreach (LibSyncMgrLib.SIMPhonebookEntry entry in entries)
+				{
+					bOnSIM |= entry.Number == szNumber;
+				}
+				if (szNumber.Length > 0 && !bOnSIM && Module1.Device.AddSIMPhonebookEntry(szName, szNumber) < 0)
 				{
 					break;
 				}

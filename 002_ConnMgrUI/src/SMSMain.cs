@@ -1158,7 +1158,8 @@ namespace ConnMgrUI
 		{
 			string szKey = Module1.GetSearchKey( textBox_Inbox_Search, bSearchContentEmpty );
 			System.Collections.Generic.List<PCStore.Sms> messages = Module1.GetAllSms();
-			messages.Sort( ( a, b ) => string.CompareOrdinal( b.TimeStamp, a.TimeStamp ) );
+			messages.Sort( Module1.CompareSmsTime );
+			messages.Reverse();
 			listView_Inbox.Items.Clear();
 			foreach( PCStore.Sms sms in messages )
 			{
