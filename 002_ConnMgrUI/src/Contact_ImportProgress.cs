@@ -108,14 +108,7 @@ namespace ConnMgrUI
 				{
 					if (bIn_Import)
 					{
-						PCStore.Contact contact = new PCStore.Contact();
-						contact.GUID = Guid.NewGuid().ToString();
-						contact.NickName = szName;
-						contact.FirstName = "";
-						contact.LastName = "";
-						contact.Note = "";
-						contact.Mobile = szNumber;
-						Module1.GetContacts(vLocal_ContactList).Add(contact);
+						Module1.GetContacts(vLocal_ContactList).Add(PCStore.NewContact(szName, szNumber));
 					}
 					else
 					{

@@ -7,7 +7,7 @@ using LibSyncMgrLib;
 /// SMS: the PC store's messages joined with the SIM's, sending through the device, drafts, the
 /// new-message notice and the letter count of the input box.
 /// </summary>
-public static unsafe partial class Module1
+public static partial class Module1
 {
 	/// <summary>Reads from the device whether the SIM's SMS storage is ready, into bSIMSMSReady.</summary>
 	public static bool UpdateSIMSMSReady()
@@ -60,24 +60,27 @@ public static unsafe partial class Module1
 	public static List<PCStore.Sms> ReadConversation(string szNumber)
 	{
 		List<PCStore.Sms> list = GetConversation(szNumber);
-		PCStore store = PCStore.Load();
 		foreach (PCStore.Sms m in list)
 		{
-			if (m.Read)
+			if (!m.Read)
 			{
-				continue;
-			}
-			if (m.InSIM)
-			{
-				Device.SetSimSmsRead(m.SimIndex);
-			}
-			else
-			{
-				store.FindSms(m.SrcDB, m.TimeStamp).Read = true;
+				MarkSmsRead(m);
 			}
 		}
-		store.Save();
 		return list;
+	}
+
+	/// <summary>Marks an incoming message read, on the SIM or in the PC store.</summary>
+	public static void MarkSmsRead(PCStore.Sms sms)
+	{
+		if (sms.InSIM)
+		{
+			Device.SetSimSmsRead(sms.SimIndex);
+			return;
+		}
+		PCStore store = PCStore.Load();
+		store.FindSms(sms.SrcDB, sms.TimeStamp).Read = true;
+		store.Save();
 	}
 
 	/// <summary>
@@ -170,7 +173,7 @@ public static unsafe partial class Module1
 		PCStore.Sms newest = null;
 		foreach (PCStore.Sms m in GetAllSms())
 		{
-			if (m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read && (newest == null || string.CompareOrdinal(m.TimeStamp, newest.TimeStamp) > 0))
+			if (m.SrcDB == PCStore.SMS_DB_INBOX && !m.Read && (newest == null || CompareSmsTime(m, newest) > 0))
 			{
 				newest = m;
 			}
@@ -179,8 +182,8 @@ public static unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// True once for each unread message newer than the last one announced: the main window then
-	/// launches the new-message window.
+	/// True when the newest unread message is newer than the last one announced, which it then
+	/// becomes: the main window then launches the new-message window.
 	/// </summary>
 	public static bool CheckNewSms()
 	{
@@ -250,14 +253,14 @@ public static unsafe partial class Module1
 		foreach (string szEntry in (szContacts ?? "").Split(','))
 		{
 			string szNumber = szEntry.Trim();
+			if (szNumber.Length == 0)
+			{
+				continue;
+			}
 			int iOpen = szNumber.LastIndexOf('<');
 			if (iOpen >= 0 && szNumber.EndsWith(">"))
 			{
 				szNumber = szNumber.Substring(iOpen + 1, szNumber.Length - iOpen - 2).Trim();
-			}
-			if (szNumber.Length == 0 && szEntry.Trim().Length == 0)
-			{
-				continue;
 			}
 			if (szNumber.Length == 0 || szNumber.Trim("0123456789+#*".ToCharArray()).Length > 0)
 			{

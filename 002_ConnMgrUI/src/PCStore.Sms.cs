@@ -130,7 +130,7 @@ namespace ConnMgrUI
 			ArrayList result = new ArrayList();
 			foreach (Contact c in contacts)
 			{
-				if (!string.IsNullOrEmpty(c.Mobile) && ((c.NickName ?? "").IndexOf(szInput, StringComparison.OrdinalIgnoreCase) >= 0 || c.Mobile.Contains(szInput)))
+				if (!string.IsNullOrEmpty(c.Mobile) && Module1.MatchesSearch(szInput, c.NickName, c.Mobile))
 				{
 					result.Add(new string[] { c.NickName, c.Mobile });
 				}

@@ -28,6 +28,19 @@ namespace ConnMgrUI
 			public List<string> Groups = new List<string>();
 		}
 
+		/// <summary>A new contact with a new GUID, a nickname and a mobile number, as copied from the SIM.</summary>
+		public static Contact NewContact(string szNickName, string szMobile)
+		{
+			Contact contact = new Contact();
+			contact.GUID = Guid.NewGuid().ToString();
+			contact.NickName = szNickName;
+			contact.FirstName = "";
+			contact.LastName = "";
+			contact.Note = "";
+			contact.Mobile = szMobile;
+			return contact;
+		}
+
 		public partial class Sms
 		{
 			public int SrcDB;

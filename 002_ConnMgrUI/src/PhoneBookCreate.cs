@@ -48,7 +48,6 @@ namespace ConnMgrUI
             {
                 if (entry.Index == iIndex)
                 {
-                    szOriginalName = entry.Name;
                     textBox_FirstName.Text = entry.Name;
                     textBox_Phone.Text = entry.Number;
                 }

@@ -201,14 +201,7 @@ namespace ConnMgrUI
 			{
 				if (store.FindByMobile(item.SubItems[1].Text) == null)
 				{
-					PCStore.Contact contact = new PCStore.Contact();
-					contact.GUID = System.Guid.NewGuid().ToString();
-					contact.NickName = item.Text;
-					contact.FirstName = "";
-					contact.LastName = "";
-					contact.Note = "";
-					contact.Mobile = item.SubItems[1].Text;
-					store.Contacts.Add(contact);
+					store.Contacts.Add(PCStore.NewContact(item.Text, item.SubItems[1].Text));
 				}
 			}
 			store.Save();

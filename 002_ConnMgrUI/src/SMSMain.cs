@@ -1201,16 +1201,7 @@ namespace ConnMgrUI
 			{
 				return;
 			}
-			if( sms.InSIM )
-			{
-				Module1.Device.SetSimSmsRead( sms.SimIndex );
-			}
-			else
-			{
-				PCStore store = PCStore.Load();
-				store.FindSms( sms.SrcDB, sms.TimeStamp ).Read = true;
-				store.Save();
-			}
+			Module1.MarkSmsRead( sms );
 			sms.Read = true;
 			item.ImageIndex = IconOf( sms );
 		}

@@ -205,11 +205,9 @@ namespace ConnMgrUI
 
             PCStore store = PCStore.Load();
             vLocal_ContactList = Module1.NewContactList(store.Contacts);
-            vLocal_GroupList = Module1.NewGroupList(store.Groups);
             PCStore.Contact contact = store.FindContact(szIn_ContactGUID);
             szTargetPhone = contact != null ? contact.Mobile : szIn_ContactGUID;
             szTargetName = contact != null ? contact.NickName : store.SmsNameOf(szIn_ContactGUID);
-            szOriginalPhone = szTargetPhone;
             if (szTargetPhone.Length > 0)
             {
                 mSMS_ContactBox.AddContact(szTargetName + " <" + szTargetPhone + ">");

@@ -146,7 +146,7 @@ namespace ConnMgrUI
             worker.RunWorkerAsync();
         }
 
-        /// <summary>One message after the other; Cancel stops before the next one. The result is the number that failed.</summary>
+        /// <summary>One message after the other; Cancel stops before the next one. The result is how many failed.</summary>
         void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             int iFailed = 0;

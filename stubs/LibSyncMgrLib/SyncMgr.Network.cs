@@ -52,7 +52,7 @@ namespace LibSyncMgrLib
 			{
 				return 0;
 			}
-			return (uint)(rate * UpMilliseconds(s) / 1000);
+			return (uint)(ulong)(rate * UpMilliseconds(s) / 1000);
 		}
 
 		/// <summary>The operator's name; empty when not registered.</summary>

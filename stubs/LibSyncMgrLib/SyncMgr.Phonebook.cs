@@ -1,7 +1,7 @@
 // Stand-in for the SIM phonebook of the modem's SIM card: numbered entries (index 1..Capacity,
 // each a name and a number), a capacity and a limit on the length of a name. The phonebook is
 // ready once the SIM's phonebook has been read, that is when the state holds a SIMPhonebook
-// element. Settings file form:
+// element, and while the SIM is unlocked. Settings file form:
 //   <SIMPhonebook Capacity="250" NameLength="14"><Entry Index="1" Name="Ann" Number="0123" /></SIMPhonebook>
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -31,37 +31,42 @@ namespace LibSyncMgrLib
 
 	public partial class SyncMgr
 	{
+		/// <summary>The SIM's phonebook; null while there is none or the SIM is locked.</summary>
+		static SIMPhonebook Book(DeviceState state)
+		{
+			return LockState(state) == SimLockState.Ready ? state.SIMPhonebook : null;
+		}
+
 		public bool SIMPhonebookReady()
 		{
-			DeviceState state = Load();
-			return state.SIMPhonebook != null && LockState(state) == SimLockState.Ready;
+			return Book(Load()) != null;
 		}
 
 		/// <summary>Number of entries the SIM holds at most; 0 when not ready.</summary>
 		public int SIMPhonebookCapacity()
 		{
-			SIMPhonebook book = Load().SIMPhonebook;
+			SIMPhonebook book = Book(Load());
 			return book == null ? 0 : book.Capacity;
 		}
 
 		/// <summary>Number of entries in use; 0 when not ready.</summary>
 		public int SIMPhonebookUsed()
 		{
-			SIMPhonebook book = Load().SIMPhonebook;
+			SIMPhonebook book = Book(Load());
 			return book == null ? 0 : book.Entries.Count;
 		}
 
 		/// <summary>The longest name the SIM takes; 0 when not ready.</summary>
 		public int SIMPhonebookNameLength()
 		{
-			SIMPhonebook book = Load().SIMPhonebook;
+			SIMPhonebook book = Book(Load());
 			return book == null ? 0 : book.NameLength;
 		}
 
 		/// <summary>The entries in index order; empty when not ready.</summary>
 		public List<SIMPhonebookEntry> ReadSIMPhonebook()
 		{
-			SIMPhonebook book = Load().SIMPhonebook;
+			SIMPhonebook book = Book(Load());
 			List<SIMPhonebookEntry> entries = book == null ? new List<SIMPhonebookEntry>() : book.Entries;
 			entries.Sort((a, b) => a.Index.CompareTo(b.Index));
 			return entries;
@@ -75,7 +80,7 @@ namespace LibSyncMgrLib
 		{
 			return Change(state =>
 			{
-				SIMPhonebook book = state.SIMPhonebook;
+				SIMPhonebook book = Book(state);
 				if (book == null || book.Entries.Count >= book.Capacity || name.Length > book.NameLength || string.IsNullOrEmpty(number))
 				{
 					return -1;
@@ -93,7 +98,7 @@ namespace LibSyncMgrLib
 		/// <summary>Deletes the entry at index; false when there is none.</summary>
 		public bool DeleteSIMPhonebookEntry(int index)
 		{
-			return Change(state => state.SIMPhonebook != null && state.SIMPhonebook.Entries.RemoveAll(e => e.Index == index) > 0);
+			return Change(state => Book(state) != null && Book(state).Entries.RemoveAll(e => e.Index == index) > 0);
 		}
 	}
 }

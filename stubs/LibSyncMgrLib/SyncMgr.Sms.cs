@@ -56,7 +56,7 @@ namespace LibSyncMgrLib
 			{
 				return new List<SimSms>();
 			}
-			return state.SimSms.GetRange(0, Math.Min(state.SimSms.Count, state.SimSmsCapacity));
+			return state.SimSms.FindAll(s => s.Index >= 1 && s.Index <= state.SimSmsCapacity);
 		}
 
 		public bool SetSimSmsRead(int index)

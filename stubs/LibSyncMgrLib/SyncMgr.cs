@@ -71,8 +71,15 @@ namespace LibSyncMgrLib
 				{
 					new XmlSerializer(typeof(DeviceState)).Serialize(fs, state);
 				}
-				File.Copy(tmp, StatePath, true);
-				File.Delete(tmp);
+				// Moved over the state in one step, so that another program reads the old state or the new one.
+				if (File.Exists(StatePath))
+				{
+					File.Replace(tmp, StatePath, null);
+				}
+				else
+				{
+					File.Move(tmp, StatePath);
+				}
 			}
 		}
 

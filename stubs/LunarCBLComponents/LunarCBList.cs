@@ -83,11 +83,6 @@ namespace LunarCBLComponents.Controls
 			get { return (T)List[index]; }
 		}
 
-		public void Add(T value)
-		{
-			List.Add(value);
-		}
-
 		public void AddRange(T[] values)
 		{
 			foreach (T value in values)

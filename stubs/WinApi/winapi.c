@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Windows API functions that the program imports from shell32.dll, user32.dll
  * and kernel32.dll, as a native library for Linux (libwinapi.so), mapped by Mono's dllmap in
- * each assembly's .config (WinApi.config). Only the functions the code imports are here.
+ * each assembly's .config (WinApi.config). Only the imported functions the code calls are here.
  * Imports without a CharSet are ANSI, so strings are char*. Window functions work on the X11
  * display named by DISPLAY (libX11 is loaded when needed); where X11 has no such thing (Windows
  * messages, system menus) they report that there is no such window or menu.

@@ -37,7 +37,7 @@ public class ConnMsgTests
 		TestEnv.Fresh("<SimPinEnabled>true</SimPinEnabled><SimPinRetries>2</SimPinRetries>");
 		SIMUnlock form = new SIMUnlock();
 		form.Show();
-		TestEnv.Call(form, "timer_FormReady_Tick", form, EventArgs.Empty);
+		TestEnv.Click(form, "timer_FormReady_Tick");
 		Assert.EndsWith("2", TestEnv.Field<Label>(form, "label_Desc").Text);
 		Unlock(form, "1111", "", 1);
 		Assert.EndsWith("1", TestEnv.Field<Label>(form, "label_Desc").Text);
@@ -57,7 +57,7 @@ public class ConnMsgTests
 		TestEnv.Fresh("<SimPinEnabled>true</SimPinEnabled>");
 		SIMUnlock form = new SIMUnlock();
 		form.Show();
-		TestEnv.Call(form, "timer_FormReady_Tick", form, EventArgs.Empty);
+		TestEnv.Click(form, "timer_FormReady_Tick");
 		KeyPressEventArgs key = new KeyPressEventArgs('a');
 		int shown = -1;
 		TestEnv.OnDialog<SIMCodeMsg>(d => { shown = TestEnv.Field<int>(d, "iMode"); TestEnv.Click(d, "button_OK_Click"); });
@@ -67,19 +67,6 @@ public class ConnMsgTests
 		Unlock(form, "1234", "", 0);
 		Assert.True(form.IsDisposed);
 		Assert.Equal(SimLockState.Ready, Module1.Device.GetSimLockState());
-	}
-
-	static ListViewItem DefaultInProfileMain()
-	{
-		ProfileMain main = new ProfileMain("");
-		foreach (ListViewItem item in TestEnv.Field<ListView>(main, "listView_Profile").Items)
-		{
-			if (item.ImageIndex == 1)
-			{
-				return item;
-			}
-		}
-		return null;
 	}
 
 	[Fact]
@@ -99,7 +86,7 @@ public class ConnMsgTests
 			Assert.Equal("secret", new string(profile.szPassword));
 			Assert.Equal(1, profile.dwAuthType);
 		}
-		Assert.Equal("Vodafone", DefaultInProfileMain().SubItems[1].Text);
+		Assert.Equal("*Vodafone", ProfileTests.List(new ProfileMain("")));
 	}
 
 	[Fact]
@@ -112,7 +99,7 @@ public class ConnMsgTests
 		Assert.Equal("A", list.SelectedItem);
 		list.SelectedItem = "B";
 		TestEnv.Click(form, "button_SetDefault_Click");
-		Assert.Equal("B", DefaultInProfileMain().SubItems[1].Text);
+		Assert.Equal("A,*B", ProfileTests.List(new ProfileMain("")));
 	}
 
 	[Fact]
@@ -140,13 +127,13 @@ public class ConnMsgTests
 		Label icon = TestEnv.Field<Label>(form, "label_Icon");
 		for (int i = 0; i < 9; i++)
 		{
-			TestEnv.Call(form, "timer_Animation_Tick", form, EventArgs.Empty);
+			TestEnv.Click(form, "timer_Animation_Tick");
 			Assert.Same(TestEnv.Field<System.Drawing.Image>(form, "Image_Send_" + (i % 8)), icon.Image);
 		}
 		Assert.True(TestEnv.Field<Timer>(form, "timer_Animation").Enabled);
 		Assert.False(TestEnv.Field<Button>(form, "button_OK").Visible);
 		TestEnv.Fresh();
-		TestEnv.Call(form, "CheckFirmwareUpdate", form, EventArgs.Empty);
+		TestEnv.Click(form, "CheckFirmwareUpdate");
 		Assert.False(TestEnv.Field<Timer>(form, "timer_Animation").Enabled);
 		Assert.True(TestEnv.Field<Button>(form, "button_OK").Visible);
 		form.Close();

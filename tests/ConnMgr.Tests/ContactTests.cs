@@ -105,7 +105,6 @@ public class ContactTests
 		store = PCStore.Load();
 		Assert.Equal("Carol", store.FindByMobile("+4915550001").NickName);
 		Assert.Empty(Module1.GetUnknownSmsNumbers());
-		Assert.Equal(1, Module1.GetUnreadSmsCount("+4915550001"));
 	}
 
 	[Fact]

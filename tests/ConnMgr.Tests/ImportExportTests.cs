@@ -12,7 +12,7 @@ public class ImportExportTests
 	/// <summary>Opens Import/Export with the given choice; the list that opens lists, ticks the given rows and copies them.</summary>
 	static void CopyTicked(bool import, params int[] rows)
 	{
-		var choice = new Contact_ImportExport();
+		Contact_ImportExport choice = new Contact_ImportExport();
 		TestEnv.Field<RadioButton>(choice, import ? "radioButton_Import" : "radioButton_Export").Checked = true;
 		TestEnv.OnDialog<Contact_ImportList>(list =>
 		{
@@ -32,7 +32,7 @@ public class ImportExportTests
 		TestEnv.Fresh(SIM);
 		CopyTicked(true, 0, 2);
 		CopyTicked(true, 0, 2);
-		var contacts = PCStore.Load().Contacts;
+		System.Collections.Generic.List<PCStore.Contact> contacts = PCStore.Load().Contacts;
 		Assert.Equal(new[] { "Ann", "Cy" }, contacts.ConvertAll(c => c.NickName));
 		Assert.Equal("+15550103", contacts[1].Mobile);
 	}
@@ -41,11 +41,11 @@ public class ImportExportTests
 	public void ExportAddsPCContactWithNameCutToSIMLimit()
 	{
 		TestEnv.Fresh(SIM);
-		var store = new PCStore();
+		PCStore store = new PCStore();
 		store.Contacts.Add(new PCStore.Contact { GUID = "g1", NickName = "Christopher Columbus", Mobile = "+15550199" });
 		store.Save();
 		CopyTicked(false, 0);
-		var entries = Module1.Device.ReadSIMPhonebook();
+		System.Collections.Generic.List<LibSyncMgrLib.SIMPhonebookEntry> entries = Module1.Device.ReadSIMPhonebook();
 		Assert.Equal(4, entries.Count);
 		Assert.Equal("Christopher Co", entries[3].Name);
 		Assert.Equal("+15550199", entries[3].Number);
@@ -55,10 +55,10 @@ public class ImportExportTests
 	public void ViewListsSIMWithSizeAndDeletesTicked()
 	{
 		TestEnv.Fresh(SIM);
-		var view = new Contact_ViewList(0);
+		Contact_ViewList view = new Contact_ViewList(0);
 		view.Show();
 		TestEnv.Click(view, "timer_CheckSIM_Tick");
-		var list = TestEnv.Field<LunarCBList>(view, "lunarCBList_Contacts");
+		LunarCBList list = TestEnv.Field<LunarCBList>(view, "lunarCBList_Contacts");
 		Assert.Equal(3, list.Items.Count);
 		Assert.Contains("3/250", TestEnv.Field<Label>(view, "label_SIMSize").Text);
 		list.Items[1].SubItems[0].Checked = true;

@@ -1,19 +1,13 @@
-using LibSyncMgrLib;
 using Xunit;
 
 /// <summary>
-/// The main window's jobs (10-15) through the code its handlers call. Form1 hosts WPF and does
-/// not load under Mono.
+/// The main window's jobs 10, 11 and 14 through the code its handlers call. Form1 hosts WPF and
+/// does not load under Mono.
 /// </summary>
 public class MainWindowTests
 {
-	const string Network = "<NetworkId>23415</NetworkId><HomeNetworkId>23415</HomeNetworkId><OperatorName>Op</OperatorName><SignalLevel>3</SignalLevel><NetworkType>HSDPA</NetworkType>";
+	const string Network = "<NetworkId>23415</NetworkId><SignalLevel>3</SignalLevel>";
 	const string Profile = "<Profiles><DeviceProfile><Name>Web</Name><APN>web</APN><DialNumber>*99#</DialNumber></DeviceProfile></Profiles><DefaultProfile>Web</DefaultProfile>";
-
-	static SyncMgr Device
-	{
-		get { return Module1.Device; }
-	}
 
 	[Fact]
 	public void Start_AsksForPinOrPukAndReadsSoftAP()
@@ -35,7 +29,7 @@ public class MainWindowTests
 		Assert.False(Module1.ConnectDefaultProfile());
 		TestEnv.Fresh(Network + Profile);
 		Assert.True(Module1.ConnectDefaultProfile());
-		Assert.Equal("Web", Device.GetConnectedProfileName());
+		Assert.Equal("Web", Module1.Device.GetConnectedProfileName());
 		Assert.Equal("48.83 KB", Module1.FormatBytes(50000));
 		Assert.Equal("01:01:05", Module1.FormatDuration(3665));
 	}

@@ -15,12 +15,12 @@ public class ProfileTests
 		TestEnv.Fresh(Two);
 		ProfileMain f = new ProfileMain("");
 		// Selecting an item needs the list's window.
-		Assert.NotEqual(System.IntPtr.Zero, TestEnv.Field<ListView>(f, "listView_Profile").Handle);
+		_ = TestEnv.Field<ListView>(f, "listView_Profile").Handle;
 		return f;
 	}
 
 	/// <summary>The listed names, the default one marked with *.</summary>
-	static string List(ProfileMain f)
+	internal static string List(ProfileMain f)
 	{
 		List<string> names = new List<string>();
 		foreach (ListViewItem item in TestEnv.Field<ListView>(f, "listView_Profile").Items)

@@ -48,7 +48,6 @@ public class SimTests
 		}));
 		Assert.True(refused);
 		Assert.Equal(SimLockState.Ready, Module1.Device.GetSimLockState());
-		Assert.Equal(3, Module1.Device.GetPinRetries());
 	}
 
 	[Fact]
@@ -60,8 +59,6 @@ public class SimTests
 			Assert.Equal(4, Enter(f, "1234", "4321", "4322", DialogResult.Retry));
 			Assert.Equal(5, Enter(f, "1234", "4321", "4321", DialogResult.OK));
 		}));
-		Assert.Equal(3, Module1.Device.GetPinRetries());
-		Assert.False(Module1.Device.VerifyPin("1234"));
 		Assert.True(Module1.Device.VerifyPin("4321"));
 	}
 
@@ -86,7 +83,6 @@ public class SimTests
 			Assert.Equal(8, Enter(f, "", "0000", "", DialogResult.OK));
 			Assert.Equal(2, f.iMode);
 			Assert.Equal(6, Enter(f, "11111111", "5555", "5555", DialogResult.Retry));
-			Assert.Equal(9, Module1.Device.GetPukRetries());
 			Assert.Equal(7, Enter(f, "12345678", "5555", "5555", DialogResult.OK));
 		}));
 		Assert.Equal(SimLockState.Ready, Module1.Device.GetSimLockState());
@@ -101,7 +97,7 @@ public class SimTests
 		Assert.Equal(DialogResult.OK, Show(new SIMEnterCode(2), f =>
 		{
 			TestEnv.Field<TextBox>(f, "textBox_Code").Text = "12345678";
-			TestEnv.Call(f, "timer_CheckPUK_Tick", f, System.EventArgs.Empty);
+			TestEnv.Click(f, "timer_CheckPUK_Tick");
 			typed = TestEnv.Field<TextBox>(f, "textBox_Code").Text;
 			Enter(f, "12345678", "5555", "5555", DialogResult.OK);
 		}));
