@@ -86,14 +86,7 @@ namespace ConnMgrUI
             }
             this.comboBox1.SelectedIndex = 0;
 
-            PCStore.Contact contact = null;
-            foreach (PCStore.Contact c in Module1.GetContacts(this.vLocal_ContactList))
-            {
-                if (!bCreate && c.GUID == szInGUID)
-                {
-                    contact = c;
-                }
-            }
+            PCStore.Contact contact = bCreate ? null : store.FindContact(szInGUID);
             if (contact != null)
             {
                 this.label_GUID.Text = contact.GUID;

@@ -21,7 +21,8 @@ public static unsafe partial class Module1
 	/// <summary>
 	/// Stores a profile on the device and makes it the default one. ProfileMain's Set default
 	/// stores the old default and then the chosen profile, so the last one stored is the default.
-	/// Profile_New saves through Device.SetProfile, which leaves the default as it is.
+	/// ConnMgrUI's Profile_New saves through Device.SetProfile, which leaves the default as it is;
+	/// ConnMsg's Profile_New saves through ffy, as the new default.
 	/// </summary>
 	public static void ffy(_PROFILE_STRUCT profile)
 	{

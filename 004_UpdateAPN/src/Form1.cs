@@ -104,6 +104,7 @@ namespace UpdateAPN
 			int iDID_LOCAL_APPDATA = 0x001c;
 			SHGetFolderPath(IntPtr.Zero, iDID_LOCAL_APPDATA, IntPtr.Zero, 0, sbCPPLogPath); 
 			sbCPPLogPath.Append("\\OEM\\3G Connection Manager\\Log");
+			Directory.CreateDirectory(sbCPPLogPath.ToString());
 			try {
 				RegistryKey logKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(reg_LOG_Key, true); 		
 				reg_Log =  logKey.GetValue("EnableLog_APN").ToString(); 
@@ -532,7 +533,6 @@ namespace UpdateAPN
 			writeLog("Delete temp file."); 
 
 
-			Directory.CreateDirectory(sbCPPLogPath.ToString()); 
 			File.Delete(fAPN_Tmp); 
 			File.Delete(fAPN_Version); 
 
