@@ -118,18 +118,26 @@ namespace ConnMgrUI
 							break;
 					}
 				}
-				int iPercent = (done + 1) * 100 / rows.Count;
-				BeginInvoke((MethodInvoker)delegate
-				{
-					progressBar1.Value = iPercent;
-					label_Percent.Text = iPercent + "%";
-				});
+				BeginInvoke(new ProgressResult(ShowProgress), new object[] { (done + 1) * 100 / rows.Count });
 			}
 
 			if (bIn_Import)
 				store.Save();
 			if (bFormRunning)
-				BeginInvoke((MethodInvoker)delegate { DialogResult = DialogResult.OK; });
+				BeginInvoke(new MethodInvoker(CopyDone));
+		}
+
+		private delegate void ProgressResult(int iPercent);
+
+		private void ShowProgress(int iPercent)
+		{
+			progressBar1.Value = iPercent;
+			label_Percent.Text = iPercent + "%";
+		}
+
+		private void CopyDone()
+		{
+			DialogResult = DialogResult.OK;
 		}
 
 		private unsafe bool IsImported(String szNumber)

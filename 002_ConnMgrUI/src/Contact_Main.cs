@@ -206,8 +206,13 @@ namespace ConnMgrUI
 		private void OpenSMS(string szContactGUID, string szGroupName)
 		{
 			SMS_Main_V3 sms = new SMS_Main_V3(szContactGUID, szGroupName);
-			sms.FormClosed += delegate { LoadAll(); };
+			sms.FormClosed += new FormClosedEventHandler(this.SMS_FormClosed);
 			sms.Show();
+		}
+
+		private void SMS_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			LoadAll();
 		}
 
 		private void Group_SendSMS(string szGroupName)

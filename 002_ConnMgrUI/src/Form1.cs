@@ -1379,20 +1379,25 @@ namespace ConnMgrUI
 					{
 						this.bNeedToLaunchNewSMS = true;
 					}
-					this.BeginInvoke(new MethodInvoker(delegate
-					{
-						ShowNetwork(szOperator, iSignal, szNetworkType, bRoaming);
-						if (iStatus != Module1.iCurrentConnectStatus)
-						{
-							SetConnectStatus(iStatus, dwUpload, dwDownload);
-						}
-						if (1 == iStatus)
-						{
-							ShowBytes(dwUpload, dwDownload);
-						}
-					}));
+					this.BeginInvoke(new PollingResult(this.ShowPolling), new object[] { iStatus, szOperator, iSignal, szNetworkType, bRoaming, dwUpload, dwDownload });
 				}
 				Thread.Sleep(1000);
+			}
+		}
+
+		private delegate void PollingResult(int iStatus, string szOperator, int iSignal, string szNetworkType, bool bRoaming, uint dwUpload, uint dwDownload);
+
+		/// <summary>What Polling_Conn_1 read, shown on the UI thread.</summary>
+		private void ShowPolling(int iStatus, string szOperator, int iSignal, string szNetworkType, bool bRoaming, uint dwUpload, uint dwDownload)
+		{
+			ShowNetwork(szOperator, iSignal, szNetworkType, bRoaming);
+			if (iStatus != Module1.iCurrentConnectStatus)
+			{
+				SetConnectStatus(iStatus, dwUpload, dwDownload);
+			}
+			if (1 == iStatus)
+			{
+				ShowBytes(dwUpload, dwDownload);
 			}
 		}
 
@@ -1404,13 +1409,17 @@ namespace ConnMgrUI
 				if (!this.bInS3S4 && 1 == Module1.iCurrentConnectStatus)
 				{
 					uint dwSeconds = Module1.Device.GetConnectionDuration();
-					this.BeginInvoke(new MethodInvoker(delegate
-					{
-						this.label_Conn_Duration.Text = Module1.FormatDuration(dwSeconds);
-					}));
+					this.BeginInvoke(new DurationResult(this.ShowDuration), new object[] { dwSeconds });
 				}
 				Thread.Sleep(1000);
 			}
+		}
+
+		private delegate void DurationResult(uint dwSeconds);
+
+		private void ShowDuration(uint dwSeconds)
+		{
+			this.label_Conn_Duration.Text = Module1.FormatDuration(dwSeconds);
 		}
 
 		private void ShowNetwork(string szOperator, int iSignal, string szNetworkType, bool bRoaming)

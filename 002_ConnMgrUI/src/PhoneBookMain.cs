@@ -180,6 +180,8 @@ namespace ConnMgrUI
 			}
 		}
 
+		private delegate System.Windows.Forms.ListViewItem[] SelectedOf(System.Windows.Forms.ListView list);
+
 		private static System.Windows.Forms.ListViewItem[] Selected(System.Windows.Forms.ListView list)
 		{
 			System.Windows.Forms.ListViewItem[] items = new System.Windows.Forms.ListViewItem[list.SelectedItems.Count];
@@ -194,8 +196,7 @@ namespace ConnMgrUI
 		private void SIM2PC_Sync()
 		{
 			this.bSIM2PC_Thread = true;
-			System.Windows.Forms.ListViewItem[] items = null;
-			this.Invoke((System.Windows.Forms.MethodInvoker)delegate { items = Selected(this.listView_SIM_Phonebook); });
+			System.Windows.Forms.ListViewItem[] items = (System.Windows.Forms.ListViewItem[])this.Invoke(new SelectedOf(Selected), new object[] { this.listView_SIM_Phonebook });
 			PCStore store = PCStore.Load();
 			foreach (System.Windows.Forms.ListViewItem item in items)
 			{
@@ -215,14 +216,8 @@ namespace ConnMgrUI
 		private void PC2SIM_Sync()
 		{
 			this.bPC2SIM_Thread = true;
-			System.Windows.Forms.ListViewItem[] items = null;
-			this.Invoke((System.Windows.Forms.MethodInvoker)delegate
-			{
-				this.UI_PhoneBookSync_START();
-				this.iIndex_PC2SIM = 0;
-				this.timer_SyncAnimation_PC2SIM.Start();
-				items = Selected(this.listView_Local_Phonebook);
-			});
+			this.Invoke(new System.Windows.Forms.MethodInvoker(this.PC2SIM_Start));
+			System.Windows.Forms.ListViewItem[] items = (System.Windows.Forms.ListViewItem[])this.Invoke(new SelectedOf(Selected), new object[] { this.listView_Local_Phonebook });
 			System.Collections.Generic.List<LibSyncMgrLib.SIMPhonebookEntry> entries = Module1.Device.ReadSIMPhonebook();
 			int iNameLength = Module1.Device.SIMPhonebookNameLength();
 			foreach (System.Windows.Forms.ListViewItem item in items)
@@ -242,22 +237,32 @@ namespace ConnMgrUI
 			this.SyncDone(this.timer_SyncAnimation_PC2SIM);
 		}
 
+		/// <summary>The PC-to-SIM copy's start on the UI thread: buttons off, animation from its first frame.</summary>
+		private void PC2SIM_Start()
+		{
+			this.UI_PhoneBookSync_START();
+			this.iIndex_PC2SIM = 0;
+			this.timer_SyncAnimation_PC2SIM.Start();
+		}
+
 		/// <summary>After a copy, while the window is open: its animation stops and both sides are listed again.</summary>
 		private void SyncDone(System.Windows.Forms.Timer animation)
 		{
-			if (!this.bPhoneBookFormRunning)
+			if (this.bPhoneBookFormRunning)
 			{
-				return;
+				this.BeginInvoke(new System.EventHandler(this.SyncEnded), new object[] { animation, System.EventArgs.Empty });
 			}
-			this.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
-			{
-				animation.Stop();
-				this.pictureBox_Sync.Visible = false;
-				this.bSIM2PC_Thread = this.bPC2SIM_Thread = false;
-				this.UI_PhoneBookSync_END();
-				this.LoadLocalPhone();
-				this.ListSIM();
-			});
+		}
+
+		/// <summary>On the UI thread; sender is the copy's animation timer.</summary>
+		private void SyncEnded(object sender, System.EventArgs e)
+		{
+			((System.Windows.Forms.Timer)sender).Stop();
+			this.pictureBox_Sync.Visible = false;
+			this.bSIM2PC_Thread = this.bPC2SIM_Thread = false;
+			this.UI_PhoneBookSync_END();
+			this.LoadLocalPhone();
+			this.ListSIM();
 		}
 
 		private void button_SIM_New_Click(System.Object sender, System.EventArgs e)
