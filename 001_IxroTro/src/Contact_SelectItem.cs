@@ -69,15 +69,16 @@ namespace IxroTro
             {
 
                 // The file is copied into memory and closed, so the bitmap never keeps it open.
-                FileStream fs = new FileStream(szImagePath, FileMode.Open, FileAccess.Read);
-                byte[] bts = new byte[fs.Length];
-                fs.Read(bts, 0, Convert.ToInt32(fs.Length));
-                BitmapImage bm = new BitmapImage();
-                bm.BeginInit();
-                bm.StreamSource = new MemoryStream(bts);
-                bm.EndInit();
-                fs.Close();
-                image_PersonIcon.Source = bm;
+                using (FileStream fs = new FileStream(szImagePath, FileMode.Open, FileAccess.Read))
+                {
+                    byte[] bts = new byte[fs.Length];
+                    fs.Read(bts, 0, Convert.ToInt32(fs.Length));
+                    BitmapImage bm = new BitmapImage();
+                    bm.BeginInit();
+                    bm.StreamSource = new MemoryStream(bts);
+                    bm.EndInit();
+                    image_PersonIcon.Source = bm;
+                }
             }
         }
 

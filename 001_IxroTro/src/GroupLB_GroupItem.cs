@@ -736,8 +736,8 @@ namespace IxroTro
         }
 
         /// <summary>
-        /// Re-lays out every row and recomputes the list height, but leaves this.Height unchanged.
-        /// The control's own height picks up the change at the next toggle, add or remove.
+        /// Re-lays out every row and recomputes the list height and, while expanded, the control's
+        /// own height.
         /// </summary>
         public void RefreshGroupItemLayout(bool bDisplayIcon, bool bDisplayPhone)
         {
@@ -758,6 +758,11 @@ namespace IxroTro
             if(listBox_Contact.Items.Count == 0)
             {
                 listBox_Contact.Height = 0;
+            }
+
+            if (bExpanded)
+            {
+                this.Height = 27 + listBox_Contact.Height;
             }
         }
 

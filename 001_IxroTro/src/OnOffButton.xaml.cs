@@ -122,13 +122,13 @@ namespace IxroTro
             #region Log
             bLog = false;
             
-            // A missing key or value is caught here and leaves logging off: OpenSubKey returns
-            // null for a missing key, and GetValue returns null for a missing value. Only the
-            // exact string "1" turns logging on, and only at construction.
+            // A missing key or value leaves logging off: OpenSubKey returns null for a missing
+            // key, which is caught here, and a missing value reads as "". Only the exact string
+            // "1" turns logging on, and only at construction.
             try
             {
                 RegistryKey rk_DLL_log = Registry.CurrentUser.OpenSubKey(reg_LOG_Key, true);
-                reg_Log = rk_DLL_log.GetValue("EnableLog_Dll").ToString();
+                reg_Log = Convert.ToString(rk_DLL_log.GetValue("EnableLog_Dll"));
                 if (reg_Log.Equals("1"))
                 {
                     bLog = true;

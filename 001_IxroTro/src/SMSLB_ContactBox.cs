@@ -293,7 +293,8 @@ namespace IxroTro
 
         /// <summary>
         /// Runs before KeyUp. If a tagged entry was auto-selected, Left collapses the selection to
-        /// a caret one character left of SelectionStart, never below 0.
+        /// a caret one character left of SelectionStart, never below 0, and Right to a caret one
+        /// character right of a SelectionStart above 0.
         /// </summary>
         private void TextBox_KeyDown(object sender, KeyEventArgs e)
         {
@@ -333,7 +334,7 @@ namespace IxroTro
                         }
                         else
                         {
-                            textBox_Contact.SelectionStart = 0;
+                            textBox_Contact.SelectionStart = 2;
                         }
 
                         textBox_Contact.SelectionLength = 0;

@@ -87,8 +87,9 @@ namespace IxroTro
             int iOldCharCount = textBox_SMS.Text.Length;
             int iMaxCount = textBox_SMS.MaxLength;
             // The emoticon goes in whole or not at all. With MaxLength 160 and 158 characters
-            // typed, a 3-character emoticon is dropped.
-            if (szEmotion.Length + iOldCharCount <= iMaxCount)
+            // typed, a 3-character emoticon is dropped. MaxLength 0 (before any SetCountLetter in
+            // GSM mode) sets no limit.
+            if (0 == iMaxCount || szEmotion.Length + iOldCharCount <= iMaxCount)
             {
                 // The caret is read before Text is replaced, so the emoticon lands where the user
                 // left it and the caret moves past it.

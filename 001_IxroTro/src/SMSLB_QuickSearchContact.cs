@@ -203,8 +203,8 @@ namespace IxroTro
             }        
         }  
         /// <summary>
-        /// Orders items by the number at index 1, which must exist in both. Equal-length numbers
-        /// compare in reverse case-insensitive order, so "456" sorts ahead of "123".
+        /// Orders items by the number at index 1, which must exist in both: shorter numbers first,
+        /// and equal-length numbers in reverse case-insensitive order, so "456" sorts ahead of "123".
         /// </summary>
         public class myReverserClass : IComparer
         {
@@ -213,7 +213,7 @@ namespace IxroTro
                 string[] textBlock1 = (string[])x;
                 string[] textBlock2 = (string[])y;
                 if (textBlock2[1].Length > textBlock1[1].Length)
-                { return 0; }
+                { return -1; }
                 if (textBlock2[1].Length < textBlock1[1].Length)
                 { return 1; }            
                 return (new CaseInsensitiveComparer()).Compare(textBlock2[1], textBlock1[1]);
