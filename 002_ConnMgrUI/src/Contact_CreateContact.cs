@@ -207,6 +207,8 @@ namespace ConnMgrUI
             // The margins around a small, unscaled crop stay transparent.
             graphic.Clear(Color.Transparent);
             graphic.DrawImage(sourceImage, new Rectangle(thumbWidth, thumbHeight, width, height), new Rectangle(imagePosX, imagePosY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
+            graphic.Dispose();
+            sourceImage.Dispose();
             this.pictureBox_Icon.Image = thumbnail;
         }
 

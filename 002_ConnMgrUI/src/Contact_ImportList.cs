@@ -499,6 +499,7 @@ namespace ConnMgrUI
 		{
 			Contact_ViewList contact_ViewList = new Contact_ViewList(this.iIn_SrcType);
 			contact_ViewList.ShowDialog();
+			contact_ViewList.Dispose();
 		}
 	}
 }

@@ -223,7 +223,7 @@ namespace ConnMgrUI
             }
 
             this.textBox_FirstName.Location = new System.Drawing.Point(iLabelMaxWidth + 25, 58);
-            this.textBox_Phone.Location = new System.Drawing.Point(iLabelMaxWidth + 25, 80);
+            this.textBox_Phone.Location = new System.Drawing.Point(iLabelMaxWidth + 25, 86);
             // The right edge stays at x = 410 whatever the label width. With x = 73 the width is
             // 410 - 73 = 337.
             this.textBox_FirstName.Size = new System.Drawing.Size(410 - (iLabelMaxWidth + 25), 21);

@@ -750,6 +750,7 @@ namespace ConnMgrUI
 			// also withheld while either copy is flagged as running.
 			if (0 == items.Count)
 			{
+				this.button_SIM2PC.Enabled=false;
 				this.button_SIM_Delete.Enabled=false;
 				this.button_SIM_Edit.Enabled=false;
 			}

@@ -270,7 +270,7 @@ namespace ConnMgrUI
 			try
 			{
 				int num2 = 0;
-				for (num = num2; num < count; num = num2 + 1)
+				for (num = num2; num < count; num = num2)
 				{
 					if (1 == listView_Profile.Items[num].ImageIndex)
 					{

@@ -733,6 +733,7 @@ namespace ConnMgrUI
 			// it closes.
 			SMS_Phonebook sms_Phonebook = new SMS_Phonebook( textBox_NewMsg_To );
 			sms_Phonebook.ShowDialog();
+			sms_Phonebook.Dispose();
 		}
 
 		//Inbox panel,support select more than 1 Item from List and can not add any action
@@ -939,6 +940,7 @@ namespace ConnMgrUI
 				{
 					toPhoneBook = new GeneralMsg( 9 );
 					toPhoneBook.ShowDialog();
+					toPhoneBook.Dispose();
 					e.Handled = true;
 				}
 			}
@@ -958,6 +960,7 @@ namespace ConnMgrUI
 				{
 					toInvalid = new GeneralMsg( 9 );
 					toInvalid.ShowDialog();
+					toInvalid.Dispose();
 					e.Handled = true;
 				}
 			}

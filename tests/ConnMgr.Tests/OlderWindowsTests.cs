@@ -90,6 +90,9 @@ public class OlderWindowsTests
 		PhoneBookMain f = new PhoneBookMain();
 		f.Show();
 		Select(f, "listView_SIM_Phonebook", 1);
+		TestEnv.Field<ListView>(f, "listView_SIM_Phonebook").SelectedItems.Clear();
+		Assert.False(TestEnv.Field<Button>(f, "button_SIM2PC").Enabled);
+		Select(f, "listView_SIM_Phonebook", 1);
 		TestEnv.Click(f, "button_SIM2PC_Click");
 		while (TestEnv.Field<bool>(f, "bSIM2PC_Thread") || !TestEnv.Field<Button>(f, "button_SIM_New").Enabled)
 			Application.DoEvents();
