@@ -112,10 +112,10 @@ namespace ConnMsg {
             IntPtr wtemp;
 
             wtemp = pMsg.WParam;
-            wparam = (uint)wtemp.ToInt32();
+            wparam = (uint)wtemp.ToInt64();
 
             param = pMsg.LParam;
-            lparam = param.ToInt32();
+            lparam = (int)param.ToInt64();
 
             // WM_QUERYENDSESSION with lParam ENDSESSION_CLOSEAPP (1): answering nonzero lets
             // Windows close the app for a restart, and base handling is skipped.

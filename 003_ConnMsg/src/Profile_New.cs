@@ -322,11 +322,11 @@ namespace ConnMsg
 
             IntPtr result;
 
-            wParam = (uint)pMsg.WParam.ToInt32();
+            wParam = (uint)pMsg.WParam.ToInt64();
             result = pMsg.LParam;
 
             // Only the low 32 bits of LParam are compared below.
-            lParam = result.ToInt32();
+            lParam = (int)result.ToInt64();
 
             // Answer the end-session query directly
             if (pMsg.Msg == WM_QUERYENDSESSION)

@@ -147,9 +147,9 @@ namespace ConnMsg
 
 			if(17==pMsg.Msg)
 			{
-				iX = (int)pMsg.WParam;
+				iX = (int)pMsg.WParam.ToInt64();
 				pMessage = pMsg.LParam;
-				iY =  pMessage.ToInt32();
+				iY =  (int)pMessage.ToInt64();
 				if(1==iY)
 				{
 					pL = new IntPtr(1);
@@ -160,7 +160,7 @@ namespace ConnMsg
 			else if(22==pMsg.Msg)
 			{
 				pMessage = pMsg.LParam;
-				iY =  pMessage.ToInt32();
+				iY =  (int)pMessage.ToInt64();
 				if(1==iY)
 				{
 					pK = (IntPtr)0;

@@ -283,9 +283,9 @@ namespace ConnMsg
 
 			if(17==pMsg.Msg)
 			{
-				iX = (int)pMsg.WParam;
+				iX = (int)pMsg.WParam.ToInt64();
 				pMessage = pMsg.LParam;
-				iY =  pMessage.ToInt32();
+				iY =  (int)pMessage.ToInt64();
 				// Returning 1 agrees to let the application close.
 				if(1==iY)
 				{
@@ -297,7 +297,7 @@ namespace ConnMsg
 			else if(22==pMsg.Msg)
 			{
 				pMessage = pMsg.LParam;
-				iY =  pMessage.ToInt32();
+				iY =  (int)pMessage.ToInt64();
 				if(1==iY)
 				{
 					// A WM_ENDSESSION result of 0 marks the message as processed.
@@ -454,11 +454,13 @@ namespace ConnMsg
 					{
 						pSIMMagTip3 = new SIMMsg(2);
 						pSIMMagTip3.ShowDialog();
+						pSIMMagTip3.Dispose();
 					}
 					else
 					{
 						pSIMMagTip2 = new SIMMsg(3);
 						pSIMMagTip2.ShowDialog();
+						pSIMMagTip2.Dispose();
 					}
 							
 					// Handled = true keeps the character out of the box.
@@ -474,11 +476,13 @@ namespace ConnMsg
 				{
 					pSIMMsgTip4 = new SIMMsg(2);
 					pSIMMsgTip4.ShowDialog();
+					pSIMMsgTip4.Dispose();
 				}
 				else
 				{
 					pSIMMsgTip1 = new SIMMsg(3);
 					pSIMMsgTip1.ShowDialog();
+					pSIMMsgTip1.Dispose();
 				}
 					
 				e.Handled = true;
@@ -500,11 +504,13 @@ namespace ConnMsg
 					{
 						pSIMMagTip3 = new SIMMsg(2);
 						pSIMMagTip3.ShowDialog();
+						pSIMMagTip3.Dispose();
 					}
 					else
 					{
 						pSIMMagTip2 = new SIMMsg(3);
 						pSIMMagTip2.ShowDialog();
+						pSIMMagTip2.Dispose();
 					}					
 					e.Handled = true;
 
@@ -519,11 +525,13 @@ namespace ConnMsg
 				{
 					pSIMMsgTip4 = new SIMMsg(2);
 					pSIMMsgTip4.ShowDialog();
+					pSIMMsgTip4.Dispose();
 				}
 				else
 				{
 					pSIMMsgTip1 = new SIMMsg(3);
 					pSIMMsgTip1.ShowDialog();
+					pSIMMsgTip1.Dispose();
 				}					
 				e.Handled = true;
 			}
@@ -544,11 +552,13 @@ namespace ConnMsg
 					{
 						pSIMMagTip3 = new SIMMsg(2);
 						pSIMMagTip3.ShowDialog();
+						pSIMMagTip3.Dispose();
 					}
 					else
 					{
 						pSIMMagTip2 = new SIMMsg(3);
 						pSIMMagTip2.ShowDialog();
+						pSIMMagTip2.Dispose();
 					}				
 					e.Handled = true;
 				}	
@@ -562,11 +572,13 @@ namespace ConnMsg
 				{
 					pSIMMsgTip4 = new SIMMsg(2);
 					pSIMMsgTip4.ShowDialog();
+					pSIMMsgTip4.Dispose();
 				}
 				else
 				{
 					pSIMMsgTip1 = new SIMMsg(3);
 					pSIMMsgTip1.ShowDialog();
+					pSIMMsgTip1.Dispose();
 				}					
 				e.Handled = true;
 			}		
