@@ -107,7 +107,7 @@ namespace UpdateAPN
 			Directory.CreateDirectory(sbCPPLogPath.ToString());
 			try {
 				RegistryKey logKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(reg_LOG_Key, true); 		
-				reg_Log =  logKey.GetValue("EnableLog_APN").ToString(); 
+				reg_Log =  Convert.ToString(logKey.GetValue("EnableLog_APN")); 
 				if(reg_Log.CompareTo("1") == 0)
 				{
 					bLog = true;
@@ -541,8 +541,9 @@ namespace UpdateAPN
 			writeLog("Start check database"); 
 
 
-			Thread	t1 = new Thread(new ThreadStart(check_APN_DB)); 
-			t1.Start(); 			
+			// The window exists before the check starts, so the downloads' ends can be handed to it.
+			this.CreateHandle(); 
+			check_APN_DB(); 
 
 			writeLog("Start animation"); 
 
@@ -715,6 +716,11 @@ namespace UpdateAPN
 		{
 			bool bCreatedNew; 
 
+			if(this.InvokeRequired) 
+			{
+				this.BeginInvoke(new FileDownloadCompletedEventHandler(dAPNVersion_DownloadCompleted), new object[] {sender, e}); 
+				return; 
+			}
 			writeLog("dAPNVersion_DownloadCompleted() is triggered"); 
 			hAPNVersion = new System.Threading.Mutex(false, "APNVersion_790D2C83-52F3-4262-BA03-5F13CDA693A8", out bCreatedNew); 
 			if(bCreatedNew) 
@@ -796,6 +802,7 @@ namespace UpdateAPN
 					catch{			
 						writeLog("dAPNVersion_DownloadCompleted() catch exception"); 
 					}
+					reader.Close(); 
 
 					
 	 				if(isParserError) 
@@ -914,6 +921,11 @@ namespace UpdateAPN
 		private void downloader_DownloadCompleted(object sender, FileDownloadCompletedEventArgs e)
 		{
 
+			if(this.InvokeRequired) 
+			{
+				this.BeginInvoke(new FileDownloadCompletedEventHandler(downloader_DownloadCompleted), new object[] {sender, e}); 
+				return; 
+			}
 			writeLog("downloader_DownloadCompleted() complete to fetch APN db."); 
 
 			this.timer_Animation.Stop(); 
@@ -964,6 +976,7 @@ namespace UpdateAPN
 							resetFile.StartInfo.WindowStyle = ProcessWindowStyle.Hidden; 
 							resetFile.Start(); 
 							resetFile.WaitForExit();
+							resetFile.Close(); 
 						}
 					}
 					else

@@ -40,6 +40,7 @@ public class UpdateAPNTests
 		}
 		Environment.SetEnvironmentVariable("APN_NOTICE_SERVER", url);
 		Environment.CurrentDirectory = dir;
+		Control.CheckForIllegalCrossThreadCalls = true;  // a control touched off the UI thread throws
 		UpdateAPN.Form1 form = null;
 		try
 		{
