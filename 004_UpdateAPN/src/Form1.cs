@@ -101,8 +101,8 @@ namespace UpdateAPN
 			// Log check
 			reg_Log = "";
 			bLog = false;
-			int iDID_LOCAL_APPDATA = 0x001c;
-			SHGetFolderPath(IntPtr.Zero, iDID_LOCAL_APPDATA, IntPtr.Zero, 0, sbCPPLogPath); 
+			int CSIDL_LOCAL_APPDATA = 0x001c;
+			SHGetFolderPath(IntPtr.Zero, CSIDL_LOCAL_APPDATA, IntPtr.Zero, 0, sbCPPLogPath); 
 			sbCPPLogPath.Append("\\OEM\\3G Connection Manager\\Log");
 			Directory.CreateDirectory(sbCPPLogPath.ToString());
 			try {
