@@ -740,7 +740,7 @@ namespace UpdateAPN
 
 					bool isVersionTag = false; 
 					bool needUpdate = false; 
-					bool isParserError = false; 
+					bool isVersionFound = false; 
 
 					try			{							
 						while(reader.Read())
@@ -754,7 +754,7 @@ namespace UpdateAPN
 									{
 										// The ver tag is found.
 										isVersionTag = true; 
-										isParserError = true; 
+										isVersionFound = true; 
 									}
 									else
 									{
@@ -805,7 +805,7 @@ namespace UpdateAPN
 					reader.Close(); 
 
 					
-	 				if(isParserError) 
+	 				if(isVersionFound) 
 					{
 						writeLog("dAPNVersion_DownloadCompleted() Parse version information - Contain Version information"); 
 						if(needUpdate) 
@@ -1113,9 +1113,9 @@ namespace UpdateAPN
 				downloader.DownloadUrl = szNoticeServer + "noticemanagement/APN/";
 				downloader.SaveFile = this.fAPN_Tmp;
 
-				Thread the;
-				the = new Thread(new ThreadStart(downloader.Download));	
-				the.Start();
+				Thread thDownload;
+				thDownload = new Thread(new ThreadStart(downloader.Download));	
+				thDownload.Start();
 
 				writeLog("button_Download_Click() Start the download animation."); 
 
