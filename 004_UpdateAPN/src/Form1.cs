@@ -134,7 +134,7 @@ namespace UpdateAPN
 			// Copy to temp version. 
 			TEMP_APN_VERSION = CURRENT_APN_VERSION; 
 
-			String language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToString(); 
+			String language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName; 
 
 			if(language.Equals("bg"))  // Bulgarian 
 			{
@@ -1113,8 +1113,7 @@ namespace UpdateAPN
 				downloader.DownloadUrl = szNoticeServer + "noticemanagement/APN/";
 				downloader.SaveFile = this.fAPN_Tmp;
 
-				Thread thDownload;
-				thDownload = new Thread(new ThreadStart(downloader.Download));	
+				Thread thDownload = new Thread(new ThreadStart(downloader.Download));	
 				thDownload.Start();
 
 				writeLog("button_Download_Click() Start the download animation."); 
@@ -1143,7 +1142,6 @@ namespace UpdateAPN
 			{
 				// Get the brand ID
 				try {
-					brandKey = null; 
 					brandKey	= Microsoft.Win32.Registry.LocalMachine.OpenSubKey(reg_Key, false);   
 					if(brandKey != null) 
 					{
@@ -1347,9 +1345,7 @@ namespace UpdateAPN
 				regKey.Close(); 
 			} catch {}
 
-			int wnd = 0; 
-
-			wnd = FindWindow(null, "Alririo 3G Connection Manager    "); 
+			int wnd = FindWindow(null, "Alririo 3G Connection Manager    "); 
 			if(bIsUpdated) 
 			{
 				SendMessage(wnd, 1825, 1, 1); 
