@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
-/// <summary>UpdateAPN (jobs 1-3): the window as Main opens it, against a notice server on 127.0.0.1.</summary>
+/// <summary>UpdateAPN: the window as Main opens it, against a notice server on 127.0.0.1.</summary>
 public class UpdateAPNTests
 {
 	const string Key = "Software\\OEM\\3G Connection Manager";
