@@ -30,13 +30,13 @@ public static unsafe partial class Module1
 		return (SimLockState.PukRequired == state) ? 2 : -1;
 	}
 
-	/// <summary>Dials the default profile (fgj); false when there is none or the device refuses.</summary>
+	/// <summary>Dials the default profile (GetProfileByName); false when there is none or the device refuses.</summary>
 	public static bool ConnectDefaultProfile()
 	{
 		string szName = Device.GetDefaultProfileName();
 		fixed (char* p = szName)
 		{
-			return Device.Connect(fgj(p));
+			return Device.Connect(GetProfileByName(p));
 		}
 	}
 

@@ -190,7 +190,7 @@ namespace ConnMgrUI
 			foreach (System.Windows.Forms.ListViewItem list_item in listView_Profile.SelectedItems)
 			{
 				IntPtr sztmp = Marshal.StringToHGlobalUni(list_item.SubItems[1].Text);
-				_PROFILE_STRUCT profile_struct = Module1.fgj((char*)((void*)sztmp));
+				_PROFILE_STRUCT profile_struct = Module1.GetProfileByName((char*)sztmp);
 				Marshal.FreeHGlobal(sztmp);
 				Profile_New profile_edit = new Profile_New(&profile_struct);
 				if (System.Windows.Forms.DialogResult.OK == profile_edit.ShowDialog())
@@ -223,7 +223,7 @@ namespace ConnMgrUI
 					if (System.Windows.Forms.DialogResult.OK == profile_delete_menu.ShowDialog())
                     {
                         sztmp = Marshal.StringToHGlobalUni(currentProfileName);
-						Module1.fgk((char*)((void*)sztmp));
+						Module1.DeleteProfileByName((char*)sztmp);
                         Marshal.FreeHGlobal(new IntPtr((void*)sztmp));
                         LoadProfile();
 					}
@@ -278,9 +278,9 @@ namespace ConnMgrUI
 						list_subitem = list_item_default.SubItems[1];
 						currentDefaultProfileName = string.Copy(list_subitem.Text);
 						t = (char*)((void*)Marshal.StringToHGlobalUni(currentDefaultProfileName));
-						profile_struct_default = Module1.fgj((char*)((void*)t));
+						profile_struct_default = Module1.GetProfileByName(t);
 						Marshal.FreeHGlobal(new IntPtr((void*)t));
-						Module1.ffy(profile_struct_default);
+						Module1.SaveDefaultProfile(profile_struct_default);
 					}
 					num2 = num + 1;
 				}
@@ -294,9 +294,9 @@ namespace ConnMgrUI
 				lv_subitem = list_item.SubItems[1];
 				currentProfileName = string.Copy(lv_subitem.Text);
 				s = (char*)((void*)Marshal.StringToHGlobalUni(currentProfileName));
-				profile_struct = Module1.fgj((char*)((void*)s));
+				profile_struct = Module1.GetProfileByName(s);
 				Marshal.FreeHGlobal(new IntPtr((void*)s));
-				Module1.ffy(profile_struct);
+				Module1.SaveDefaultProfile(profile_struct);
 			}
 			catch (System.InvalidCastException)
 			{

@@ -425,7 +425,7 @@ namespace ConnMsg
             _PROFILE_STRUCT.Set(profile.szDialNumber, textBox_DialNumber.Text);
             int.TryParse(label_Default_Auth.Text, out iAuth);
             profile.dwAuthType = iAuth;
-            Module1.ffy(profile);
+            Module1.SaveDefaultProfile(profile);
             bProfileSaved = true;
             Close();
         }

@@ -186,7 +186,7 @@ namespace ConnMsg
 		unsafe void button_SetDefault_Click(object sender, System.EventArgs e)
 		{
 			IntPtr szName = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(listBox_Profile.SelectedItem.ToString());
-			Module1.ffy(Module1.fgj((char*)szName));
+			Module1.SaveDefaultProfile(Module1.GetProfileByName((char*)szName));
 			System.Runtime.InteropServices.Marshal.FreeHGlobal(szName);
 			bProfileSaved = true;
 			Close();
