@@ -72,12 +72,12 @@ public static unsafe partial class Module1
 		return new string(GetNativeStringChars(os));
 	}
 
-	internal static void dnz(NativeFrame* target, NativeFrame* source)
+	internal static void AssignNativeFrame(NativeFrame* target, NativeFrame* source)
 	{
 		*target = *source;
 	}
 
-	internal static void egw(NativeSlot* target, NativeSlot* source)
+	internal static void AssignNativeSlot(NativeSlot* target, NativeSlot* source)
 	{
 		*target = *source;
 	}

@@ -6,12 +6,12 @@ namespace Std
 	internal struct NativeFrame
 	{
 		/// <summary>
-		/// Delegates to Module1.dnz; both pointers must reference live instances.
+		/// Delegates to Module1.AssignNativeFrame; both pointers must reference live instances.
 		/// </summary>
 		[SpecialName]
 		public unsafe static void Assign(NativeFrame* target, NativeFrame* source)
 		{
-			Module1.dnz(target, source);
+			Module1.AssignNativeFrame(target, source);
 		}
 	}
 	[DebugInfoInPDB, NativeCppClass, MiscellaneousBits(64)]
@@ -20,7 +20,7 @@ namespace Std
 		[SpecialName]
 		public unsafe static void Assign(NativeSlot* target, NativeSlot* source)
 		{
-			Module1.egw(target, source);
+			Module1.AssignNativeSlot(target, source);
 		}
 	}
 }
