@@ -121,11 +121,9 @@ namespace ConnMgrUI
         private unsafe void MarshalString(string s, Std.NativeStringBuffer* os)
         {
             // The unmanaged copy lives only for this call and is freed before returning.
-            IntPtr intPtr = Marshal.StringToHGlobalUni(s);
-            char* ptr = (char*)(void*)intPtr;
-            Module1.AssignNativeString(os, ptr);
-            IntPtr ptr2 = new IntPtr((void*)ptr);
-            Marshal.FreeHGlobal(ptr2);
+            IntPtr sztmp = Marshal.StringToHGlobalUni(s);
+            Module1.AssignNativeString(os, (char*)sztmp);
+            Marshal.FreeHGlobal(sztmp);
         }
 
         private void RemovePicture(object sender, EventArgs e)

@@ -308,13 +308,13 @@ namespace ConnMgrUI
 		}
 		/// <summary>
 		/// Copies s into an unmanaged UTF-16 buffer for Module1.AssignNativeString and frees it as
-		/// soon as AssignNativeString returns, so anything still pointing at ptr afterwards would read freed memory.
+		/// soon as AssignNativeString returns, so anything still pointing at chars afterwards would read freed memory.
 		/// </summary>
 		private unsafe void MarshalString(string s, NativeStringBuffer* os)
 		{
-			char* ptr = (char*)Marshal.StringToHGlobalUni(s).ToPointer();
-			Module1.AssignNativeString(os, ptr);
-			Marshal.FreeHGlobal(new IntPtr((void*)ptr));
+			char* chars = (char*)Marshal.StringToHGlobalUni(s).ToPointer();
+			Module1.AssignNativeString(os, chars);
+			Marshal.FreeHGlobal(new IntPtr(chars));
 		}
 		/// <summary>
 		/// Adds one row: a check cell, then name, phone number and id. The check cell is subitem 0,

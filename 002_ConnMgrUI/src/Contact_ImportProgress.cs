@@ -340,7 +340,7 @@ namespace ConnMgrUI
 		{
 			char* chars = (char*)(Marshal.StringToHGlobalUni(s)).ToPointer();
 			Module1.AssignNativeString(os, chars);
-			Marshal.FreeHGlobal(new IntPtr((void*)chars));
+			Marshal.FreeHGlobal(new IntPtr(chars));
 		}
 	}
 }

@@ -928,11 +928,9 @@ namespace ConnMgrUI
 		/// </summary>
 		private unsafe void MarshalString(string s, Std.NativeStringBuffer* os)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalUni(s);
-			char* ptr = (char*)((void*)intPtr);
-			Module1.AssignNativeString(os, ptr);
-			IntPtr intPtr2 = new IntPtr((void*)ptr);
-			Marshal.FreeHGlobal(intPtr2);
+			IntPtr sztmp = Marshal.StringToHGlobalUni(s);
+			Module1.AssignNativeString(os, (char*)sztmp);
+			Marshal.FreeHGlobal(sztmp);
 		}
 
 		private void comboBox_ProfileName_SelectedIndexChanged(object sender, EventArgs e)
