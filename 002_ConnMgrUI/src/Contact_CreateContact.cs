@@ -152,17 +152,15 @@ namespace ConnMgrUI
 
         public void MakeThumbnail(string sourceImagePath, string thumbnailPath)
         {
-            Graphics graphic = null;
-            Image thumbnail = null;
             int targetWidth = 130;
             int targetHeight = 130;
             Image sourceImage = Image.FromFile(sourceImagePath);
-            int imagePosX = 0;
-            int imagePosY = 0;
+            int imagePosX;
+            int imagePosY;
             int sourceWidth = sourceImage.Width;
             int sourceHeight = sourceImage.Height;
-            int thumbWidth = 0;
-            int thumbHeight = 0;
+            int thumbWidth;
+            int thumbHeight;
             int width = targetWidth;
             int height = targetHeight;
             // Crops the centred square of the source, since the target is 130x130. For a 400x200
@@ -198,8 +196,8 @@ namespace ConnMgrUI
                 width = sourceWidth;
                 height = sourceHeight;
             }
-            thumbnail = new Bitmap(targetWidth, targetHeight);
-            graphic = Graphics.FromImage(thumbnail);
+            Image thumbnail = new Bitmap(targetWidth, targetHeight);
+            Graphics graphic = Graphics.FromImage(thumbnail);
             graphic.InterpolationMode = InterpolationMode.High;
             graphic.SmoothingMode = SmoothingMode.HighQuality;
             // The margins around a small, unscaled crop stay transparent.
@@ -312,7 +310,7 @@ namespace ConnMgrUI
 
         private unsafe void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string str = null;
+            string str;
             // Index 0 is not a group entry, so combo index i maps to group i - 1. No selection
             // (-1) also clears the tooltip.
             if (this.comboBox1.SelectedIndex <= 0)

@@ -126,14 +126,10 @@ namespace ConnMgrUI
 		}
 		private void InitializeComponent()
 		{
-			LunarCBLComponents.Controls.GLColumn gLColumn = null;
-			LunarCBLComponents.Controls.GLColumn gLColumn2 = null;
-			LunarCBLComponents.Controls.GLColumn gLColumn3 = null;
-			GLColumn[] value = null;
 			this.components = new Container();
-			gLColumn = new LunarCBLComponents.Controls.GLColumn();
-			gLColumn2 = new LunarCBLComponents.Controls.GLColumn();
-			gLColumn3 = new LunarCBLComponents.Controls.GLColumn();
+			LunarCBLComponents.Controls.GLColumn gLColumn = new LunarCBLComponents.Controls.GLColumn();
+			LunarCBLComponents.Controls.GLColumn gLColumn2 = new LunarCBLComponents.Controls.GLColumn();
+			LunarCBLComponents.Controls.GLColumn gLColumn3 = new LunarCBLComponents.Controls.GLColumn();
 			this.imageList1 = new ImageList(this.components);
 			this.button_OK = new Button();
 			this.button_Cancel = new Button();
@@ -244,7 +240,7 @@ namespace ConnMgrUI
 			gLColumn3.Text = "Column";
 			gLColumn3.TextAlignment = ContentAlignment.MiddleLeft;
 			gLColumn3.Width = 239;
-			value = new LunarCBLComponents.Controls.GLColumn[]
+			GLColumn[] value = new LunarCBLComponents.Controls.GLColumn[]
 			{
 				gLColumn,
 				gLColumn2,
@@ -344,21 +340,21 @@ namespace ConnMgrUI
 			lCBLSubItem2.ForeColor = Color.Black;
 			lCBLSubItem2.ImageAlignment = HorizontalAlignment.Left;
 			lCBLSubItem2.ImageIndex = -1;
-			lCBLSubItem2.Text = string.Copy(szName);
+			lCBLSubItem2.Text = szName;
 			lCBLSubItem3.BackColor = Color.Empty;
 			lCBLSubItem3.Checked = false;
 			lCBLSubItem3.ForceText = false;
 			lCBLSubItem3.ForeColor = Color.Black;
 			lCBLSubItem3.ImageAlignment = HorizontalAlignment.Left;
 			lCBLSubItem3.ImageIndex = -1;
-			lCBLSubItem3.Text = string.Copy(szPhoneNumber);
+			lCBLSubItem3.Text = szPhoneNumber;
 			lCBLSubItem4.BackColor = Color.Empty;
 			lCBLSubItem4.Checked = false;
 			lCBLSubItem4.ForceText = false;
 			lCBLSubItem4.ForeColor = Color.Black;
 			lCBLSubItem4.ImageAlignment = HorizontalAlignment.Left;
 			lCBLSubItem4.ImageIndex = -1;
-			lCBLSubItem4.Text = string.Copy(szGUID);
+			lCBLSubItem4.Text = szGUID;
 			LCBLSubItem[] value = new LunarCBLComponents.Controls.LCBLSubItem[]
 			{
 				lCBLSubItem,
@@ -388,17 +384,16 @@ namespace ConnMgrUI
 		/// </summary>
 		private void timer_CheckSIM_Tick(object sender, EventArgs e)
 		{
-			bool flag = true;
 			this.timer_CheckSIM.Stop();
-			if (flag == Module1.bSIMPhoneBookReady)
+			if (Module1.bSIMPhoneBookReady)
 			{
 				// Source type 0 on import lists the contacts; on export it only offers the view
 				// button.
-				if (flag == this.bIn_Import && 0 == this.iIn_SrcType)
+				if (this.bIn_Import && 0 == this.iIn_SrcType)
 				{
 					this.ListContacts();
 				}
-				if (flag != this.bIn_Import && 0 == this.iIn_SrcType)
+				if (!this.bIn_Import && 0 == this.iIn_SrcType)
 				{
 					this.button_ViewSIM.Visible = true;
 					this.button_ViewSIM.Enabled = true;
@@ -432,10 +427,9 @@ namespace ConnMgrUI
 			// Module1.ClearContactList is called before the null check, so it receives the pointer
 			// even when it is null.
 			Module1.ClearContactList(this.vLocal_ContactList);
-			ContactListHandle* contactList = this.vLocal_ContactList;
-			if (contactList != null)
+			if (this.vLocal_ContactList != null)
 			{
-				Module1.DeleteContactList(contactList, 1u);
+				Module1.DeleteContactList(this.vLocal_ContactList, 1u);
 			}
 		}
 		private void lunarCBList_Contacts_ColumnClickedEvent(object source, ClickEventArgs e)

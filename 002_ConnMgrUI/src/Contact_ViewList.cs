@@ -344,7 +344,7 @@ namespace ConnMgrUI
 			LCBLSubItem4.ForeColor = System.Drawing.Color.Black;
 			LCBLSubItem4.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
 			LCBLSubItem4.ImageIndex = -1;
-			LCBLSubItem4.Text = string.Copy(szName);
+			LCBLSubItem4.Text = szName;
 			// 
 			// LCBLSubItem5
 			// 
@@ -354,7 +354,7 @@ namespace ConnMgrUI
 			LCBLSubItem5.ForeColor = System.Drawing.Color.Black;
 			LCBLSubItem5.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
 			LCBLSubItem5.ImageIndex = -1;
-			LCBLSubItem5.Text = string.Copy(szPhoneNumber);
+			LCBLSubItem5.Text = szPhoneNumber;
 			// 
 			// LCBLSubItem6
 			// 
@@ -364,7 +364,7 @@ namespace ConnMgrUI
 			LCBLSubItem6.ForeColor = System.Drawing.Color.Black;
 			LCBLSubItem6.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
 			LCBLSubItem6.ImageIndex = -1;
-			LCBLSubItem6.Text = string.Copy(szGUID);
+			LCBLSubItem6.Text = szGUID;
 			// 
 			// lunarCBList_Contacts
 			LCBLItem2.SubItems.AddRange(new LunarCBLComponents.Controls.LCBLSubItem[] {LCBLSubItem3, LCBLSubItem4, LCBLSubItem5, LCBLSubItem6});

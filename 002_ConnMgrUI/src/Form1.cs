@@ -788,8 +788,7 @@ namespace ConnMgrUI
 		/// </summary>
 		private void label_Arrow_Down_Click(object sender, EventArgs e)
 		{
-			bool flag = true;
-			if (flag != this.bMenudisabled)
+			if (!this.bMenudisabled)
 			{
 				if (!this.bMenuPop)
 				{
@@ -1108,10 +1107,8 @@ namespace ConnMgrUI
 
 		private void label_Arrow_Down_MouseEnter(object sender, EventArgs e)
 		{
-			bool flag = true;
-			// The comparison with true means the hover image changes only while bMenudisabled is
-			// false.
-			if (flag != this.bMenudisabled)
+			// The hover image changes only while bMenudisabled is false.
+			if (!this.bMenudisabled)
 			{
 				if (!this.bMenuPop)
 				{
@@ -1129,8 +1126,7 @@ namespace ConnMgrUI
 
 		private void label_Arrow_Down_MouseLeave(object sender, EventArgs e)
 		{
-			bool flag = true;
-			if (flag != this.bMenudisabled)
+			if (!this.bMenudisabled)
 			{
 				if (!this.bMenuPop)
 				{
@@ -1148,8 +1144,7 @@ namespace ConnMgrUI
 
 		private void label_Arrow_Down_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool flag = true;
-			if (flag != this.bMenudisabled)
+			if (!this.bMenudisabled)
 			{
 				if (!this.bMenuPop)
 				{
@@ -1171,8 +1166,7 @@ namespace ConnMgrUI
 		/// </summary>
 		private void checkBox_SMS_CheckedChanged(object sender, EventArgs e)
 		{
-			bool flag = true;
-			if (this.checkBox_SMS.Checked == flag)
+			if (this.checkBox_SMS.Checked)
 			{
 				// Each trigger creates a new Contact_Main, and this field keeps only the latest
 				// one.
@@ -1215,8 +1209,7 @@ namespace ConnMgrUI
 		/// </summary>
 		private void OnOffButtonSizeChanged(int iSize)
 		{
-			Size size = new Size(iSize, 28);
-			_host.Size = size;
+			_host.Size = new Size(iSize, 28);
 		}
 
 		/// <summary>
