@@ -159,8 +159,8 @@ namespace ConnMgrUI
             int imagePosY;
             int sourceWidth = sourceImage.Width;
             int sourceHeight = sourceImage.Height;
-            int thumbWidth;
-            int thumbHeight;
+            int thumbPosX;
+            int thumbPosY;
             int width = targetWidth;
             int height = targetHeight;
             // Crops the centred square of the source, since the target is 130x130. For a 400x200
@@ -186,13 +186,13 @@ namespace ConnMgrUI
             // / 2 = 25 on each axis.
             if (sourceWidth >= targetWidth)
             {
-                thumbWidth = 0;
-                thumbHeight = 0;
+                thumbPosX = 0;
+                thumbPosY = 0;
             }
             else
             {
-                thumbWidth = (targetWidth - sourceWidth) / 2;
-                thumbHeight = (targetHeight - sourceHeight) / 2;
+                thumbPosX = (targetWidth - sourceWidth) / 2;
+                thumbPosY = (targetHeight - sourceHeight) / 2;
                 width = sourceWidth;
                 height = sourceHeight;
             }
@@ -202,7 +202,7 @@ namespace ConnMgrUI
             graphic.SmoothingMode = SmoothingMode.HighQuality;
             // The margins around a small, unscaled crop stay transparent.
             graphic.Clear(Color.Transparent);
-            graphic.DrawImage(sourceImage, new Rectangle(thumbWidth, thumbHeight, width, height), new Rectangle(imagePosX, imagePosY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
+            graphic.DrawImage(sourceImage, new Rectangle(thumbPosX, thumbPosY, width, height), new Rectangle(imagePosX, imagePosY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
             graphic.Dispose();
             sourceImage.Dispose();
             this.pictureBox_Icon.Image = thumbnail;

@@ -319,48 +319,48 @@ namespace ConnMgrUI
 		private void AddItemToList(string szName, string szPhoneNumber, string szGUID)
 		{
 			LCBLItem lCBLItem = new LunarCBLComponents.Controls.LCBLItem();
-			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem2 = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem3 = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem4 = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem_Check = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem_Name = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem_Number = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem lCBLSubItem_GUID = new LunarCBLComponents.Controls.LCBLSubItem();
 			lCBLItem.BackColor = Color.White;
 			lCBLItem.ForeColor = Color.Black;
 			lCBLItem.RowBorderColor = Color.Black;
 			lCBLItem.RowBorderSize = 0;
-			lCBLSubItem.BackColor = Color.Empty;
-			lCBLSubItem.Checked = false;
-			lCBLSubItem.ForceText = false;
-			lCBLSubItem.ForeColor = Color.Black;
-			lCBLSubItem.ImageAlignment = HorizontalAlignment.Left;
-			lCBLSubItem.ImageIndex = -1;
-			lCBLSubItem.Text = "";
-			lCBLSubItem2.BackColor = Color.Empty;
-			lCBLSubItem2.Checked = false;
-			lCBLSubItem2.ForceText = false;
-			lCBLSubItem2.ForeColor = Color.Black;
-			lCBLSubItem2.ImageAlignment = HorizontalAlignment.Left;
-			lCBLSubItem2.ImageIndex = -1;
-			lCBLSubItem2.Text = szName;
-			lCBLSubItem3.BackColor = Color.Empty;
-			lCBLSubItem3.Checked = false;
-			lCBLSubItem3.ForceText = false;
-			lCBLSubItem3.ForeColor = Color.Black;
-			lCBLSubItem3.ImageAlignment = HorizontalAlignment.Left;
-			lCBLSubItem3.ImageIndex = -1;
-			lCBLSubItem3.Text = szPhoneNumber;
-			lCBLSubItem4.BackColor = Color.Empty;
-			lCBLSubItem4.Checked = false;
-			lCBLSubItem4.ForceText = false;
-			lCBLSubItem4.ForeColor = Color.Black;
-			lCBLSubItem4.ImageAlignment = HorizontalAlignment.Left;
-			lCBLSubItem4.ImageIndex = -1;
-			lCBLSubItem4.Text = szGUID;
+			lCBLSubItem_Check.BackColor = Color.Empty;
+			lCBLSubItem_Check.Checked = false;
+			lCBLSubItem_Check.ForceText = false;
+			lCBLSubItem_Check.ForeColor = Color.Black;
+			lCBLSubItem_Check.ImageAlignment = HorizontalAlignment.Left;
+			lCBLSubItem_Check.ImageIndex = -1;
+			lCBLSubItem_Check.Text = "";
+			lCBLSubItem_Name.BackColor = Color.Empty;
+			lCBLSubItem_Name.Checked = false;
+			lCBLSubItem_Name.ForceText = false;
+			lCBLSubItem_Name.ForeColor = Color.Black;
+			lCBLSubItem_Name.ImageAlignment = HorizontalAlignment.Left;
+			lCBLSubItem_Name.ImageIndex = -1;
+			lCBLSubItem_Name.Text = szName;
+			lCBLSubItem_Number.BackColor = Color.Empty;
+			lCBLSubItem_Number.Checked = false;
+			lCBLSubItem_Number.ForceText = false;
+			lCBLSubItem_Number.ForeColor = Color.Black;
+			lCBLSubItem_Number.ImageAlignment = HorizontalAlignment.Left;
+			lCBLSubItem_Number.ImageIndex = -1;
+			lCBLSubItem_Number.Text = szPhoneNumber;
+			lCBLSubItem_GUID.BackColor = Color.Empty;
+			lCBLSubItem_GUID.Checked = false;
+			lCBLSubItem_GUID.ForceText = false;
+			lCBLSubItem_GUID.ForeColor = Color.Black;
+			lCBLSubItem_GUID.ImageAlignment = HorizontalAlignment.Left;
+			lCBLSubItem_GUID.ImageIndex = -1;
+			lCBLSubItem_GUID.Text = szGUID;
 			LCBLSubItem[] value = new LunarCBLComponents.Controls.LCBLSubItem[]
 			{
-				lCBLSubItem,
-				lCBLSubItem2,
-				lCBLSubItem3,
-				lCBLSubItem4
+				lCBLSubItem_Check,
+				lCBLSubItem_Name,
+				lCBLSubItem_Number,
+				lCBLSubItem_GUID
 			};
 			lCBLItem.SubItems.AddRange(value);
 			lCBLItem.Text = "";
@@ -465,18 +465,18 @@ namespace ConnMgrUI
 		/// </summary>
 		private void lunarCBList_Contacts_Click(object sender, EventArgs e)
 		{
-			bool flag = false;
+			bool bChecked = false;
 			int count = this.lunarCBList_Contacts.Items.Count;
 			int i;
 			for (i = 0; i < count; i++)
 			{
 				if (this.lunarCBList_Contacts.Items[i].SubItems[0].Checked)
 				{
-					flag = true;
+					bChecked = true;
 					break;
 				}
 			}
-			if (flag && !this.bContactInitializing)
+			if (bChecked && !this.bContactInitializing)
 			{
 				this.button_OK.Enabled = true;
 				return;

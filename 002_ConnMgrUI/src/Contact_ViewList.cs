@@ -312,65 +312,65 @@ namespace ConnMgrUI
 		/// </summary>
 		private void AddItemToList(System.String szName, System.String szPhoneNumber, System.String szGUID)
 		{
-			LunarCBLComponents.Controls.LCBLItem LCBLItem2 = new LunarCBLComponents.Controls.LCBLItem();
-			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem3 = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem4 = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem5 = new LunarCBLComponents.Controls.LCBLSubItem();
-			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem6 = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLItem LCBLItem_Row = new LunarCBLComponents.Controls.LCBLItem();
+			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem_Check = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem_Name = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem_Number = new LunarCBLComponents.Controls.LCBLSubItem();
+			LunarCBLComponents.Controls.LCBLSubItem LCBLSubItem_GUID = new LunarCBLComponents.Controls.LCBLSubItem();
 
 			// 
-			// LCBLItem2
+			// LCBLItem_Row
 			// 
-			LCBLItem2.BackColor = System.Drawing.Color.White;
-			LCBLItem2.ForeColor = System.Drawing.Color.Black;
-			LCBLItem2.RowBorderColor = System.Drawing.Color.Black;
-			LCBLItem2.RowBorderSize = 0;
+			LCBLItem_Row.BackColor = System.Drawing.Color.White;
+			LCBLItem_Row.ForeColor = System.Drawing.Color.Black;
+			LCBLItem_Row.RowBorderColor = System.Drawing.Color.Black;
+			LCBLItem_Row.RowBorderSize = 0;
 			// 
-			// LCBLSubItem3
+			// LCBLSubItem_Check
 			// 
-			LCBLSubItem3.BackColor = System.Drawing.Color.Empty;
-			LCBLSubItem3.Checked = false;
-			LCBLSubItem3.ForceText = false;
-			LCBLSubItem3.ForeColor = System.Drawing.Color.Black;
-			LCBLSubItem3.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-			LCBLSubItem3.ImageIndex = -1;
-			LCBLSubItem3.Text = "";
+			LCBLSubItem_Check.BackColor = System.Drawing.Color.Empty;
+			LCBLSubItem_Check.Checked = false;
+			LCBLSubItem_Check.ForceText = false;
+			LCBLSubItem_Check.ForeColor = System.Drawing.Color.Black;
+			LCBLSubItem_Check.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
+			LCBLSubItem_Check.ImageIndex = -1;
+			LCBLSubItem_Check.Text = "";
 			// 
-			// LCBLSubItem4
+			// LCBLSubItem_Name
 			// 
-			LCBLSubItem4.BackColor = System.Drawing.Color.Empty;
-			LCBLSubItem4.Checked = false;
-			LCBLSubItem4.ForceText = false;
-			LCBLSubItem4.ForeColor = System.Drawing.Color.Black;
-			LCBLSubItem4.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-			LCBLSubItem4.ImageIndex = -1;
-			LCBLSubItem4.Text = szName;
+			LCBLSubItem_Name.BackColor = System.Drawing.Color.Empty;
+			LCBLSubItem_Name.Checked = false;
+			LCBLSubItem_Name.ForceText = false;
+			LCBLSubItem_Name.ForeColor = System.Drawing.Color.Black;
+			LCBLSubItem_Name.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
+			LCBLSubItem_Name.ImageIndex = -1;
+			LCBLSubItem_Name.Text = szName;
 			// 
-			// LCBLSubItem5
+			// LCBLSubItem_Number
 			// 
-			LCBLSubItem5.BackColor = System.Drawing.Color.Empty;
-			LCBLSubItem5.Checked = false;
-			LCBLSubItem5.ForceText = false;
-			LCBLSubItem5.ForeColor = System.Drawing.Color.Black;
-			LCBLSubItem5.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-			LCBLSubItem5.ImageIndex = -1;
-			LCBLSubItem5.Text = szPhoneNumber;
+			LCBLSubItem_Number.BackColor = System.Drawing.Color.Empty;
+			LCBLSubItem_Number.Checked = false;
+			LCBLSubItem_Number.ForceText = false;
+			LCBLSubItem_Number.ForeColor = System.Drawing.Color.Black;
+			LCBLSubItem_Number.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
+			LCBLSubItem_Number.ImageIndex = -1;
+			LCBLSubItem_Number.Text = szPhoneNumber;
 			// 
-			// LCBLSubItem6
+			// LCBLSubItem_GUID
 			// 
-			LCBLSubItem6.BackColor = System.Drawing.Color.Empty;
-			LCBLSubItem6.Checked = false;
-			LCBLSubItem6.ForceText = false;
-			LCBLSubItem6.ForeColor = System.Drawing.Color.Black;
-			LCBLSubItem6.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
-			LCBLSubItem6.ImageIndex = -1;
-			LCBLSubItem6.Text = szGUID;
+			LCBLSubItem_GUID.BackColor = System.Drawing.Color.Empty;
+			LCBLSubItem_GUID.Checked = false;
+			LCBLSubItem_GUID.ForceText = false;
+			LCBLSubItem_GUID.ForeColor = System.Drawing.Color.Black;
+			LCBLSubItem_GUID.ImageAlignment = System.Windows.Forms.HorizontalAlignment.Left;
+			LCBLSubItem_GUID.ImageIndex = -1;
+			LCBLSubItem_GUID.Text = szGUID;
 			// 
 			// lunarCBList_Contacts
-			LCBLItem2.SubItems.AddRange(new LunarCBLComponents.Controls.LCBLSubItem[] {LCBLSubItem3, LCBLSubItem4, LCBLSubItem5, LCBLSubItem6});
-			LCBLItem2.Text = "";
+			LCBLItem_Row.SubItems.AddRange(new LunarCBLComponents.Controls.LCBLSubItem[] {LCBLSubItem_Check, LCBLSubItem_Name, LCBLSubItem_Number, LCBLSubItem_GUID});
+			LCBLItem_Row.Text = "";
 
-			this.lunarCBList_Contacts.Items.AddRange(new LunarCBLComponents.Controls.LCBLItem[] {LCBLItem2});
+			this.lunarCBList_Contacts.Items.AddRange(new LunarCBLComponents.Controls.LCBLItem[] {LCBLItem_Row});
 			lunarCBList_Contacts.Refresh();
 		}
 

@@ -19,14 +19,11 @@ namespace ConnMgrUI
 
         public virtual int Compare(object x, object y)
         {
-            ListViewItem item;
-            ListViewItem item2 = null;
-            item = null;
-            item2 = (ListViewItem) x;
-            item = (ListViewItem) y;
+            ListViewItem itemX = (ListViewItem) x;
+            ListViewItem itemY = (ListViewItem) y;
             // Compares y's text before x's, so rows sort in descending text order; both rows need
             // a subitem at this column.
-            return string.Compare(item.SubItems[this.col].Text, item2.SubItems[this.col].Text);
+            return string.Compare(itemY.SubItems[this.col].Text, itemX.SubItems[this.col].Text);
         }
     }
 }
