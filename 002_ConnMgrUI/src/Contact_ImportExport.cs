@@ -46,7 +46,7 @@ namespace ConnMgrUI
 			base.DialogResult = DialogResult.OK;
 			base.Close();
 		}
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
 			{

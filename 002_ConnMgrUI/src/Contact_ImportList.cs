@@ -116,7 +116,7 @@ namespace ConnMgrUI
 		{
 			this.timer_SendEventToTray.Stop();
 		}
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
 			{

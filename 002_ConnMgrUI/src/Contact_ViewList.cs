@@ -406,7 +406,7 @@ namespace ConnMgrUI
 
 			if (0 == e.ColumnIndex)
 			{
-				int iItems = ((CollectionBase)lunarCBList_Contacts.Items).Count;
+				int iItems = lunarCBList_Contacts.Items.Count;
 
 				if (lunarCBList_Contacts.Columns[0].Checked == true)
 				{
