@@ -30,7 +30,7 @@ namespace ConnMgrUI
 		private bool bSignalInitialed;
 		private bool bProfileInitialed;
 		private bool bHelpFilelaunching;
-		private Contact_Main wSMSMainV3;
+		private Contact_Main wContactMain;
 		private int iHelpFileCounter;
 		private bool bInResume60Sec;
 		private bool bParserReady;
@@ -1170,8 +1170,8 @@ namespace ConnMgrUI
 			{
 				// Each trigger creates a new Contact_Main, and this field keeps only the latest
 				// one.
-				this.wSMSMainV3 = new Contact_Main();
-				this.wSMSMainV3.Show();
+				this.wContactMain = new Contact_Main();
+				this.wContactMain.Show();
 				this.checkBox_SMS.Checked = false;
 			}
 		}
