@@ -91,23 +91,6 @@ namespace ConnMsg
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Drawing.Size Size_0;
-			System.Drawing.Point point_0;
-			System.Drawing.Size Size_1;
-			System.Drawing.Point point_1;
-			System.Drawing.Size Size_2;
-			System.Drawing.Point point_2;
-			System.Drawing.Size Size_3;
-			System.Drawing.Point point_3;
-			System.Drawing.Size Size_4;
-			System.Drawing.Point point_4;
-			System.Drawing.Size Size_5;
-			System.Drawing.Point point_5;
-			System.Drawing.Size Size_6;
-			System.Drawing.Point point_6;
-			System.Drawing.Size Size_7;
-			System.Drawing.Size Size_8;
-			System.Drawing.Size Size_9;
 			this.label_Info = new System.Windows.Forms.Label();
 			this.comboBox_Country = new System.Windows.Forms.ComboBox();
 			this.label_Country = new System.Windows.Forms.Label();
@@ -119,54 +102,44 @@ namespace ConnMsg
 			// 
 			// label_Info
 			// 
-			point_0 = new System.Drawing.Point(15, 12);
-			this.label_Info.Location = point_0;
+			this.label_Info.Location = new System.Drawing.Point(15, 12);
 			this.label_Info.Name = "label_Info";
-			Size_1 = new System.Drawing.Size(409, 36);
-			this.label_Info.Size = Size_1;
+			this.label_Info.Size = new System.Drawing.Size(409, 36);
 			this.label_Info.TabIndex = 19;
 			this.label_Info.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// comboBox_Country
 			// 
 			this.comboBox_Country.ItemHeight = 19;
-			point_1 = new System.Drawing.Point(143, 58);
-			this.comboBox_Country.Location = point_1;
+			this.comboBox_Country.Location = new System.Drawing.Point(143, 58);
 			this.comboBox_Country.Name = "comboBox_Country";
-			Size_2 = new System.Drawing.Size(265, 27);
-			this.comboBox_Country.Size = Size_2;
+			this.comboBox_Country.Size = new System.Drawing.Size(265, 27);
 			this.comboBox_Country.Sorted = true;
 			this.comboBox_Country.TabIndex = 16;
 			this.comboBox_Country.SelectedIndexChanged += new System.EventHandler(this.comboBox_Country_SelectedIndexChanged);
 			// 
 			// label_Country
 			// 
-			point_2 = new System.Drawing.Point(15, 58);
-			this.label_Country.Location = point_2;
+			this.label_Country.Location = new System.Drawing.Point(15, 58);
 			this.label_Country.Name = "label_Country";
-			Size_3 = new System.Drawing.Size(113, 21);
-			this.label_Country.Size = Size_3;
+			this.label_Country.Size = new System.Drawing.Size(113, 21);
 			this.label_Country.TabIndex = 15;
 			this.label_Country.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// label_Operator
 			// 
-			point_3 = new System.Drawing.Point(15, 85);
-			this.label_Operator.Location = point_3;
+			this.label_Operator.Location = new System.Drawing.Point(15, 85);
 			this.label_Operator.Name = "label_Operator";
-			Size_4 = new System.Drawing.Size(113, 21);
-			this.label_Operator.Size = Size_4;
+			this.label_Operator.Size = new System.Drawing.Size(113, 21);
 			this.label_Operator.TabIndex = 17;
 			this.label_Operator.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// comboBox_Operator
 			// 
 			this.comboBox_Operator.ItemHeight = 19;
-			point_4 = new System.Drawing.Point(143, 85);
-			this.comboBox_Operator.Location = point_4;
+			this.comboBox_Operator.Location = new System.Drawing.Point(143, 85);
 			this.comboBox_Operator.Name = "comboBox_Operator";
-			Size_5 = new System.Drawing.Size(265, 27);
-			this.comboBox_Operator.Size = Size_5;
+			this.comboBox_Operator.Size = new System.Drawing.Size(265, 27);
 			this.comboBox_Operator.Sorted = true;
 			this.comboBox_Operator.TabIndex = 18;
 			this.comboBox_Operator.SelectedIndexChanged += new System.EventHandler(this.comboBox_Operator_SelectedIndexChanged);
@@ -174,31 +147,25 @@ namespace ConnMsg
 			// button_Cancel
 			// 
 			this.button_Cancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			point_5 = new System.Drawing.Point(305, 151);
-			this.button_Cancel.Location = point_5;
+			this.button_Cancel.Location = new System.Drawing.Point(305, 151);
 			this.button_Cancel.Name = "button_Cancel";
-			Size_6 = new System.Drawing.Size(118, 24);
-			this.button_Cancel.Size = Size_6;
+			this.button_Cancel.Size = new System.Drawing.Size(118, 24);
 			this.button_Cancel.TabIndex = 14;
 			this.button_Cancel.Click += new System.EventHandler(this.button_Cancel_Click);
 			// 
 			// button_OK
 			// 
 			this.button_OK.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			point_6 = new System.Drawing.Point(184, 151);
-			this.button_OK.Location = point_6;
+			this.button_OK.Location = new System.Drawing.Point(184, 151);
 			this.button_OK.Name = "button_OK";
-			Size_7 = new System.Drawing.Size(118, 24);
-			this.button_OK.Size = Size_7;
+			this.button_OK.Size = new System.Drawing.Size(118, 24);
 			this.button_OK.TabIndex = 13;
 			this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
 			// 
 			// Profile_ServiceProvider
 			// 
-			Size_8 = new System.Drawing.Size(7, 19);
-			this.AutoScaleBaseSize = Size_8;
-			Size_9 = new System.Drawing.Size(434, 184);
-			this.ClientSize = Size_9;
+			this.AutoScaleBaseSize = new System.Drawing.Size(7, 19);
+			this.ClientSize = new System.Drawing.Size(434, 184);
 			this.Controls.Add(this.label_Info);
 			this.Controls.Add(this.comboBox_Country);
 			this.Controls.Add(this.label_Country);

@@ -47,15 +47,6 @@ namespace ConnMsg
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Drawing.Size Size_0;
-			System.Drawing.Size Size_1;
-			System.Drawing.Color BackColor_0;
-			System.Drawing.Point point_0;
-			System.Drawing.Size Size_2;
-			System.Drawing.Point point_1;
-			System.Drawing.Point point_2;
-			System.Drawing.Size Size_3;
-			System.Drawing.Size Size_4;
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnMsg.Profile_SetDefault));
 			this.pictureBox_Banner = new System.Windows.Forms.PictureBox();
 			this.button_SetDefault = new System.Windows.Forms.Button();
@@ -67,11 +58,9 @@ namespace ConnMsg
 			// pictureBox_Banner
 			// 
 			this.pictureBox_Banner.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox_Banner.Image")));
-			point_0 = new System.Drawing.Point(0, 0);
-			this.pictureBox_Banner.Location = point_0;
+			this.pictureBox_Banner.Location = new System.Drawing.Point(0, 0);
 			this.pictureBox_Banner.Name = "pictureBox_Banner";
-			Size_2 = new System.Drawing.Size(425, 50);
-			this.pictureBox_Banner.Size = Size_2;
+			this.pictureBox_Banner.Size = new System.Drawing.Size(425, 50);
 			this.pictureBox_Banner.TabIndex = 6;
 			this.pictureBox_Banner.TabStop = false;
 			// 
@@ -79,21 +68,17 @@ namespace ConnMsg
 			// 
 			this.button_SetDefault.Enabled = false;
 			this.button_SetDefault.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			point_1 = new System.Drawing.Point(298, 82);
-			this.button_SetDefault.Location = point_1;
+			this.button_SetDefault.Location = new System.Drawing.Point(298, 82);
 			this.button_SetDefault.Name = "button_SetDefault";
-			Size_3 = new System.Drawing.Size(118, 24);
-			this.button_SetDefault.Size = Size_3;
+			this.button_SetDefault.Size = new System.Drawing.Size(118, 24);
 			this.button_SetDefault.TabIndex = 10;
 			this.button_SetDefault.Click += new System.EventHandler(this.button_SetDefault_Click);
 			// 
 			// label_ProfileList
 			// 
-			point_2 = new System.Drawing.Point(9, 55);
-			this.label_ProfileList.Location = point_2;
+			this.label_ProfileList.Location = new System.Drawing.Point(9, 55);
 			this.label_ProfileList.Name = "label_ProfileList";
-			Size_4 = new System.Drawing.Size(279, 25);
-			this.label_ProfileList.Size = Size_4;
+			this.label_ProfileList.Size = new System.Drawing.Size(279, 25);
 			this.label_ProfileList.TabIndex = 8;
 			this.label_ProfileList.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
@@ -108,12 +93,9 @@ namespace ConnMsg
 			// 
 			// Profile_SetDefault
 			// 
-			Size_0 = new System.Drawing.Size(7, 19);
-			this.AutoScaleBaseSize = Size_0;
-			BackColor_0 = System.Drawing.Color.FromArgb(((System.Byte)(240)), ((System.Byte)(240)), ((System.Byte)(240)));
-			this.BackColor = BackColor_0;
-			Size_1 = new System.Drawing.Size(424, 239);
-			this.ClientSize = Size_1;
+			this.AutoScaleBaseSize = new System.Drawing.Size(7, 19);
+			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(240)), ((System.Byte)(240)), ((System.Byte)(240)));
+			this.ClientSize = new System.Drawing.Size(424, 239);
 			this.Controls.Add(this.listBox_Profile);
 			this.Controls.Add(this.button_SetDefault);
 			this.Controls.Add(this.label_ProfileList);

@@ -68,29 +68,6 @@ namespace ConnMsg
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.Drawing.Size Size_0;
-			System.Drawing.Point point_0;
-			System.Drawing.Size Size_1;
-			System.Drawing.Point point_1;
-			System.Drawing.Size Size_2;
-			System.Drawing.Point point_2;
-			System.Drawing.Size Size_3;
-			System.Drawing.Point point_3;
-			System.Drawing.Size Size_4;
-			System.Drawing.Point point_4;
-			System.Drawing.Size Size_5;
-			System.Drawing.Point point_5;
-			System.Drawing.Size Size_6;
-			System.Drawing.Point point_6;
-			System.Drawing.Size Size_7;
-			System.Drawing.Point point_7;
-			System.Drawing.Size Size_8;
-			System.Drawing.Point point_8;
-			System.Drawing.Size Size_9;
-			System.Drawing.Point point_9;
-			System.Drawing.Size Size_10;
-			System.Drawing.Color BackColor_0;
-			System.Drawing.Size Size_11;
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnMsg.SIMUnlock));
 			this.label_Desc = new System.Windows.Forms.Label();
@@ -109,22 +86,18 @@ namespace ConnMsg
 			// 
 			// label_Desc
 			// 
-			point_0 = new System.Drawing.Point(15, 8);
-			this.label_Desc.Location = point_0;
+			this.label_Desc.Location = new System.Drawing.Point(15, 8);
 			this.label_Desc.Name = "label_Desc";
-			Size_0 = new System.Drawing.Size(409, 48);
-			this.label_Desc.Size = Size_0;
+			this.label_Desc.Size = new System.Drawing.Size(409, 48);
 			this.label_Desc.TabIndex = 0;
 			// 
 			// textBox_Code
 			// 
-			point_1 = new System.Drawing.Point(139, 58);
-			this.textBox_Code.Location = point_1;
+			this.textBox_Code.Location = new System.Drawing.Point(139, 58);
 			this.textBox_Code.MaxLength = 8;
 			this.textBox_Code.Name = "textBox_Code";
 			this.textBox_Code.PasswordChar = '*';
-			Size_1 = new System.Drawing.Size(200, 26);
-			this.textBox_Code.Size = Size_1;
+			this.textBox_Code.Size = new System.Drawing.Size(200, 26);
 			this.textBox_Code.TabIndex = 0;
 			this.textBox_Code.TextChanged += new System.EventHandler(this.textBox_Code_TextChanged);
 			this.textBox_Code.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_Code_KeyPress);
@@ -133,22 +106,18 @@ namespace ConnMsg
 			// 
 			this.button_SIMUnlock.Enabled = false;
 			this.button_SIMUnlock.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			point_2 = new System.Drawing.Point(305, 151);
-			this.button_SIMUnlock.Location = point_2;
+			this.button_SIMUnlock.Location = new System.Drawing.Point(305, 151);
 			this.button_SIMUnlock.Name = "button_SIMUnlock";
-			Size_2 = new System.Drawing.Size(118, 24);
-			this.button_SIMUnlock.Size = Size_2;
+			this.button_SIMUnlock.Size = new System.Drawing.Size(118, 24);
 			this.button_SIMUnlock.TabIndex = 3;
 			this.button_SIMUnlock.Click += new System.EventHandler(this.button_SIMUnlock_Click);
 			// 
 			// label_Command
 			// 
 			this.label_Command.AutoSize = true;
-			point_3 = new System.Drawing.Point(15, 60);
-			this.label_Command.Location = point_3;
+			this.label_Command.Location = new System.Drawing.Point(15, 60);
 			this.label_Command.Name = "label_Command";
-			Size_3 = new System.Drawing.Size(31, 19);
-			this.label_Command.Size = Size_3;
+			this.label_Command.Size = new System.Drawing.Size(31, 19);
 			this.label_Command.TabIndex = 3;
 			this.label_Command.Text = "PIN";
 			// 
@@ -159,13 +128,11 @@ namespace ConnMsg
 			// 
 			// textBox_PIN_1
 			// 
-			point_4 = new System.Drawing.Point(139, 85);
-			this.textBox_PIN_1.Location = point_4;
+			this.textBox_PIN_1.Location = new System.Drawing.Point(139, 85);
 			this.textBox_PIN_1.MaxLength = 8;
 			this.textBox_PIN_1.Name = "textBox_PIN_1";
 			this.textBox_PIN_1.PasswordChar = '*';
-			Size_4 = new System.Drawing.Size(200, 26);
-			this.textBox_PIN_1.Size = Size_4;
+			this.textBox_PIN_1.Size = new System.Drawing.Size(200, 26);
 			this.textBox_PIN_1.TabIndex = 1;
 			this.textBox_PIN_1.Visible = false;
 			this.textBox_PIN_1.TextChanged += new System.EventHandler(this.textBox_PIN_1_TextChanged);
@@ -173,13 +140,11 @@ namespace ConnMsg
 			// 
 			// textBox_PIN_2
 			// 
-			point_5 = new System.Drawing.Point(139, 112);
-			this.textBox_PIN_2.Location = point_5;
+			this.textBox_PIN_2.Location = new System.Drawing.Point(139, 112);
 			this.textBox_PIN_2.MaxLength = 8;
 			this.textBox_PIN_2.Name = "textBox_PIN_2";
 			this.textBox_PIN_2.PasswordChar = '*';
-			Size_5 = new System.Drawing.Size(200, 26);
-			this.textBox_PIN_2.Size = Size_5;
+			this.textBox_PIN_2.Size = new System.Drawing.Size(200, 26);
 			this.textBox_PIN_2.TabIndex = 2;
 			this.textBox_PIN_2.Visible = false;
 			this.textBox_PIN_2.TextChanged += new System.EventHandler(this.textBox_PIN_2_TextChanged);
@@ -188,11 +153,9 @@ namespace ConnMsg
 			// label_PIN_New
 			// 
 			this.label_PIN_New.AutoSize = true;
-			point_6 = new System.Drawing.Point(15, 87);
-			this.label_PIN_New.Location = point_6;
+			this.label_PIN_New.Location = new System.Drawing.Point(15, 87);
 			this.label_PIN_New.Name = "label_PIN_New";
-			Size_6 = new System.Drawing.Size(31, 19);
-			this.label_PIN_New.Size = Size_6;
+			this.label_PIN_New.Size = new System.Drawing.Size(31, 19);
 			this.label_PIN_New.TabIndex = 6;
 			this.label_PIN_New.Text = "PIN";
 			this.label_PIN_New.Visible = false;
@@ -200,11 +163,9 @@ namespace ConnMsg
 			// label_PIN_Confirm
 			// 
 			this.label_PIN_Confirm.AutoSize = true;
-			point_7 = new System.Drawing.Point(15, 114);
-			this.label_PIN_Confirm.Location = point_7;
+			this.label_PIN_Confirm.Location = new System.Drawing.Point(15, 114);
 			this.label_PIN_Confirm.Name = "label_PIN_Confirm";
-			Size_7 = new System.Drawing.Size(31, 19);
-			this.label_PIN_Confirm.Size = Size_7;
+			this.label_PIN_Confirm.Size = new System.Drawing.Size(31, 19);
 			this.label_PIN_Confirm.TabIndex = 7;
 			this.label_PIN_Confirm.Text = "PIN";
 			this.label_PIN_Confirm.Visible = false;
@@ -212,22 +173,18 @@ namespace ConnMsg
 			// label_SIMCode_Info_2
 			// 
 			this.label_SIMCode_Info_2.AutoSize = true;
-			point_8 = new System.Drawing.Point(350, 114);
-			this.label_SIMCode_Info_2.Location = point_8;
+			this.label_SIMCode_Info_2.Location = new System.Drawing.Point(350, 114);
 			this.label_SIMCode_Info_2.Name = "label_SIMCode_Info_2";
-			Size_8 = new System.Drawing.Size(31, 19);
-			this.label_SIMCode_Info_2.Size = Size_8;
+			this.label_SIMCode_Info_2.Size = new System.Drawing.Size(31, 19);
 			this.label_SIMCode_Info_2.TabIndex = 12;
 			this.label_SIMCode_Info_2.Text = "4-8";
 			// 
 			// label_SIMCode_Info_1
 			// 
 			this.label_SIMCode_Info_1.AutoSize = true;
-			point_9 = new System.Drawing.Point(350, 87);
-			this.label_SIMCode_Info_1.Location = point_9;
+			this.label_SIMCode_Info_1.Location = new System.Drawing.Point(350, 87);
 			this.label_SIMCode_Info_1.Name = "label_SIMCode_Info_1";
-			Size_9 = new System.Drawing.Size(31, 19);
-			this.label_SIMCode_Info_1.Size = Size_9;
+			this.label_SIMCode_Info_1.Size = new System.Drawing.Size(31, 19);
 			this.label_SIMCode_Info_1.TabIndex = 11;
 			this.label_SIMCode_Info_1.Text = "4-8";
 			// 
@@ -238,12 +195,9 @@ namespace ConnMsg
 			// SIMUnlock
 			// 
 			this.AcceptButton = this.button_SIMUnlock;
-			Size_10 = new System.Drawing.Size(7, 19);
-			this.AutoScaleBaseSize = Size_10;
-			BackColor_0 = System.Drawing.Color.FromArgb(((System.Byte)(240)), ((System.Byte)(240)), ((System.Byte)(240)));
-			this.BackColor = BackColor_0;
-			Size_11 = new System.Drawing.Size(434, 184);
-			this.ClientSize = Size_11;
+			this.AutoScaleBaseSize = new System.Drawing.Size(7, 19);
+			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(240)), ((System.Byte)(240)), ((System.Byte)(240)));
+			this.ClientSize = new System.Drawing.Size(434, 184);
 			this.Controls.Add(this.label_SIMCode_Info_2);
 			this.Controls.Add(this.label_SIMCode_Info_1);
 			this.Controls.Add(this.label_PIN_Confirm);
