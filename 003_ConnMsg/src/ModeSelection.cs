@@ -107,15 +107,8 @@ namespace ConnMsg {
 
         protected override void WndProc(ref System.Windows.Forms.Message pMsg) {
             int lparam;
-            IntPtr param;
-            uint wparam;
-            IntPtr wtemp;
 
-            wtemp = pMsg.WParam;
-            wparam = (uint)wtemp.ToInt64();
-
-            param = pMsg.LParam;
-            lparam = (int)param.ToInt64();
+            lparam = (int)pMsg.LParam.ToInt64();
 
             // WM_QUERYENDSESSION with lParam ENDSESSION_CLOSEAPP (1): answering nonzero lets
             // Windows close the app for a restart, and base handling is skipped.

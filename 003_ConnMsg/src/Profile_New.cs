@@ -318,15 +318,9 @@ namespace ConnMsg
         protected override void WndProc(ref Message pMsg)
         {
             int lParam;
-            uint wParam;
-
-            IntPtr result;
-
-            wParam = (uint)pMsg.WParam.ToInt64();
-            result = pMsg.LParam;
 
             // Only the low 32 bits of LParam are compared below.
-            lParam = (int)result.ToInt64();
+            lParam = (int)pMsg.LParam.ToInt64();
 
             // Answer the end-session query directly
             if (pMsg.Msg == WM_QUERYENDSESSION)
@@ -336,10 +330,9 @@ namespace ConnMsg
                 // combination falls through to the base handler.
                 if (lParam == 1)
                 {
-                    IntPtr trueResult = new IntPtr(1);
                     // Returning 1 agrees to end the session. base.WndProc is skipped, so
                     // FormClosing is not raised for this query.
-                    pMsg.Result = trueResult;
+                    pMsg.Result = new IntPtr(1);
                     return;
                 }
             }
@@ -348,10 +341,9 @@ namespace ConnMsg
             {
                 if(lParam == 1)
                 {
-                    IntPtr falseResult = new IntPtr(0);
                     // Result 0 marks the notification as handled, and base.WndProc is skipped for
                     // it.
-                    pMsg.Result = falseResult;
+                    pMsg.Result = new IntPtr(0);
                     return;
                 }
             }

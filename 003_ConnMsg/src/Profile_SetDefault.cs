@@ -122,31 +122,23 @@ namespace ConnMsg
 		/// </summary>
 		protected override void WndProc(ref Message pMsg)
 		{
-			int iY, iX;
-			IntPtr pMessage;
-			IntPtr pL;
-			IntPtr pK;
+			int iY;
 
 			if(17==pMsg.Msg)
 			{
-				iX = (int)pMsg.WParam.ToInt64();
-				pMessage = pMsg.LParam;
-				iY =  (int)pMessage.ToInt64();
+				iY = (int)pMsg.LParam.ToInt64();
 				if(1==iY)
 				{
-					pL = new IntPtr(1);
-					pMsg.Result=pL;
+					pMsg.Result=new IntPtr(1);
 					return;
 				}
 			}
 			else if(22==pMsg.Msg)
 			{
-				pMessage = pMsg.LParam;
-				iY =  (int)pMessage.ToInt64();
+				iY = (int)pMsg.LParam.ToInt64();
 				if(1==iY)
 				{
-					pK = (IntPtr)0;
-					pMsg.Result = pK;
+					pMsg.Result = (IntPtr)0;
 					return;
 				}
 			}

@@ -230,33 +230,25 @@ namespace ConnMsg
 		/// </summary>
 		protected override void WndProc(ref Message pMsg)
 		{
-			int iY, iX;
-			IntPtr pMessage;
-			IntPtr pL;
-			IntPtr pK;
+			int iY;
 
 			if(17==pMsg.Msg)
 			{
-				iX = (int)pMsg.WParam.ToInt64();
-				pMessage = pMsg.LParam;
-				iY =  (int)pMessage.ToInt64();
+				iY = (int)pMsg.LParam.ToInt64();
 				// Returning 1 agrees to let the application close.
 				if(1==iY)
 				{
-					pL = new IntPtr(1);
-					pMsg.Result=pL;
+					pMsg.Result=new IntPtr(1);
 					return;
 				}
 			}
 			else if(22==pMsg.Msg)
 			{
-				pMessage = pMsg.LParam;
-				iY =  (int)pMessage.ToInt64();
+				iY = (int)pMsg.LParam.ToInt64();
 				if(1==iY)
 				{
 					// A WM_ENDSESSION result of 0 marks the message as processed.
-					pK = (IntPtr)0;
-					pMsg.Result = pK;
+					pMsg.Result = (IntPtr)0;
 					return;
 				}
 			}
@@ -395,10 +387,10 @@ namespace ConnMsg
 		/// </summary>
 		void textBox_Code_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			SIMMsg pSIMMsgTip1 = null;
-			SIMMsg pSIMMagTip2 = null;
-			SIMMsg pSIMMagTip3 = null;
-			SIMMsg pSIMMsgTip4 = null;
+			SIMMsg pSIMMsgTip1;
+			SIMMsg pSIMMagTip2;
+			SIMMsg pSIMMagTip3;
+			SIMMsg pSIMMsgTip4;
 			
 			if(e.KeyChar=='.')
 			{
@@ -445,10 +437,10 @@ namespace ConnMsg
 		
 		void textBox_PIN_1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			SIMMsg pSIMMsgTip1 = null;
-			SIMMsg pSIMMagTip2 = null;
-			SIMMsg pSIMMagTip3 = null;
-			SIMMsg pSIMMsgTip4 = null;
+			SIMMsg pSIMMsgTip1;
+			SIMMsg pSIMMagTip2;
+			SIMMsg pSIMMagTip3;
+			SIMMsg pSIMMsgTip4;
 			
 			if(e.KeyChar=='.')
 			{
@@ -493,10 +485,10 @@ namespace ConnMsg
 
 		private void textBox_PIN_2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			SIMMsg pSIMMsgTip1 = null;
-			SIMMsg pSIMMagTip2 = null;
-			SIMMsg pSIMMagTip3 = null;
-			SIMMsg pSIMMsgTip4 = null;
+			SIMMsg pSIMMsgTip1;
+			SIMMsg pSIMMagTip2;
+			SIMMsg pSIMMagTip3;
+			SIMMsg pSIMMsgTip4;
 			
 			if(e.KeyChar=='.')
 			{

@@ -190,10 +190,9 @@ namespace ConnMsg
             Module1.AssignNativeString(os, os2);
 
             // free the global allocated memory
-            IntPtr ptr = new IntPtr(os2);
             // The native copy exists only for the AssignNativeString call. Nothing reached through os may use os2
             // after this point, because the block is freed here.
-            Marshal.FreeHGlobal(ptr);
+            Marshal.FreeHGlobal(new IntPtr(os2));
 
         } // end protected unsafe void MarshalString(string s, NativeStringBuffer* os)
 
@@ -223,13 +222,11 @@ namespace ConnMsg
             this.TopMost = true;
 
             // set active, and show in top most.
-            IntPtr windowHandle = this.Handle;
             // With the Win32 meanings, 1 is HWND_BOTTOM, -1 is HWND_TOPMOST, and 0x43 keeps size
             // and position while showing the window. The calls must stay in this order, since the
             // second one leaves the window topmost; swapping them ends with it at the bottom.
-            Module1.SetWindowPos(windowHandle.ToInt32(), 1, 0, 0, 0, 0, 0x43);
-            windowHandle = this.Handle;
-            Module1.SetWindowPos(windowHandle.ToInt32(), -1, 0, 0, 0, 0, 0x43);
+            Module1.SetWindowPos(this.Handle.ToInt32(), 1, 0, 0, 0, 0, 0x43);
+            Module1.SetWindowPos(this.Handle.ToInt32(), -1, 0, 0, 0, 0, 0x43);
 
         } // end private unsafe void SMSDisplayWindow_Load(Object sender, EventArgs e)
     }// end public class SMSDisplayWindow : System.Windows.Forms.Form

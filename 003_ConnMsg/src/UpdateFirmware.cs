@@ -180,18 +180,15 @@ namespace ConnMsg
 
         private void UpdateFirmware_Load(object sender, EventArgs e)
         {
-            IntPtr windowHandle = this.Handle;
             // With the Win32 meanings of these arguments, 0xf060 is SC_CLOSE and 1 is MF_GRAYED,
             // so the Close item of the system menu is greyed out.
-            Module1.EnableMenuItem(Module1.GetSystemMenu(windowHandle.ToInt32(), 0), 0xf060, 1);
+            Module1.EnableMenuItem(Module1.GetSystemMenu(this.Handle.ToInt32(), 0), 0xf060, 1);
             base.TopMost = true;
-            windowHandle = this.Handle;
             // With the Win32 meanings, 1 is HWND_BOTTOM, -1 is HWND_TOPMOST, and 0x43 is
             // SWP_NOSIZE | SWP_NOMOVE | SWP_SHOWWINDOW, so size and position are kept. Keep this
             // order: the last call is the one that leaves the window topmost.
-            Module1.SetWindowPos(windowHandle.ToInt32(), 1, 0, 0, 0, 0, 0x43);
-            windowHandle = this.Handle;
-            Module1.SetWindowPos(windowHandle.ToInt32(), -1, 0, 0, 0, 0, 0x43);
+            Module1.SetWindowPos(this.Handle.ToInt32(), 1, 0, 0, 0, 0, 0x43);
+            Module1.SetWindowPos(this.Handle.ToInt32(), -1, 0, 0, 0, 0, 0x43);
         }
     }
 }
