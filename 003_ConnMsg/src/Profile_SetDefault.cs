@@ -122,12 +122,12 @@ namespace ConnMsg
 		/// </summary>
 		protected override void WndProc(ref Message pMsg)
 		{
-			int iY;
+			int iLParam;
 
 			if(17==pMsg.Msg)
 			{
-				iY = (int)pMsg.LParam.ToInt64();
-				if(1==iY)
+				iLParam = (int)pMsg.LParam.ToInt64();
+				if(1==iLParam)
 				{
 					pMsg.Result=new IntPtr(1);
 					return;
@@ -135,8 +135,8 @@ namespace ConnMsg
 			}
 			else if(22==pMsg.Msg)
 			{
-				iY = (int)pMsg.LParam.ToInt64();
-				if(1==iY)
+				iLParam = (int)pMsg.LParam.ToInt64();
+				if(1==iLParam)
 				{
 					pMsg.Result = (IntPtr)0;
 					return;

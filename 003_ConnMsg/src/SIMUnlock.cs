@@ -230,13 +230,13 @@ namespace ConnMsg
 		/// </summary>
 		protected override void WndProc(ref Message pMsg)
 		{
-			int iY;
+			int iLParam;
 
 			if(17==pMsg.Msg)
 			{
-				iY = (int)pMsg.LParam.ToInt64();
+				iLParam = (int)pMsg.LParam.ToInt64();
 				// Returning 1 agrees to let the application close.
-				if(1==iY)
+				if(1==iLParam)
 				{
 					pMsg.Result=new IntPtr(1);
 					return;
@@ -244,8 +244,8 @@ namespace ConnMsg
 			}
 			else if(22==pMsg.Msg)
 			{
-				iY = (int)pMsg.LParam.ToInt64();
-				if(1==iY)
+				iLParam = (int)pMsg.LParam.ToInt64();
+				if(1==iLParam)
 				{
 					// A WM_ENDSESSION result of 0 marks the message as processed.
 					pMsg.Result = (IntPtr)0;

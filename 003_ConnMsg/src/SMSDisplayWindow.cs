@@ -179,20 +179,20 @@ namespace ConnMsg
         //______________________________________________________________________________
         private unsafe void MarshalString(string s, Std.NativeStringBuffer* os)
         {
-            char* os2;
+            char* chars;
 
             // Marshal the string to a global allocated block of memory*
             IntPtr globalNativeString = Marshal.StringToHGlobalUni(s);
 
             // A null s gives IntPtr.Zero, so AssignNativeString then receives a null pointer.
-            os2 = (char*)globalNativeString.ToPointer();
+            chars = (char*)globalNativeString.ToPointer();
 
-            Module1.AssignNativeString(os, os2);
+            Module1.AssignNativeString(os, chars);
 
             // free the global allocated memory
-            // The native copy exists only for the AssignNativeString call. Nothing reached through os may use os2
+            // The native copy exists only for the AssignNativeString call. Nothing reached through os may use chars
             // after this point, because the block is freed here.
-            Marshal.FreeHGlobal(new IntPtr(os2));
+            Marshal.FreeHGlobal(new IntPtr(chars));
 
         } // end protected unsafe void MarshalString(string s, NativeStringBuffer* os)
 
