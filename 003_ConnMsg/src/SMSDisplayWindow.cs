@@ -59,7 +59,7 @@ namespace ConnMsg
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        protected override void Dispose( [MarshalAs(UnmanagedType.U1)]  bool disposing )
+        protected override void Dispose( bool disposing )
         {
             if( disposing )
             {

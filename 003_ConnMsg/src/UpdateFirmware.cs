@@ -5,7 +5,6 @@ namespace ConnMsg
     using System;
     using System.Drawing;
     using System.Resources;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public class UpdateFirmware : System.Windows.Forms.Form
@@ -64,7 +63,7 @@ namespace ConnMsg
             }
         }
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
             {
