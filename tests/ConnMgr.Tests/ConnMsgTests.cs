@@ -5,7 +5,7 @@ using ConnMsg;
 using LibSyncMgrLib;
 using Xunit;
 
-/// <summary>Jobs 4-9: ConnMsg's message windows, through their own handlers.</summary>
+/// <summary>ConnMsg's message windows, through their own handlers.</summary>
 public class ConnMsgTests
 {
 	[Fact]
