@@ -169,14 +169,14 @@ namespace IxroTro
 
         private MenuItem AddMenuItem(string szHeader, RoutedEventHandler handler)
         {
-            MenuItem item1 = new MenuItem();
-            item1.Header = szHeader;
+            MenuItem menuItem = new MenuItem();
+            menuItem.Header = szHeader;
             if (handler != null)
             {
-                item1.Click += handler;
+                menuItem.Click += handler;
             }
-            MainMenu.Items.Add(item1);
-            return item1;
+            MainMenu.Items.Add(menuItem);
+            return menuItem;
         }
 
         /// <summary>
@@ -394,19 +394,19 @@ namespace IxroTro
                             continue;
                         }
 
-                        MenuItem item1 = new MenuItem();
+                        MenuItem menuItem_Group = new MenuItem();
                         // A single underscore in a header would be read as an access key.
-                        item1.Header = group.Check_RealGroupName().Replace("_", "__");
-                        item1.Tag = group.Check_RealGroupName();
+                        menuItem_Group.Header = group.Check_RealGroupName().Replace("_", "__");
+                        menuItem_Group.Tag = group.Check_RealGroupName();
                         if (menu == menuItem_MoveTo)
                         {
-                            item1.Click += new RoutedEventHandler(GroupLB_Contact_Menu_MoveToGroup);
+                            menuItem_Group.Click += new RoutedEventHandler(GroupLB_Contact_Menu_MoveToGroup);
                         }
                         else
                         {
-                            item1.Click += new RoutedEventHandler(GroupLB_Contact_Menu_CopyToGroup);
+                            menuItem_Group.Click += new RoutedEventHandler(GroupLB_Contact_Menu_CopyToGroup);
                         }
-                        menu.Items.Add(item1);
+                        menu.Items.Add(menuItem_Group);
                     }
                 }
 

@@ -156,22 +156,22 @@ namespace IxroTro
             // send SMS; rename and delete are added only for ordinary groups.
             if (!bUnknownGroup)
             {
-                MenuItem item1 = new MenuItem();
-                item1.Header = szMenu_SnedSMS;
-                item1.Click += new RoutedEventHandler(GroupLB_Menu_SendSMSToGroup);
-                MainMenu.Items.Add(item1);
+                MenuItem menuItem = new MenuItem();
+                menuItem.Header = szMenu_SnedSMS;
+                menuItem.Click += new RoutedEventHandler(GroupLB_Menu_SendSMSToGroup);
+                MainMenu.Items.Add(menuItem);
 
                 if (!bFavoriteGroup && !bAllGroup)
                 {
-                    item1 = new MenuItem();
-                    item1.Header = szMenu_Rename;
-                    item1.Click += new RoutedEventHandler(GroupLB_Menu_RenameGroup);
-                    MainMenu.Items.Add(item1);
+                    menuItem = new MenuItem();
+                    menuItem.Header = szMenu_Rename;
+                    menuItem.Click += new RoutedEventHandler(GroupLB_Menu_RenameGroup);
+                    MainMenu.Items.Add(menuItem);
 
-                    item1 = new MenuItem();
-                    item1.Header = szMenu_Delete;
-                    item1.Click += new RoutedEventHandler(GroupLB_Menu_DeleteGroup);
-                    MainMenu.Items.Add(item1);
+                    menuItem = new MenuItem();
+                    menuItem.Header = szMenu_Delete;
+                    menuItem.Click += new RoutedEventHandler(GroupLB_Menu_DeleteGroup);
+                    MainMenu.Items.Add(menuItem);
                 }
 
                 this.ContextMenu = MainMenu;
@@ -945,15 +945,15 @@ namespace IxroTro
                 // built. The menu is built only for non-unknown groups, hence the same guard here.
                 // Reordering the menu items would make this enable a different entry. Send is
                 // disabled while the group has no contacts.
-                MenuItem item1 = (MenuItem)MainMenu.Items[0];
+                MenuItem menuItem_SendSMS = (MenuItem)MainMenu.Items[0];
 
                 if (listBox_Contact.Items.Count > 0)
                 {
-                    item1.IsEnabled = true;
+                    menuItem_SendSMS.IsEnabled = true;
                 }
                 else
                 {
-                    item1.IsEnabled = false;
+                    menuItem_SendSMS.IsEnabled = false;
                 }
             }
         }
