@@ -189,10 +189,10 @@ namespace IxroTro
             int iEnd = 0;
             int iLength = 0;
 
-            string[] arrayTest1;
+            string[] arrayContacts;
 
-            arrayTest1 = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
-            foreach (string szCur in arrayTest1)
+            arrayContacts = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string szCur in arrayContacts)
             {
                 if (!string.IsNullOrEmpty(szCur))
                 {
@@ -364,10 +364,10 @@ namespace IxroTro
             int iStart = 0;
             int iEnd = 0;
 
-            string[] arrayTest1;
+            string[] arrayContacts;
 
-            arrayTest1 = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
-            foreach (string szCur in arrayTest1)
+            arrayContacts = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string szCur in arrayContacts)
             {
                 if (!string.IsNullOrEmpty(szCur))
                 {
@@ -405,7 +405,7 @@ namespace IxroTro
             int iStart = 0;
             int iEnd = 0;
 
-            string[] arrayTest1;
+            string[] arrayContacts;
 
             if (0 == textBox_Contact.Text.Length)
             {                
@@ -415,8 +415,8 @@ namespace IxroTro
                 }
                 return;
             }
-            arrayTest1 = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
-            foreach (string szCur in arrayTest1)
+            arrayContacts = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string szCur in arrayContacts)
             {
                 if (!string.IsNullOrEmpty(szCur))
                 {
@@ -476,10 +476,10 @@ namespace IxroTro
             int iEnd = 0;
             int iLenght = 0;
 
-            string[] arrayTest1;
+            string[] arrayContacts;
 
-            arrayTest1 = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
-            foreach (string szCur in arrayTest1)
+            arrayContacts = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string szCur in arrayContacts)
             {
                 if (!string.IsNullOrEmpty(szCur))
                 {
@@ -524,10 +524,10 @@ namespace IxroTro
             int iEnd = 0;
             int iLen = 0;
 
-            string[] arrayTest1;
+            string[] arrayContacts;
 
-            arrayTest1 = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
-            foreach (string szCur in arrayTest1)
+            arrayContacts = textBox_Contact.Text.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string szCur in arrayContacts)
             {
                 if (!string.IsNullOrEmpty(szCur))
                 {
