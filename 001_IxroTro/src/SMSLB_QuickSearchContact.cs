@@ -210,13 +210,13 @@ namespace IxroTro
         {
             int IComparer.Compare(Object x, Object y)
             {
-                string[] textBlock1 = (string[])x;
-                string[] textBlock2 = (string[])y;
-                if (textBlock2[1].Length > textBlock1[1].Length)
+                string[] pItemX = (string[])x;
+                string[] pItemY = (string[])y;
+                if (pItemY[1].Length > pItemX[1].Length)
                 { return -1; }
-                if (textBlock2[1].Length < textBlock1[1].Length)
+                if (pItemY[1].Length < pItemX[1].Length)
                 { return 1; }            
-                return (new CaseInsensitiveComparer()).Compare(textBlock2[1], textBlock1[1]);
+                return (new CaseInsensitiveComparer()).Compare(pItemY[1], pItemX[1]);
             }
         }
         #endregion
