@@ -235,12 +235,12 @@ namespace IxroTro
             // open arrow. The edge images are left untouched.
             this.Height = 27 + listBox_Contact.Height;
 
-            BitmapImage image_P = new BitmapImage();
+            BitmapImage image_N_Arrow = new BitmapImage();
 
-            image_P.BeginInit();
-            image_P.UriSource = URI_Title_Arror_Open_N;
-            image_P.EndInit();
-            this.image_Arrow.Source = image_P;
+            image_N_Arrow.BeginInit();
+            image_N_Arrow.UriSource = URI_Title_Arror_Open_N;
+            image_N_Arrow.EndInit();
+            this.image_Arrow.Source = image_N_Arrow;
         }
 
         public void CreateContactItemInGroupItem(bool bDisplayIcon, bool bDisplayPhone, string szNickName, string szFirstName, string szLastName, string szPhone, string szInGUID, int iUnreadSMS, bool bDraftSMS, bool bUnknownGP)
@@ -771,39 +771,39 @@ namespace IxroTro
         /// </summary>
         private void GroupLB_GroupItem_MouseEnter(object sender, MouseEventArgs e)
         {
-            BitmapImage image_N = new BitmapImage();
+            BitmapImage image_H = new BitmapImage();
 
-            image_N.BeginInit();
-            image_N.UriSource = URI_Title_Middle_H;
-            image_N.EndInit();
-            this.image_Middle.Source = image_N;
+            image_H.BeginInit();
+            image_H.UriSource = URI_Title_Middle_H;
+            image_H.EndInit();
+            this.image_Middle.Source = image_H;
 
-            BitmapImage image_N_left = new BitmapImage();
-            image_N_left.BeginInit();
-            image_N_left.UriSource = URI_Title_Left_H;
-            image_N_left.EndInit();
-            this.image_Left.Source = image_N_left;
+            BitmapImage image_H_left = new BitmapImage();
+            image_H_left.BeginInit();
+            image_H_left.UriSource = URI_Title_Left_H;
+            image_H_left.EndInit();
+            this.image_Left.Source = image_H_left;
 
-            BitmapImage image_N_right = new BitmapImage();
-            image_N_right.BeginInit();
-            image_N_right.UriSource = URI_Title_Right_H;
-            image_N_right.EndInit();
-            this.image_Right.Source = image_N_right;
+            BitmapImage image_H_right = new BitmapImage();
+            image_H_right.BeginInit();
+            image_H_right.UriSource = URI_Title_Right_H;
+            image_H_right.EndInit();
+            this.image_Right.Source = image_H_right;
 
-            BitmapImage image_N_Arrow = new BitmapImage();
-            image_N_Arrow.BeginInit();
+            BitmapImage image_H_Arrow = new BitmapImage();
+            image_H_Arrow.BeginInit();
 
             if (bExpanded)
             {
-                image_N_Arrow.UriSource = URI_Title_Arror_Open_H;
+                image_H_Arrow.UriSource = URI_Title_Arror_Open_H;
             }
             else
             {
-                image_N_Arrow.UriSource = URI_Title_Arror_Close_H;
+                image_H_Arrow.UriSource = URI_Title_Arror_Close_H;
             }
 
-            image_N_Arrow.EndInit();
-            this.image_Arrow.Source = image_N_Arrow;
+            image_H_Arrow.EndInit();
+            this.image_Arrow.Source = image_H_Arrow;
         }
 
         private void GroupLB_GroupItem_MouseLeave(object sender, MouseEventArgs e)
@@ -887,24 +887,24 @@ namespace IxroTro
         {
             // Release returns the edges to the normal images rather than hover, even though the
             // pointer is still over the header. The next MouseEnter sets hover again.
-            BitmapImage image_P = new BitmapImage();
+            BitmapImage image_N = new BitmapImage();
 
-            image_P.BeginInit();
-            image_P.UriSource = URI_Title_Middle_N;
-            image_P.EndInit();
-            this.image_Middle.Source = image_P;
+            image_N.BeginInit();
+            image_N.UriSource = URI_Title_Middle_N;
+            image_N.EndInit();
+            this.image_Middle.Source = image_N;
 
-            BitmapImage image_P_left = new BitmapImage();
-            image_P_left.BeginInit();
-            image_P_left.UriSource = URI_Title_Left_N;
-            image_P_left.EndInit();
-            this.image_Left.Source = image_P_left;
+            BitmapImage image_N_left = new BitmapImage();
+            image_N_left.BeginInit();
+            image_N_left.UriSource = URI_Title_Left_N;
+            image_N_left.EndInit();
+            this.image_Left.Source = image_N_left;
 
-            BitmapImage image_P_right = new BitmapImage();
-            image_P_right.BeginInit();
-            image_P_right.UriSource = URI_Title_Right_N;
-            image_P_right.EndInit();
-            this.image_Right.Source = image_P_right;
+            BitmapImage image_N_right = new BitmapImage();
+            image_N_right.BeginInit();
+            image_N_right.UriSource = URI_Title_Right_N;
+            image_N_right.EndInit();
+            this.image_Right.Source = image_N_right;
 
             // A click toggles expansion on release. Collapsing shrinks only the control, to the 27
             // px header, and leaves listBox_Contact.Height alone. Expanding again then restores
