@@ -404,13 +404,11 @@ namespace IxroTro
 
         private void ShowSMSContent()
         {
-            RichTextBox richTextBox1 = richTextBox_SMS;
             FlowDocument fld = new FlowDocument();
             Paragraph p = new Paragraph();
 
             // szIn_SMS must not be null. An empty message skips the loop and shows an empty
             // paragraph.
-            int _i_length = szIn_SMS.Length;
             string _sz_work = szIn_SMS;
             int _i_length_work = _sz_work.Length;
             bool _b_emotion_icon = false;
@@ -493,7 +491,7 @@ namespace IxroTro
             }//while
 
             fld.Blocks.Add(p);
-            richTextBox1.Document = fld;
+            richTextBox_SMS.Document = fld;
         }
         #endregion SMS method
 
