@@ -26,15 +26,14 @@ namespace IxroTro
         private string szDefaultSearchText;
         private string szSearchText;
         /// <summary>
-        /// DefaultSearchText must not be null. string.Copy throws on null, and every later hint
-        /// check passes it to IndexOf.
+        /// DefaultSearchText must not be null: every hint check passes it to IndexOf.
         /// </summary>
         public Contact_SearchBar(int iBrand, string DefaultSearchText)
         {
             InitializeComponent();
             // This must come before the Text assignment below. That assignment already raises
             // TextChanged, which reads this field.
-            this.szDefaultSearchText = string.Copy(DefaultSearchText);
+            this.szDefaultSearchText = DefaultSearchText;
             this.textBox_Search.Text = DefaultSearchText;
             this.szSearchText = "";
             this.InitImage(iBrand);    

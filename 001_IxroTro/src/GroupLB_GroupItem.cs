@@ -93,21 +93,19 @@ namespace IxroTro
             // the arrow starts closed.
             InitImage();
 
-            // string.Copy throws ArgumentNullException on null. Every menu text must be non-null,
-            // even for menus this group never shows.
-            szMenu_SnedSMS = string.Copy(sz_In_GroupMenu_SnedSMS);
-            szMenu_Rename = string.Copy(sz_In_GroupMenu_Rename);
-            szMenu_Delete = string.Copy(sz_In_GroupMenu_Delete);
+            szMenu_SnedSMS = sz_In_GroupMenu_SnedSMS;
+            szMenu_Rename = sz_In_GroupMenu_Rename;
+            szMenu_Delete = sz_In_GroupMenu_Delete;
 
-            sz_ContactMenu_AddToFavorite = string.Copy(sz_In_ContactMenu_AddToFavorite);
-            sz_ContactMenu_Delete_Unknown = string.Copy(sz_In_ContactMenu_Delete_Unknown);
-            sz_ContactMenu_Delete = string.Copy(sz_In_ContactMenu_Delete);
-            sz_ContactMenu_Edit = string.Copy(sz_In_ContactMenu_Edit);
-            sz_ContactMenu_RemoveFromGroup = string.Copy(sz_In_ContactMenu_RemoveFromGroup);
-            sz_ContactMenu_MoveTo = string.Copy(sz_In_ContactMenu_MoveTo);
-            sz_ContactMenu_RemoveFromFavorite = string.Copy(sz_In_ContactMenu_RemoveFromFavorite);
-            sz_ContactMenu_CopyTo = string.Copy(sz_In_ContactMenu_CopyTo);
-            sz_ContactMenu_AddContactTo = string.Copy(sz_In_ContactMenu_AddContactTo);
+            sz_ContactMenu_AddToFavorite = sz_In_ContactMenu_AddToFavorite;
+            sz_ContactMenu_Delete_Unknown = sz_In_ContactMenu_Delete_Unknown;
+            sz_ContactMenu_Delete = sz_In_ContactMenu_Delete;
+            sz_ContactMenu_Edit = sz_In_ContactMenu_Edit;
+            sz_ContactMenu_RemoveFromGroup = sz_In_ContactMenu_RemoveFromGroup;
+            sz_ContactMenu_MoveTo = sz_In_ContactMenu_MoveTo;
+            sz_ContactMenu_RemoveFromFavorite = sz_In_ContactMenu_RemoveFromFavorite;
+            sz_ContactMenu_CopyTo = sz_In_ContactMenu_CopyTo;
+            sz_ContactMenu_AddContactTo = sz_In_ContactMenu_AddContactTo;
 
             bUnknownGroup = bUnknown;
             bFavoriteGroup = bFavorite;

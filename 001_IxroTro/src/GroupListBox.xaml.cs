@@ -57,8 +57,7 @@ namespace IxroTro
 
         /// <summary>
         /// The wording is captured when each group is created. Call this before CreateGroup or
-        /// InsetNewGroup, because groups made earlier keep the text they were given. string.Copy
-        /// throws on null, so all twelve strings must be non-null.
+        /// InsetNewGroup, because groups made earlier keep the text they were given.
         /// </summary>
         public void SetMultiLangWording(string sz_In_GroupMenu_SnedSMS,
             string sz_In_GroupMenu_Rename, string sz_In_GroupMenu_Delete,
@@ -67,20 +66,20 @@ namespace IxroTro
             string sz_In_ContactMenu_MoveTo, string sz_In_ContactMenu_RemoveFromFavorite, string sz_In_ContactMenu_CopyTo,
             string sz_In_ContactMenu_AddContactTo)
         {
-            this.sz_GroupMenu_SnedSMS = string.Copy(sz_In_GroupMenu_SnedSMS);
-            this.sz_GroupMenu_Rename = string.Copy(sz_In_GroupMenu_Rename);
-            this.sz_GroupMenu_Delete = string.Copy(sz_In_GroupMenu_Delete);
+            this.sz_GroupMenu_SnedSMS = sz_In_GroupMenu_SnedSMS;
+            this.sz_GroupMenu_Rename = sz_In_GroupMenu_Rename;
+            this.sz_GroupMenu_Delete = sz_In_GroupMenu_Delete;
 
-            this.sz_ContactMenu_AddToFavorite = string.Copy(sz_In_ContactMenu_AddToFavorite);
-            this.sz_ContactMenu_Delete_Unknown = string.Copy(sz_In_ContactMenu_Delete_Unknown);
-            this.sz_ContactMenu_Delete = string.Copy(sz_In_ContactMenu_Delete);
-            this.sz_ContactMenu_Edit = string.Copy(sz_In_ContactMenu_Edit);
+            this.sz_ContactMenu_AddToFavorite = sz_In_ContactMenu_AddToFavorite;
+            this.sz_ContactMenu_Delete_Unknown = sz_In_ContactMenu_Delete_Unknown;
+            this.sz_ContactMenu_Delete = sz_In_ContactMenu_Delete;
+            this.sz_ContactMenu_Edit = sz_In_ContactMenu_Edit;
             
-            this.sz_ContactMenu_RemoveFromGroup = string.Copy(sz_In_ContactMenu_RemoveFromGroup);
-            this.sz_ContactMenu_MoveTo = string.Copy(sz_In_ContactMenu_MoveTo);
-            this.sz_ContactMenu_RemoveFromFavorite = string.Copy(sz_In_ContactMenu_RemoveFromFavorite);
-            this.sz_ContactMenu_CopyTo = string.Copy(sz_In_ContactMenu_CopyTo);
-            this.sz_ContactMenu_AddContactTo = string.Copy(sz_In_ContactMenu_AddContactTo);
+            this.sz_ContactMenu_RemoveFromGroup = sz_In_ContactMenu_RemoveFromGroup;
+            this.sz_ContactMenu_MoveTo = sz_In_ContactMenu_MoveTo;
+            this.sz_ContactMenu_RemoveFromFavorite = sz_In_ContactMenu_RemoveFromFavorite;
+            this.sz_ContactMenu_CopyTo = sz_In_ContactMenu_CopyTo;
+            this.sz_ContactMenu_AddContactTo = sz_In_ContactMenu_AddContactTo;
         }
 
         /// <summary>

@@ -83,16 +83,14 @@ namespace IxroTro
             // This must run first, because the lines below use the named elements from the XAML.
             InitializeComponent();
 
-            // String.Copy throws ArgumentNullException on null, so every menu label passed in must
-            // be non-null.
-            szMUI_Me = String.Copy(sz_IN_MUI_Me);
-            szMUI_Forward = String.Copy(sz_IN_MUI_Forward);
-            szMUI_ReSend = String.Copy(sz_IN_MUI_ReSend);
-            szMUI_CopyMessageText = String.Copy(sz_IN_MUI_CopyMessageText);
-            szMUI_Delete = String.Copy(sz_IN_MUI_Delete);
-            szMUI_DeleteAllSMS = String.Copy(sz_IN_MUI_DeleteAllSMS);
-            szMUI_Lock = String.Copy(sz_IN_MUI_Lock);
-            szMUI_UnLock = String.Copy(sz_IN_MUI_UnLock);
+            szMUI_Me = sz_IN_MUI_Me;
+            szMUI_Forward = sz_IN_MUI_Forward;
+            szMUI_ReSend = sz_IN_MUI_ReSend;
+            szMUI_CopyMessageText = sz_IN_MUI_CopyMessageText;
+            szMUI_Delete = sz_IN_MUI_Delete;
+            szMUI_DeleteAllSMS = sz_IN_MUI_DeleteAllSMS;
+            szMUI_Lock = sz_IN_MUI_Lock;
+            szMUI_UnLock = sz_IN_MUI_UnLock;
 
             szIn_TargetName = szTargetName;
             szIn_TargetPhone = szTargetPhone;

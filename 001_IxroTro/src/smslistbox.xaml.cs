@@ -32,23 +32,20 @@ namespace IxroTro
         private string szMUI_UnLock;
         #endregion
 
-        /// <summary>
-        /// Every label must be non-null, because String.Copy throws ArgumentNullException on null.
-        /// </summary>
         public SMSListBox(int iBrand, string szIn_ConversationWith, string sz_IN_MUI_Me, string sz_IN_MUI_Forward, string sz_IN_MUI_ReSend,
             string sz_IN_MUI_CopyMessageText, string sz_IN_MUI_Delete, string sz_IN_MUI_DeleteAllSMS, string sz_IN_MUI_Lock, string sz_IN_MUI_UnLock)
         {
             InitializeComponent();
             iIn_Brand = iBrand;
-            szConversationWith = String.Copy(szIn_ConversationWith);
-            szMUI_Me = String.Copy(sz_IN_MUI_Me);
-            szMUI_Forward = String.Copy(sz_IN_MUI_Forward);
-            szMUI_ReSend = String.Copy(sz_IN_MUI_ReSend);
-            szMUI_CopyMessageText = String.Copy(sz_IN_MUI_CopyMessageText);
-            szMUI_Delete = String.Copy(sz_IN_MUI_Delete);
-            szMUI_DeleteAllSMS = String.Copy(sz_IN_MUI_DeleteAllSMS);
-            szMUI_Lock = String.Copy(sz_IN_MUI_Lock);
-            szMUI_UnLock = String.Copy(sz_IN_MUI_UnLock);
+            szConversationWith = szIn_ConversationWith;
+            szMUI_Me = sz_IN_MUI_Me;
+            szMUI_Forward = sz_IN_MUI_Forward;
+            szMUI_ReSend = sz_IN_MUI_ReSend;
+            szMUI_CopyMessageText = sz_IN_MUI_CopyMessageText;
+            szMUI_Delete = sz_IN_MUI_Delete;
+            szMUI_DeleteAllSMS = sz_IN_MUI_DeleteAllSMS;
+            szMUI_Lock = sz_IN_MUI_Lock;
+            szMUI_UnLock = sz_IN_MUI_UnLock;
         }
 
         /// <summary>
