@@ -95,24 +95,24 @@ namespace IxroTro
                 this.sz_ContactMenu_MoveTo, this.sz_ContactMenu_RemoveFromFavorite, this.sz_ContactMenu_CopyTo,
                 this.sz_ContactMenu_AddContactTo);
 
-            item.mEV_GroupItem_Menu_SendSMS += new Event_GroupItem_Menu_SendSMS(this.GroupItem1_EV_GroupItem_Group_Menu_SendSMS);
-            item.mEV_GroupItem_Menu_Rename += new Event_GroupItem_Menu_Rename(this.GroupItem1_EV_GroupItem_Group_Menu_Rename);
-            item.mEV_GroupItem_Menu_Delete += new Event_GroupItem_Menu_Delete(this.GroupItem1_EV_GroupItem_Group_Menu_Delete);
+            item.mEV_GroupItem_Menu_SendSMS += new Event_GroupItem_Menu_SendSMS(this.GroupItem_EV_GroupItem_Group_Menu_SendSMS);
+            item.mEV_GroupItem_Menu_Rename += new Event_GroupItem_Menu_Rename(this.GroupItem_EV_GroupItem_Group_Menu_Rename);
+            item.mEV_GroupItem_Menu_Delete += new Event_GroupItem_Menu_Delete(this.GroupItem_EV_GroupItem_Group_Menu_Delete);
 
-            item.mEV_GroupItem_Contact_Menu_AddToFavorite += new Event_GroupItem_Contact_Menu_AddToFavorite(this.GroupItem1_EV_GroupItem_Contact_Menu_AddToFavorite);
-            item.mEV_GroupItem_Contact_Menu_Delete += new Event_GroupItem_Contact_Menu_Delete(this.GroupItem1_EV_GroupItem_Contact_Menu_Delete);
-            item.mEV_GroupItem_Contact_Menu_Edit += new Event_GroupItem_Contact_Menu_Edit(this.GroupItem1_EV_GroupItem_Contact_Menu_Edit);
-            item.mEV_GroupItem_Contact_Menu_RemoveFromGroup += new Event_GroupItem_Contact_Menu_RemoveFromGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromGroup);
-            item.mEV_GroupItem_Contact_Menu_MoveToGroup += new Event_GroupItem_Contact_Menu_MoveToGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_MoveToGroup);
-            item.mEV_GroupItem_Contact_Menu_RemoveFromFavorite += new Event_GroupItem_Contact_Menu_RemoveFromFavorite(this.GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromFavorite);
-            item.mEV_GroupItem_Contact_SendSMSToContact += new Event_GroupItem_Contact_SendSMSToContact(this.GroupItem1_EV_GroupItem_Contact_SendSMSToContact);
+            item.mEV_GroupItem_Contact_Menu_AddToFavorite += new Event_GroupItem_Contact_Menu_AddToFavorite(this.GroupItem_EV_GroupItem_Contact_Menu_AddToFavorite);
+            item.mEV_GroupItem_Contact_Menu_Delete += new Event_GroupItem_Contact_Menu_Delete(this.GroupItem_EV_GroupItem_Contact_Menu_Delete);
+            item.mEV_GroupItem_Contact_Menu_Edit += new Event_GroupItem_Contact_Menu_Edit(this.GroupItem_EV_GroupItem_Contact_Menu_Edit);
+            item.mEV_GroupItem_Contact_Menu_RemoveFromGroup += new Event_GroupItem_Contact_Menu_RemoveFromGroup(this.GroupItem_EV_GroupItem_Contact_Menu_RemoveFromGroup);
+            item.mEV_GroupItem_Contact_Menu_MoveToGroup += new Event_GroupItem_Contact_Menu_MoveToGroup(this.GroupItem_EV_GroupItem_Contact_Menu_MoveToGroup);
+            item.mEV_GroupItem_Contact_Menu_RemoveFromFavorite += new Event_GroupItem_Contact_Menu_RemoveFromFavorite(this.GroupItem_EV_GroupItem_Contact_Menu_RemoveFromFavorite);
+            item.mEV_GroupItem_Contact_SendSMSToContact += new Event_GroupItem_Contact_SendSMSToContact(this.GroupItem_EV_GroupItem_Contact_SendSMSToContact);
 
-            item.mEV_GroupItem_Contact_Menu_AddToContact += new Event_GroupItem_Contact_Menu_AddToContact(this.GroupItem1_EV_GroupItem_Contact_Menu_AddToContact);
-            item.mEV_GroupItem_Contact_Menu_CopyToGroup += new Event_GroupItem_Contact_Menu_CopyToGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_CopyToGroup);
+            item.mEV_GroupItem_Contact_Menu_AddToContact += new Event_GroupItem_Contact_Menu_AddToContact(this.GroupItem_EV_GroupItem_Contact_Menu_AddToContact);
+            item.mEV_GroupItem_Contact_Menu_CopyToGroup += new Event_GroupItem_Contact_Menu_CopyToGroup(this.GroupItem_EV_GroupItem_Contact_Menu_CopyToGroup);
 
             // Lets a group ask for a deselect, which clears the selections in every group, not
             // only the one that raised it.
-            item.mEV_GroupItem_Contact_UnSelectAll += new Event_GroupItem_Contact_UnSelectAll(this.GroupItem1_EV_GroupItem_Contact_UnSelectAll);
+            item.mEV_GroupItem_Contact_UnSelectAll += new Event_GroupItem_Contact_UnSelectAll(this.GroupItem_EV_GroupItem_Contact_UnSelectAll);
 
             listBox1.Items.Add(item);
         }
@@ -136,22 +136,22 @@ namespace IxroTro
                 this.sz_ContactMenu_MoveTo, this.sz_ContactMenu_RemoveFromFavorite, this.sz_ContactMenu_CopyTo, 
                 this.sz_ContactMenu_AddContactTo);
 
-            item.mEV_GroupItem_Menu_SendSMS += new Event_GroupItem_Menu_SendSMS(this.GroupItem1_EV_GroupItem_Group_Menu_SendSMS);
-            item.mEV_GroupItem_Menu_Rename += new Event_GroupItem_Menu_Rename(this.GroupItem1_EV_GroupItem_Group_Menu_Rename);
-            item.mEV_GroupItem_Menu_Delete += new Event_GroupItem_Menu_Delete(this.GroupItem1_EV_GroupItem_Group_Menu_Delete);
+            item.mEV_GroupItem_Menu_SendSMS += new Event_GroupItem_Menu_SendSMS(this.GroupItem_EV_GroupItem_Group_Menu_SendSMS);
+            item.mEV_GroupItem_Menu_Rename += new Event_GroupItem_Menu_Rename(this.GroupItem_EV_GroupItem_Group_Menu_Rename);
+            item.mEV_GroupItem_Menu_Delete += new Event_GroupItem_Menu_Delete(this.GroupItem_EV_GroupItem_Group_Menu_Delete);
 
-            item.mEV_GroupItem_Contact_Menu_AddToFavorite += new Event_GroupItem_Contact_Menu_AddToFavorite(this.GroupItem1_EV_GroupItem_Contact_Menu_AddToFavorite);
-            item.mEV_GroupItem_Contact_Menu_Delete += new Event_GroupItem_Contact_Menu_Delete(this.GroupItem1_EV_GroupItem_Contact_Menu_Delete);
-            item.mEV_GroupItem_Contact_Menu_Edit += new Event_GroupItem_Contact_Menu_Edit(this.GroupItem1_EV_GroupItem_Contact_Menu_Edit);
-            item.mEV_GroupItem_Contact_Menu_RemoveFromGroup += new Event_GroupItem_Contact_Menu_RemoveFromGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromGroup);
-            item.mEV_GroupItem_Contact_Menu_MoveToGroup += new Event_GroupItem_Contact_Menu_MoveToGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_MoveToGroup);
-            item.mEV_GroupItem_Contact_Menu_RemoveFromFavorite += new Event_GroupItem_Contact_Menu_RemoveFromFavorite(this.GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromFavorite);
-            item.mEV_GroupItem_Contact_SendSMSToContact += new Event_GroupItem_Contact_SendSMSToContact(this.GroupItem1_EV_GroupItem_Contact_SendSMSToContact);
+            item.mEV_GroupItem_Contact_Menu_AddToFavorite += new Event_GroupItem_Contact_Menu_AddToFavorite(this.GroupItem_EV_GroupItem_Contact_Menu_AddToFavorite);
+            item.mEV_GroupItem_Contact_Menu_Delete += new Event_GroupItem_Contact_Menu_Delete(this.GroupItem_EV_GroupItem_Contact_Menu_Delete);
+            item.mEV_GroupItem_Contact_Menu_Edit += new Event_GroupItem_Contact_Menu_Edit(this.GroupItem_EV_GroupItem_Contact_Menu_Edit);
+            item.mEV_GroupItem_Contact_Menu_RemoveFromGroup += new Event_GroupItem_Contact_Menu_RemoveFromGroup(this.GroupItem_EV_GroupItem_Contact_Menu_RemoveFromGroup);
+            item.mEV_GroupItem_Contact_Menu_MoveToGroup += new Event_GroupItem_Contact_Menu_MoveToGroup(this.GroupItem_EV_GroupItem_Contact_Menu_MoveToGroup);
+            item.mEV_GroupItem_Contact_Menu_RemoveFromFavorite += new Event_GroupItem_Contact_Menu_RemoveFromFavorite(this.GroupItem_EV_GroupItem_Contact_Menu_RemoveFromFavorite);
+            item.mEV_GroupItem_Contact_SendSMSToContact += new Event_GroupItem_Contact_SendSMSToContact(this.GroupItem_EV_GroupItem_Contact_SendSMSToContact);
 
-            item.mEV_GroupItem_Contact_Menu_AddToContact += new Event_GroupItem_Contact_Menu_AddToContact(this.GroupItem1_EV_GroupItem_Contact_Menu_AddToContact);
-            item.mEV_GroupItem_Contact_Menu_CopyToGroup += new Event_GroupItem_Contact_Menu_CopyToGroup(this.GroupItem1_EV_GroupItem_Contact_Menu_CopyToGroup);
+            item.mEV_GroupItem_Contact_Menu_AddToContact += new Event_GroupItem_Contact_Menu_AddToContact(this.GroupItem_EV_GroupItem_Contact_Menu_AddToContact);
+            item.mEV_GroupItem_Contact_Menu_CopyToGroup += new Event_GroupItem_Contact_Menu_CopyToGroup(this.GroupItem_EV_GroupItem_Contact_Menu_CopyToGroup);
 
-            item.mEV_GroupItem_Contact_UnSelectAll += new Event_GroupItem_Contact_UnSelectAll(this.GroupItem1_EV_GroupItem_Contact_UnSelectAll);
+            item.mEV_GroupItem_Contact_UnSelectAll += new Event_GroupItem_Contact_UnSelectAll(this.GroupItem_EV_GroupItem_Contact_UnSelectAll);
 
             listBox1.Items.Insert(iIndex, item);
         }
@@ -227,80 +227,80 @@ namespace IxroTro
         /// Each forwarder checks for a subscriber first. If the host has not subscribed to an
         /// event, the menu action is dropped without error.
         /// </summary>
-        private void GroupItem1_EV_GroupItem_Group_Menu_SendSMS(string szGroupName)
+        private void GroupItem_EV_GroupItem_Group_Menu_SendSMS(string szGroupName)
         {
             if (this.mEV_GroupListBox_Group_Menu_SendSMS != null)
                 this.mEV_GroupListBox_Group_Menu_SendSMS(szGroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Group_Menu_Rename(string szGroupName)
+        private void GroupItem_EV_GroupItem_Group_Menu_Rename(string szGroupName)
         {
             if (this.mEV_GroupListBox_Group_Menu_Rename != null)
                 this.mEV_GroupListBox_Group_Menu_Rename(szGroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Group_Menu_Delete(string szGroupName)
+        private void GroupItem_EV_GroupItem_Group_Menu_Delete(string szGroupName)
         {
             if (this.mEV_GroupListBox_Group_Menu_Delete != null)
                 this.mEV_GroupListBox_Group_Menu_Delete(szGroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_AddToFavorite(string szContactGUID)
+        private void GroupItem_EV_GroupItem_Contact_Menu_AddToFavorite(string szContactGUID)
         {
             if (this.mEV_GroupListBox_Contact_Menu_AddToFavorite != null)
                 this.mEV_GroupListBox_Contact_Menu_AddToFavorite(szContactGUID);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_Delete(string szContactGUID)
+        private void GroupItem_EV_GroupItem_Contact_Menu_Delete(string szContactGUID)
         {
             if (this.mEV_GroupListBox_Contact_Menu_Delete != null)
                 this.mEV_GroupListBox_Contact_Menu_Delete(szContactGUID);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_Edit(string szContactGUID, bool bUnknownGroup)
+        private void GroupItem_EV_GroupItem_Contact_Menu_Edit(string szContactGUID, bool bUnknownGroup)
         {
             if (this.mEV_GroupListBox_Contact_Menu_Edit != null)
                 this.mEV_GroupListBox_Contact_Menu_Edit(szContactGUID, bUnknownGroup);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromGroup(string szContactGUID, string sz_Old_GroupName)
+        private void GroupItem_EV_GroupItem_Contact_Menu_RemoveFromGroup(string szContactGUID, string sz_Old_GroupName)
         {
             if (this.mEV_GroupListBox_Contact_Menu_RemoveFromGroup != null)
                 this.mEV_GroupListBox_Contact_Menu_RemoveFromGroup(szContactGUID, sz_Old_GroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_MoveToGroup(string szContactGUID, 
+        private void GroupItem_EV_GroupItem_Contact_Menu_MoveToGroup(string szContactGUID, 
             string sz_Old_GroupName, string sz_New_GroupName)
         {
             if (this.mEV_GroupListBox_Contact_Menu_MoveToGroup != null)
                 this.mEV_GroupListBox_Contact_Menu_MoveToGroup(szContactGUID, sz_Old_GroupName, sz_New_GroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_RemoveFromFavorite(string szContactGUID)
+        private void GroupItem_EV_GroupItem_Contact_Menu_RemoveFromFavorite(string szContactGUID)
         {
             if (this.mEV_GroupListBox_Contact_Menu_RemoveFromFavorite != null)
                 this.mEV_GroupListBox_Contact_Menu_RemoveFromFavorite(szContactGUID);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_SendSMSToContact(string szContactGUID)
+        private void GroupItem_EV_GroupItem_Contact_SendSMSToContact(string szContactGUID)
         {
             if (this.mEV_GroupListBox_Contact_SendSMSToContact != null)
                 this.mEV_GroupListBox_Contact_SendSMSToContact(szContactGUID);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_AddToContact(string szContactGUID)
+        private void GroupItem_EV_GroupItem_Contact_Menu_AddToContact(string szContactGUID)
         {
             if (this.mEV_GroupListBox_Contact_Menu_AddToContact != null)
                 this.mEV_GroupListBox_Contact_Menu_AddToContact(szContactGUID);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_Menu_CopyToGroup(string szContactGUID, string sz_New_GroupName)
+        private void GroupItem_EV_GroupItem_Contact_Menu_CopyToGroup(string szContactGUID, string sz_New_GroupName)
         {
             if (this.mEV_GroupListBox_Contact_Menu_CopyToGroup != null)
                 this.mEV_GroupListBox_Contact_Menu_CopyToGroup(szContactGUID, sz_New_GroupName);
         }
 
-        private void GroupItem1_EV_GroupItem_Contact_UnSelectAll()
+        private void GroupItem_EV_GroupItem_Contact_UnSelectAll()
         {
             this.UnSelectAllItems();
         }
