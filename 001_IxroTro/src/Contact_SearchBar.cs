@@ -84,23 +84,23 @@ namespace IxroTro
             bitmap.EndInit();
             this.image_Clear.Source = bitmap;
 
-            BitmapImage bitmap1 = new BitmapImage();
-            bitmap1.BeginInit();
-            bitmap1.UriSource = URI_Left;
-            bitmap1.EndInit();
-            this.image_Search_Left.Source = bitmap1;
+            BitmapImage bitmapLeft = new BitmapImage();
+            bitmapLeft.BeginInit();
+            bitmapLeft.UriSource = URI_Left;
+            bitmapLeft.EndInit();
+            this.image_Search_Left.Source = bitmapLeft;
 
-            BitmapImage bitmap2 = new BitmapImage();
-            bitmap2.BeginInit();
-            bitmap2.UriSource = URI_Middle;
-            bitmap2.EndInit();
-            this.image_Search_Center.Source = bitmap2;
+            BitmapImage bitmapCenter = new BitmapImage();
+            bitmapCenter.BeginInit();
+            bitmapCenter.UriSource = URI_Middle;
+            bitmapCenter.EndInit();
+            this.image_Search_Center.Source = bitmapCenter;
 
-            BitmapImage bitmap3 = new BitmapImage();
-            bitmap3.BeginInit();
-            bitmap3.UriSource = URI_Right;
-            bitmap3.EndInit();
-            this.image_Search_Right.Source = bitmap3;
+            BitmapImage bitmapRight = new BitmapImage();
+            bitmapRight.BeginInit();
+            bitmapRight.UriSource = URI_Right;
+            bitmapRight.EndInit();
+            this.image_Search_Right.Source = bitmapRight;
         }
         #region --View Graphic --
         private Uri URI_Close_H;

@@ -62,18 +62,18 @@ namespace IxroTro
                 URI_Emotion = new Uri("ResourceFiles\\Alririo\\SMSButton_Icon02.png", UriKind.Relative);
             }
 
-            BitmapImage MyBitmapImage2 = new BitmapImage();
-            MyBitmapImage2.BeginInit();
-            MyBitmapImage2.UriSource = URI_Emotion;
-            MyBitmapImage2.EndInit();
+            BitmapImage MyBitmapImage_Emotion = new BitmapImage();
+            MyBitmapImage_Emotion.BeginInit();
+            MyBitmapImage_Emotion.UriSource = URI_Emotion;
+            MyBitmapImage_Emotion.EndInit();
 
-            this.image_EmotionBG.Source = MyBitmapImage2;
+            this.image_EmotionBG.Source = MyBitmapImage_Emotion;
 
-            BitmapImage MyBitmapImage3 = new BitmapImage();
-            MyBitmapImage3.BeginInit();
-            MyBitmapImage3.UriSource = URI_SendSMS;
-            MyBitmapImage3.EndInit();
-            this.image_SMS_BG.Source = MyBitmapImage3;
+            BitmapImage MyBitmapImage_SendSMS = new BitmapImage();
+            MyBitmapImage_SendSMS.BeginInit();
+            MyBitmapImage_SendSMS.UriSource = URI_SendSMS;
+            MyBitmapImage_SendSMS.EndInit();
+            this.image_SMS_BG.Source = MyBitmapImage_SendSMS;
         }
 
         public void InsertEmotionText(string szEmotion)

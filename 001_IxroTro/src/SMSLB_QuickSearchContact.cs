@@ -41,83 +41,83 @@ namespace IxroTro
         {
             if (this.ENUM_GATEWAY == iBrand)
             {
-                BitmapImage bitmap = new BitmapImage();
-                bitmap.BeginInit();
-                bitmap.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_bottom.png", UriKind.Relative);
-                bitmap.EndInit();
-                this.image_Bottom.Source = bitmap;
+                BitmapImage bitmapBottom = new BitmapImage();
+                bitmapBottom.BeginInit();
+                bitmapBottom.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_bottom.png", UriKind.Relative);
+                bitmapBottom.EndInit();
+                this.image_Bottom.Source = bitmapBottom;
 
-                BitmapImage bitmap2 = new BitmapImage();
-                bitmap2.BeginInit();
-                bitmap2.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_middle.png", UriKind.Relative);
-                bitmap2.EndInit();
-                this.image_Middle.Source = bitmap2;
+                BitmapImage bitmapMiddle = new BitmapImage();
+                bitmapMiddle.BeginInit();
+                bitmapMiddle.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_middle.png", UriKind.Relative);
+                bitmapMiddle.EndInit();
+                this.image_Middle.Source = bitmapMiddle;
 
-                BitmapImage bitmap3 = new BitmapImage();
-                bitmap3.BeginInit();
-                bitmap3.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_top.png", UriKind.Relative);
-                bitmap3.EndInit();
-                this.image_Top.Source = bitmap3;            
+                BitmapImage bitmapTop = new BitmapImage();
+                bitmapTop.BeginInit();
+                bitmapTop.UriSource = new Uri("ResourceFiles\\Gateway\\Main_MessageBubble_top.png", UriKind.Relative);
+                bitmapTop.EndInit();
+                this.image_Top.Source = bitmapTop;            
             }
             else if (this.ENUM_CALMELIX == iBrand)
             {
-                BitmapImage bitmap = new BitmapImage();
-                bitmap.BeginInit();
-                bitmap.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_bottom.png", UriKind.Relative);
-                bitmap.EndInit();
-                this.image_Bottom.Source = bitmap;
+                BitmapImage bitmapBottom = new BitmapImage();
+                bitmapBottom.BeginInit();
+                bitmapBottom.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_bottom.png", UriKind.Relative);
+                bitmapBottom.EndInit();
+                this.image_Bottom.Source = bitmapBottom;
 
-                BitmapImage bitmap2 = new BitmapImage();
-                bitmap2.BeginInit();
-                bitmap2.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_middle.png", UriKind.Relative);
-                bitmap2.EndInit();
-                this.image_Middle.Source = bitmap2;
+                BitmapImage bitmapMiddle = new BitmapImage();
+                bitmapMiddle.BeginInit();
+                bitmapMiddle.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_middle.png", UriKind.Relative);
+                bitmapMiddle.EndInit();
+                this.image_Middle.Source = bitmapMiddle;
 
-                BitmapImage bitmap3 = new BitmapImage();
-                bitmap3.BeginInit();
-                bitmap3.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_top.png", UriKind.Relative);
-                bitmap3.EndInit();
-                this.image_Top.Source = bitmap3;
+                BitmapImage bitmapTop = new BitmapImage();
+                bitmapTop.BeginInit();
+                bitmapTop.UriSource = new Uri("ResourceFiles\\PB\\Main_MessageBubble_top.png", UriKind.Relative);
+                bitmapTop.EndInit();
+                this.image_Top.Source = bitmapTop;
             }
             else if (this.ENUM_FOUNDER == iBrand)
             {
-                BitmapImage bitmap = new BitmapImage();
-                bitmap.BeginInit();
-                bitmap.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_bottom.png", UriKind.Relative);
-                bitmap.EndInit();
-                this.image_Bottom.Source = bitmap;
+                BitmapImage bitmapBottom = new BitmapImage();
+                bitmapBottom.BeginInit();
+                bitmapBottom.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_bottom.png", UriKind.Relative);
+                bitmapBottom.EndInit();
+                this.image_Bottom.Source = bitmapBottom;
 
-                BitmapImage bitmap2 = new BitmapImage();
-                bitmap2.BeginInit();
-                bitmap2.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_middle.png", UriKind.Relative);
-                bitmap2.EndInit();
-                this.image_Middle.Source = bitmap2;
+                BitmapImage bitmapMiddle = new BitmapImage();
+                bitmapMiddle.BeginInit();
+                bitmapMiddle.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_middle.png", UriKind.Relative);
+                bitmapMiddle.EndInit();
+                this.image_Middle.Source = bitmapMiddle;
 
-                BitmapImage bitmap3 = new BitmapImage();
-                bitmap3.BeginInit();
-                bitmap3.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_top.png", UriKind.Relative);
-                bitmap3.EndInit();
-                this.image_Top.Source = bitmap3;
+                BitmapImage bitmapTop = new BitmapImage();
+                bitmapTop.BeginInit();
+                bitmapTop.UriSource = new Uri("ResourceFiles\\Founder\\Main_MessageBubble_top.png", UriKind.Relative);
+                bitmapTop.EndInit();
+                this.image_Top.Source = bitmapTop;
             }
             else
             {
-                BitmapImage bitmap = new BitmapImage();
-                bitmap.BeginInit();
-                bitmap.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_bottom.png", UriKind.Relative);
-                bitmap.EndInit();
-                this.image_Bottom.Source = bitmap;
+                BitmapImage bitmapBottom = new BitmapImage();
+                bitmapBottom.BeginInit();
+                bitmapBottom.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_bottom.png", UriKind.Relative);
+                bitmapBottom.EndInit();
+                this.image_Bottom.Source = bitmapBottom;
 
-                BitmapImage bitmap2 = new BitmapImage();
-                bitmap2.BeginInit();
-                bitmap2.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_middle.png", UriKind.Relative);
-                bitmap2.EndInit();
-                this.image_Middle.Source = bitmap2;
+                BitmapImage bitmapMiddle = new BitmapImage();
+                bitmapMiddle.BeginInit();
+                bitmapMiddle.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_middle.png", UriKind.Relative);
+                bitmapMiddle.EndInit();
+                this.image_Middle.Source = bitmapMiddle;
 
-                BitmapImage bitmap3 = new BitmapImage();
-                bitmap3.BeginInit();
-                bitmap3.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_top.png", UriKind.Relative);
-                bitmap3.EndInit();
-                this.image_Top.Source = bitmap3;
+                BitmapImage bitmapTop = new BitmapImage();
+                bitmapTop.BeginInit();
+                bitmapTop.UriSource = new Uri("ResourceFiles\\Alririo\\Main_MessageBubble_top.png", UriKind.Relative);
+                bitmapTop.EndInit();
+                this.image_Top.Source = bitmapTop;
             }
            
         }
