@@ -218,13 +218,13 @@ namespace ConnMgrUI
 				{
 					list_item = (System.Windows.Forms.ListViewItem)enumerator.Current;
 					lv_subitem = list_item.SubItems[1];
-					currentProfileName = string.Copy(lv_subitem.Text);
+					currentProfileName = lv_subitem.Text;
 					profile_delete_menu = new Profile_Delete(0, currentProfileName);
 					if (System.Windows.Forms.DialogResult.OK == profile_delete_menu.ShowDialog())
                     {
                         sztmp = Marshal.StringToHGlobalUni(currentProfileName);
 						Module1.DeleteProfileByName((char*)sztmp);
-                        Marshal.FreeHGlobal(new IntPtr((void*)sztmp));
+                        Marshal.FreeHGlobal(sztmp);
                         LoadProfile();
 					}
 				}
@@ -276,10 +276,10 @@ namespace ConnMgrUI
 					{
 						list_item_default = listView_Profile.Items[num];
 						list_subitem = list_item_default.SubItems[1];
-						currentDefaultProfileName = string.Copy(list_subitem.Text);
-						t = (char*)((void*)Marshal.StringToHGlobalUni(currentDefaultProfileName));
+						currentDefaultProfileName = list_subitem.Text;
+						t = (char*)Marshal.StringToHGlobalUni(currentDefaultProfileName);
 						profile_struct_default = Module1.GetProfileByName(t);
-						Marshal.FreeHGlobal(new IntPtr((void*)t));
+						Marshal.FreeHGlobal(new IntPtr(t));
 						Module1.SaveDefaultProfile(profile_struct_default);
 					}
 					num2 = num + 1;
@@ -292,10 +292,10 @@ namespace ConnMgrUI
 			{
 				list_item = listView_Profile.Items[select_index];
 				lv_subitem = list_item.SubItems[1];
-				currentProfileName = string.Copy(lv_subitem.Text);
-				s = (char*)((void*)Marshal.StringToHGlobalUni(currentProfileName));
+				currentProfileName = lv_subitem.Text;
+				s = (char*)Marshal.StringToHGlobalUni(currentProfileName);
 				profile_struct = Module1.GetProfileByName(s);
-				Marshal.FreeHGlobal(new IntPtr((void*)s));
+				Marshal.FreeHGlobal(new IntPtr(s));
 				Module1.SaveDefaultProfile(profile_struct);
 			}
 			catch (System.InvalidCastException)

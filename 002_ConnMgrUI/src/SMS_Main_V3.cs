@@ -264,7 +264,7 @@ namespace ConnMgrUI
             }
             mSMS_ListBox.AddConversationBar(szTargetName);
             Module1.ClearSmsList(vLocal_SMS);
-            if ((void*)vLocal_SMS != null)
+            if (vLocal_SMS != null)
                 Module1.DeleteSmsList(vLocal_SMS, 1u);
             vLocal_SMS = Module1.NewSmsList(Module1.ReadConversation(szTargetPhone));
             int i = 0;
@@ -518,7 +518,7 @@ namespace ConnMgrUI
             IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
             chPtr = (char*)a.ToPointer();
             Module1.AssignNativeString(os, chPtr);
-            IntPtr chPtr2 = new IntPtr((void*)chPtr);
+            IntPtr chPtr2 = new IntPtr(chPtr);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
         }
 
@@ -549,18 +549,18 @@ namespace ConnMgrUI
             // its pointer is non-null.
             Module1.ClearSmsList(vLocal_SMS);
             copyOfVLocal_SMS = vLocal_SMS;
-            if((void*)copyOfVLocal_SMS != null)
+            if(copyOfVLocal_SMS != null)
                 Module1.DeleteSmsList(copyOfVLocal_SMS, 1u);
 
 
             Module1.ClearContactList(vLocal_ContactList);
             copyOfVLocal_ContactList = vLocal_ContactList;
-            if((void*)copyOfVLocal_ContactList != null)
+            if(copyOfVLocal_ContactList != null)
                 Module1.DeleteContactList(copyOfVLocal_ContactList, 1u);
 
             Module1.ClearGroupList(vLocal_GroupList);
             copyOfVLocal_GroupList = vLocal_GroupList;
-            if((void*)copyOfVLocal_GroupList != null)
+            if(copyOfVLocal_GroupList != null)
                 Module1.DeleteGroupList(copyOfVLocal_GroupList, 1u);
         }
     }

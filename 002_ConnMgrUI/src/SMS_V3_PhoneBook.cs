@@ -133,7 +133,7 @@ namespace ConnMgrUI
             IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
             chPtr = (char*)a.ToPointer();
             Module1.AssignNativeString(os, chPtr);
-            IntPtr chPtr2 = new IntPtr((void*)chPtr);
+            IntPtr chPtr2 = new IntPtr(chPtr);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
         }
 
@@ -163,7 +163,7 @@ namespace ConnMgrUI
             Std.ContactListHandle* copyOfVLocal_ContactList;
             Module1.ClearContactList(vLocal_ContactList);
             copyOfVLocal_ContactList = vLocal_ContactList;
-            if((void*)copyOfVLocal_ContactList != null)
+            if(copyOfVLocal_ContactList != null)
                 Module1.DeleteContactList(copyOfVLocal_ContactList, 1u);
         }
     }

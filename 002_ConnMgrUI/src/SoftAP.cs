@@ -506,7 +506,7 @@ namespace ConnMgrUI
             IntPtr nativeUTF16 = Marshal.StringToHGlobalUni(s);
             char* chars = (char*)nativeUTF16.ToPointer();
             Module1.AssignNativeString(os, chars);
-            IntPtr nativeUTF16_toFree = new System.IntPtr((void*)chars);
+            IntPtr nativeUTF16_toFree = new System.IntPtr(chars);
             Marshal.FreeHGlobal(nativeUTF16_toFree);
         }
     } // End of SoftAP class

@@ -163,7 +163,7 @@ namespace ConnMgrUI
             Module1.AssignNativeString(os, chars);
             // This is the same address as nativeUTF16, and FreeHGlobal must get the pointer that
             // StringToHGlobalUni returned.
-            IntPtr nativeUTF16_toFree = new System.IntPtr((void*)chars);
+            IntPtr nativeUTF16_toFree = new System.IntPtr(chars);
             Marshal.FreeHGlobal(nativeUTF16_toFree);
         }
 	} // End of SoftAP_EditName class
