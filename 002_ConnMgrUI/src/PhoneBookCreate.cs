@@ -211,7 +211,7 @@ namespace ConnMgrUI
         /// </summary>
         private void PhoneBookCreate_Load(object sender, System.EventArgs e)
         {
-            int iLabelMaxWidth = 0;
+            int iLabelMaxWidth;
 
             if (label_FirstName.Width > label_Phone.Width)
             {

@@ -357,11 +357,9 @@ namespace ConnMgrUI
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = null;
+			System.ComponentModel.ComponentResourceManager resources;
 			System.Windows.Forms.ColumnHeader[] headers;
-			System.Windows.Forms.ColumnHeader[] localHeaders = null;
-			
-			headers = null;
+			System.Windows.Forms.ColumnHeader[] localHeaders;
 			
 			this.components = new System.ComponentModel.Container();
 			resources = new System.ComponentModel.ComponentResourceManager(typeof(PhoneBookMain));
@@ -663,7 +661,7 @@ namespace ConnMgrUI
 		{
 			//Start of decls
 			bool bSelectOne;
-			System.Windows.Forms.ListView.SelectedListViewItemCollection items = null;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection items;
 
             //End of decls
 			//Start of body
@@ -702,7 +700,7 @@ namespace ConnMgrUI
 		{
 			//Start of decls
 			bool bSelectOne;
-			System.Windows.Forms.ListView.SelectedListViewItemCollection items = null;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection items;
 
 			//End of decls
 			//Start of body
@@ -736,7 +734,7 @@ namespace ConnMgrUI
 		{
 			//Start of decls
 			bool bSelectOne;
-			System.Windows.Forms.ListView.SelectedListViewItemCollection items = null;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection items;
 
 			//End of decls
 			//Start of body

@@ -203,14 +203,13 @@ namespace ConnMgrUI
 
 		private unsafe void button_Delete_Click(object sender, System.EventArgs e)
 		{
-			string currentProfileName = null;
-			IEnumerator enumerator = null;
-			System.Windows.Forms.ListViewItem list_item = null;
-			System.Windows.Forms.ListViewItem.ListViewSubItem lv_subitem = null;
-			Profile_Delete profile_delete_menu = null;
-            IntPtr sztmp = new IntPtr();
-			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems = null;
-			selectedItems = listView_Profile.SelectedItems;
+			string currentProfileName;
+			IEnumerator enumerator;
+			System.Windows.Forms.ListViewItem list_item;
+			System.Windows.Forms.ListViewItem.ListViewSubItem lv_subitem;
+			Profile_Delete profile_delete_menu;
+            IntPtr sztmp;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems = listView_Profile.SelectedItems;
 			enumerator = selectedItems.GetEnumerator();
 			try
 			{
@@ -240,19 +239,19 @@ namespace ConnMgrUI
 		private unsafe void button_SetDefault_Click(object sender, System.EventArgs e)
 		{
 			int num = 0;
-			IEnumerator enumerator = null;
-			char* t = null;
-			char* s = null;
+			IEnumerator enumerator;
+			char* t;
+			char* s;
 			int select_index = -1;
-			string currentProfileName = null;
-			System.Windows.Forms.ListViewItem.ListViewSubItem lv_subitem = null;
-			System.Windows.Forms.ListViewItem list_item = null;
-			string currentDefaultProfileName = null;
-			System.Windows.Forms.ListViewItem.ListViewSubItem list_subitem = null;
-			System.Windows.Forms.ListViewItem list_item_default = null;
-			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems = null;
+			string currentProfileName;
+			System.Windows.Forms.ListViewItem.ListViewSubItem lv_subitem;
+			System.Windows.Forms.ListViewItem list_item;
+			string currentDefaultProfileName;
+			System.Windows.Forms.ListViewItem.ListViewSubItem list_subitem;
+			System.Windows.Forms.ListViewItem list_item_default;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems;
 			_PROFILE_STRUCT profile_struct;
-			_PROFILE_STRUCT profile_struct_default = new _PROFILE_STRUCT();
+			_PROFILE_STRUCT profile_struct_default;
 			int count = listView_Profile.Items.Count;
 			selectedItems = listView_Profile.SelectedItems;
 			enumerator = selectedItems.GetEnumerator();
@@ -307,10 +306,9 @@ namespace ConnMgrUI
 
 		private void listView_Profile_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			IEnumerator enumerator = null;
-			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems = null;
-			enumerator = null;
-			System.Windows.Forms.ListViewItem list_item = null;
+			IEnumerator enumerator;
+			System.Windows.Forms.ListView.SelectedListViewItemCollection selectedItems;
+			System.Windows.Forms.ListViewItem list_item;
 			selectedItems = listView_Profile.SelectedItems;
 			enumerator = selectedItems.GetEnumerator();
 			if (0 == selectedItems.Count)

@@ -324,7 +324,7 @@ namespace ConnMgrUI
         {
             bool bDone;
             int iMsg;
-            SIMCodeMsg MyMsgBox = null;
+            SIMCodeMsg MyMsgBox;
 
             if ((0 != iMode) && (textBox_PIN1.Text != textBox_PIN2.Text))
             {
@@ -421,9 +421,7 @@ namespace ConnMgrUI
         /// </summary>
         private void textBox_Code_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            GeneralMsg MyMsgBox = null;
-
-            MyMsgBox = null;
+            GeneralMsg MyMsgBox;
             
             if(e.KeyChar == '.') 
             {
@@ -484,9 +482,7 @@ namespace ConnMgrUI
         /// </summary>
         private void textBox_PIN1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            GeneralMsg MyMsgBox = null;
-
-            MyMsgBox = null;
+            GeneralMsg MyMsgBox;
             
             if(e.KeyChar == '.') 
             {
@@ -546,9 +542,7 @@ namespace ConnMgrUI
         /// </summary>
         private void textBox_PIN2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            GeneralMsg MyMsgBox = null;
-
-            MyMsgBox = null;
+            GeneralMsg MyMsgBox;
             
             if(e.KeyChar == '.') 
             {

@@ -925,12 +925,12 @@ namespace ConnMgrUI
 		// jogball input special and shortcut 
 		private void textBox_NewMsg_To_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			GeneralMsg toPhoneBook = null;
-			GeneralMsg toInvalid = null;
+			GeneralMsg toPhoneBook;
+			GeneralMsg toInvalid;
 			
 			char [] TestBoundary = { '.','+','#','*',','};
 			
-			int Boundary = 0;
+			int Boundary;
 			// CompareTo returns 0 only for '.', so this branch runs just for that key. The dot
 			// opens GeneralMsg(9) and is never inserted.
 			Boundary = e.KeyChar.CompareTo(TestBoundary[0]);

@@ -537,8 +537,7 @@ namespace ConnMgrUI
             Std.GroupListHandle* copyOfVLocal_GroupList;
             Std.ContactListHandle* copyOfVLocal_ContactList;
             Std.SmsHandle* copyOfVLocal_SMS;
-            string szResult = null;
-            szResult = mSMS_ContactBox.GetContact();
+            string szResult = mSMS_ContactBox.GetContact();
             if (CheckLegalContacts(szResult))
             {
                 SaveDraft();

@@ -485,7 +485,7 @@ namespace ConnMgrUI
 
         private void EditDeviceName_Click(object sender, EventArgs e)
         {
-            SoftAP_EditName dlg_EditName = null;
+            SoftAP_EditName dlg_EditName;
 
             // szDeviceMAC must already name the device to rename, since it is passed as it stands.
             dlg_EditName = new SoftAP_EditName(szDeviceMAC);
