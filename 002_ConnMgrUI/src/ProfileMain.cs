@@ -56,7 +56,6 @@ namespace ConnMgrUI
 
 		private void InitializeComponent()
 		{
-			System.Windows.Forms.ColumnHeader[] items = null;
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProfileMain));
 			this.label_ProfileList = new System.Windows.Forms.Label();
@@ -103,8 +102,7 @@ namespace ConnMgrUI
 			this.pictureBox_Banner.Size = new System.Drawing.Size(425, 50);
 			this.pictureBox_Banner.TabIndex = 5;
 			this.pictureBox_Banner.TabStop = false;
-            items = new System.Windows.Forms.ColumnHeader[] { this.columnHeader_Icon, this.columnHeader_Profile };
-			this.listView_Profile.Columns.AddRange(items);
+			this.listView_Profile.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.columnHeader_Icon, this.columnHeader_Profile });
 			this.listView_Profile.FullRowSelect = true;
 			this.listView_Profile.Location = new System.Drawing.Point(9, 82);
 			this.listView_Profile.MultiSelect = false;
@@ -238,7 +236,6 @@ namespace ConnMgrUI
 
 		private unsafe void button_SetDefault_Click(object sender, System.EventArgs e)
 		{
-			int num = 0;
 			IEnumerator enumerator;
 			char* t;
 			char* s;
@@ -268,12 +265,11 @@ namespace ConnMgrUI
 			}
 			try
 			{
-				int num2 = 0;
-				for (num = num2; num < count; num = num2)
+				for (int i = 0; i < count; i++)
 				{
-					if (1 == listView_Profile.Items[num].ImageIndex)
+					if (1 == listView_Profile.Items[i].ImageIndex)
 					{
-						list_item_default = listView_Profile.Items[num];
+						list_item_default = listView_Profile.Items[i];
 						list_subitem = list_item_default.SubItems[1];
 						currentDefaultProfileName = list_subitem.Text;
 						t = (char*)Marshal.StringToHGlobalUni(currentDefaultProfileName);
@@ -281,7 +277,6 @@ namespace ConnMgrUI
 						Marshal.FreeHGlobal(new IntPtr(t));
 						Module1.SaveDefaultProfile(profile_struct_default);
 					}
-					num2 = num + 1;
 				}
 			}
 			catch (System.InvalidCastException)

@@ -518,8 +518,7 @@ namespace ConnMgrUI
             IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
             chPtr = (char*)a.ToPointer();
             Module1.AssignNativeString(os, chPtr);
-            IntPtr chPtr2 = new IntPtr(chPtr);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(chPtr));
         }
 
 
@@ -534,9 +533,6 @@ namespace ConnMgrUI
         /// </summary>
         void SMS_Main_V3_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Std.GroupListHandle* copyOfVLocal_GroupList;
-            Std.ContactListHandle* copyOfVLocal_ContactList;
-            Std.SmsHandle* copyOfVLocal_SMS;
             string szResult = mSMS_ContactBox.GetContact();
             if (CheckLegalContacts(szResult))
             {
@@ -547,20 +543,17 @@ namespace ConnMgrUI
             // Each of the three native lists owned by this form is cleared, then deleted only when
             // its pointer is non-null.
             Module1.ClearSmsList(vLocal_SMS);
-            copyOfVLocal_SMS = vLocal_SMS;
-            if(copyOfVLocal_SMS != null)
-                Module1.DeleteSmsList(copyOfVLocal_SMS, 1u);
+            if(vLocal_SMS != null)
+                Module1.DeleteSmsList(vLocal_SMS, 1u);
 
 
             Module1.ClearContactList(vLocal_ContactList);
-            copyOfVLocal_ContactList = vLocal_ContactList;
-            if(copyOfVLocal_ContactList != null)
-                Module1.DeleteContactList(copyOfVLocal_ContactList, 1u);
+            if(vLocal_ContactList != null)
+                Module1.DeleteContactList(vLocal_ContactList, 1u);
 
             Module1.ClearGroupList(vLocal_GroupList);
-            copyOfVLocal_GroupList = vLocal_GroupList;
-            if(copyOfVLocal_GroupList != null)
-                Module1.DeleteGroupList(copyOfVLocal_GroupList, 1u);
+            if(vLocal_GroupList != null)
+                Module1.DeleteGroupList(vLocal_GroupList, 1u);
         }
     }
 }

@@ -206,8 +206,7 @@ namespace ConnMgrUI
 			this.label_Search.TabIndex = 5;
 			this.label_Search.Click += new System.EventHandler(this.label_Search_Click);
 			this.listView_Phonebook.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            System.Windows.Forms.ColumnHeader[] columnHeader_SIM_Name_Number = new System.Windows.Forms.ColumnHeader[] { this.columnHeader_SIM_Name, this.columnHeader_SIM_Number };
-			this.listView_Phonebook.Columns.AddRange(columnHeader_SIM_Name_Number);
+			this.listView_Phonebook.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.columnHeader_SIM_Name, this.columnHeader_SIM_Number });
 			this.listView_Phonebook.FullRowSelect = true;
 			this.listView_Phonebook.Location = new System.Drawing.Point(9, 129);
 			this.listView_Phonebook.Name = "listView_Phonebook";

@@ -133,8 +133,7 @@ namespace ConnMgrUI
             IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
             chPtr = (char*)a.ToPointer();
             Module1.AssignNativeString(os, chPtr);
-            IntPtr chPtr2 = new IntPtr(chPtr);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(chPtr2);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(chPtr));
         }
 
         void button_Cancel_Click(object sender, EventArgs e)
@@ -160,11 +159,9 @@ namespace ConnMgrUI
         /// </summary>
         void SMS_V3_PhoneBook_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Std.ContactListHandle* copyOfVLocal_ContactList;
             Module1.ClearContactList(vLocal_ContactList);
-            copyOfVLocal_ContactList = vLocal_ContactList;
-            if(copyOfVLocal_ContactList != null)
-                Module1.DeleteContactList(copyOfVLocal_ContactList, 1u);
+            if(vLocal_ContactList != null)
+                Module1.DeleteContactList(vLocal_ContactList, 1u);
         }
     }
 
