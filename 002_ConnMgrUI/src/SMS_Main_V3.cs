@@ -514,11 +514,11 @@ namespace ConnMgrUI
         /// </summary>
         void MarshalString(string s, Std.NativeStringBuffer* os)
         {
-            char* chPtr;
-            IntPtr a = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
-            chPtr = (char*)a.ToPointer();
-            Module1.AssignNativeString(os, chPtr);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(chPtr));
+            char* chars;
+            IntPtr nativeUTF16 = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
+            chars = (char*)nativeUTF16.ToPointer();
+            Module1.AssignNativeString(os, chars);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr(chars));
         }
 
 
