@@ -344,7 +344,7 @@ namespace ConnMgrUI
 			this.timer_SendEventToTray.Stop();
 		}
 
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			// components owns the five timers, so disposing it also stops and frees them.
 			if (disposing && components != null)

@@ -45,7 +45,7 @@ namespace ConnMgrUI
 			button_Edit.Enabled = false;
 		}
 
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
 			{

@@ -29,7 +29,7 @@ namespace ConnMgrUI
 			label_Info.Text = "Do you want to delete the profile \"" + szName + "\"?";
 		}
 
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
 			{

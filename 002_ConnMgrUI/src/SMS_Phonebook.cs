@@ -133,7 +133,7 @@ namespace ConnMgrUI
 			this.timer_SendEventToTray.Stop();
 		}
 
-		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
 			{
