@@ -3,7 +3,7 @@ using ConnMgrUI;
 using LunarCBLComponents.Controls;
 using Xunit;
 
-/// <summary>Job 21: contacts imported from and exported to the SIM card; SIM contacts viewed and deleted.</summary>
+/// <summary>Contacts imported from and exported to the SIM card; SIM contacts viewed and deleted.</summary>
 public class ImportExportTests
 {
 	const string SIM = "<SIMPhonebook Capacity=\"250\" NameLength=\"14\"><Entry Index=\"1\" Name=\"Ann\" Number=\"+15550101\" />"

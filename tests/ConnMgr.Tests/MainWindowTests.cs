@@ -1,8 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// The main window's jobs 10, 11 and 14 through the code its handlers call. Form1 hosts WPF and
-/// does not load under Mono.
+/// The main window's start, connection and Wi-Fi switch through the code its handlers call.
+/// Form1 hosts WPF and does not load under Mono.
 /// </summary>
 public class MainWindowTests
 {

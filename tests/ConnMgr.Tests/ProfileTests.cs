@@ -4,7 +4,7 @@ using ConnMgrUI;
 using LibSyncMgrLib;
 using Xunit;
 
-/// <summary>Job 16: the profiles window and its dialogs, on a device holding two profiles.</summary>
+/// <summary>The profiles window and its dialogs, on a device holding two profiles.</summary>
 public class ProfileTests
 {
 	const string Two = "<Profiles><DeviceProfile><Name>Internet</Name><APN>internet</APN><UserName>web</UserName></DeviceProfile>"

@@ -3,7 +3,7 @@ using ConnMgrUI;
 using LibSyncMgrLib;
 using Xunit;
 
-/// <summary>Job 17: SIM PIN through SIMEnterCode, answered by SIMCodeMsg and GeneralMsg.</summary>
+/// <summary>SIM PIN through SIMEnterCode, answered by SIMCodeMsg and GeneralMsg.</summary>
 public class SimTests
 {
 	const string LockedByPin = "<SimPin>1234</SimPin><SimPuk>12345678</SimPuk><SimPinEnabled>true</SimPinEnabled>";

@@ -8,7 +8,7 @@ using ConnMgrUI;
 using LibSyncMgrLib;
 using Xunit;
 
-/// <summary>The SMS jobs: SMS_Sending as a user runs it, and the store/device calls of SMS_Main_V3's handlers.</summary>
+/// <summary>SMS: SMS_Sending as a user runs it, and the store/device calls of SMS_Main_V3's handlers.</summary>
 public class SmsTests
 {
 	const string Sim = "<SimSmsCapacity>5</SimSmsCapacity><SimSms><SimSms><Index>3</Index><Number>0911222333</Number><TimeStamp>2024-01-01 10:00:05</TimeStamp><Body>b</Body></SimSms></SimSms>";

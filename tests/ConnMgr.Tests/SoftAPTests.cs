@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using ConnMgrUI;
 using Xunit;
 
-/// <summary>Job 18: the SoftAP window, client renaming and quick setup.</summary>
+/// <summary>The SoftAP window, client renaming and quick setup.</summary>
 public class SoftAPTests
 {
 	const string Hotspot = "<SoftAPEnabled>true</SoftAPEnabled><SoftAPSSID>Net1</SoftAPSSID><SoftAPPassword>key12345</SoftAPPassword>"
