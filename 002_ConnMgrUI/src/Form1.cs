@@ -1313,7 +1313,10 @@ namespace ConnMgrUI
 				this.dwInitDownloadByte = this.r_in = dwDownload;
 			}
 			Module1.iCurrentConnectStatus = iStatus;
-			foreach (Label label in new Label[] { this.label_Conn_Duration, this.label_Conn_Duration_Desc, this.label_Upload_Byte, this.label_Upload_Byte_Desc, this.label_Download_Byte, this.label_Download_Byte_Desc, this.label_TX_Speed, this.label_TX_Speed_Desc, this.label_RX_Speed, this.label_RX_Speed_Desc })
+			Label[] figures = { this.label_Conn_Duration, this.label_Conn_Duration_Desc, this.label_Upload_Byte,
+				this.label_Upload_Byte_Desc, this.label_Download_Byte, this.label_Download_Byte_Desc, this.label_TX_Speed,
+				this.label_TX_Speed_Desc, this.label_RX_Speed, this.label_RX_Speed_Desc };
+			foreach (Label label in figures)
 			{
 				label.Visible = (1 == iStatus);
 			}
